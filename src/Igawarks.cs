@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class Igawarks : MonoBehaviour
+{
+    public void OnApplicationPause(bool pauseStatus)
+    {
+    }
+
+    public void PopCornAdOpenAdList()
+    {
+    }
+}
