@@ -56,7 +56,7 @@ public class EquipmentTap_aFamilyInit : MonoBehaviour
 
   private bool first = false;  //Start 1번만
 
-  public List<EquipmentTapFamilyInfo> temp = new List<EquipmentTapFamilyInfo>();
+  public List<EquipmentTap_aFamilyInfo> temp = new List<EquipmentTap_aFamilyInfo>();
 
   [SerializeField]
   private UIProgressBar rfl_presBar;     //뽑기 프로그래스바

@@ -221,7 +221,7 @@ public partial class GameManager : MonoBehaviour
     // ================================================================================
     // 로딩창 전용 - 열기
     // ================================================================================
-    public void LoadingOpen(string type)
+    public void LoadingOpen(string type = "null")
     {
         // "null" and any other unlisted type keep whatever text the loading label already had.
         switch (type)
@@ -265,7 +265,7 @@ public partial class GameManager : MonoBehaviour
 
         // The strictest check: map movement, a boss-start pause or a stopped map mover also pause
         // actions.
-        if (MapMove || bossStartPsuse || nowPopup || now_MonsterObjMng == null || sMapping.moveState == Moving.None)
+        if (MapMove || bossStartPsuse || nowPopup || now_MonsterObjMng == null || sMapping.moveState == MoveState.STOP)
             return true;
 
         if (rebirthTime || updateActionPause || gType == GameType.GamePause || gType == GameType.GameTypeChangeWait)
@@ -374,7 +374,7 @@ public partial class GameManager : MonoBehaviour
     // ==============================================================================
     // 범용 팝업
     // ==============================================================================
-    public void NotiTextPopUp(int etc_str_num, string[] inputStr, ButtonTag bTag, bool bg = true, bool close_btn_hide = false)
+    public void NotiTextPopUp(int etc_str_num, string[] inputStr = null, ButtonTag bTag = ButtonTag.PopUpCloseNoAction, bool bg = true, bool close_btn_hide = false)
     {
         StringBuilderRemove();
         string add_str = GameDatabase.GetInstance().gInfoValue.GetTxtFileData("etc_string")[etc_str_num].Replace("\\n", "\n");

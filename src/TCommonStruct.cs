@@ -535,6 +535,7 @@ public enum GameType
     GamePause,
     DayDungeon,
     GameTypeChangeWait,
+    Story = BasicGame,
 }
 /// <summary>
 /// Every member returns void, so callers get no result or failure back from these calls.

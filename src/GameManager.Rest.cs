@@ -1,0 +1,114 @@
+using System.Collections;
+using System.Text;
+using System.Collections.Generic;
+using UnityEngine;
+using Boomlagoon.JSON;
+using ScottGarland;
+
+public partial class GameManager
+{
+    public static GameManager gm;
+    public static StringBuilder sb;
+    public static void StringBuilderRemove() { throw new System.NotImplementedException(); }
+    public static GameObject swordUIBoxPopUpParent;
+    public static void PrefabCreatePRSDefalt(GameObject obj) { throw new System.NotImplementedException(); }
+    public static GameObject OBJ_Notic;
+    public static SwordDataMng sDM;
+    public static CityMng CityMng;
+    public static MakingPopup making_popup;
+    public static EquipmentTap_aFamilyInit equipInit_family;
+    public static EquipTapEverlastingInit equipInit_everl;
+    public static EquipTapSkillInit equipInit_skill;
+    public static EquipTapEquipInit equipInit_equip;
+    public static aFamilyCharacterMng aFmy_chrt_mng;
+    public static UIPanel uipanel_equipTap_equip;
+    public static UIPanel uipanel_equipTap_skill;
+    public static UIPanel uipanel_equipTap_family;
+    public static UIPanel uipanel_equipTap_everlasting;
+    public static UIPanel uipanel_equipTap_relic;
+    public static GameObject JryTap;
+    public static GameObject equipTapObject;
+    public static ADSInit aInit_cash;
+    public static string ConvertMoneyToString(string money) { throw new System.NotImplementedException(); }
+    public static BigInteger GetAllMoney() { throw new System.NotImplementedException(); }
+    public GameObject[] ETC_GAMEOBJECT;
+    public void purchaseSucceededSetData(string productId, string state) { throw new System.NotImplementedException(); }
+    public void Func() { throw new System.NotImplementedException(); }
+    public void POPUP_OPEN(GameObject popup) { throw new System.NotImplementedException(); }
+    public void POPUP_CLOSE(GameObject popup, int mode = 0) { throw new System.NotImplementedException(); }
+    public void POPUP_TapList_OPEN(GameObject tap) { throw new System.NotImplementedException(); }
+    public void POPUP_TapList_CLOSE(GameObject tap) { throw new System.NotImplementedException(); }
+    public void CalculationMoneySave(string money, int sign, bool b1 = true, bool b2 = true) { throw new System.NotImplementedException(); }
+    public void IllustType(string key, bool b = false) { throw new System.NotImplementedException(); }
+    public void IllustTapOpen(int illustKey, bool b1, bool ill_etc) { throw new System.NotImplementedException(); }
+    public float EquipSenderTime;
+    public bool EquipSender;
+    public float PdPSenderTime;
+    public bool PdPSender;
+    public float StatSenderTime;
+    public bool StatSender;
+    public bool nowPopup;
+    public PlayerEquipment pEquipment;
+    public void PetSizeUpgrade(string type) { throw new System.NotImplementedException(); }
+    public void DamagePlusUpgrade() { throw new System.NotImplementedException(); }
+    public void ViewInfoRefresh() { throw new System.NotImplementedException(); }
+    public void ShowAdsFinished(string adType) { throw new System.NotImplementedException(); }
+    public bool updateActionPause;
+    public GameType gType;
+    public MonsterObjMng now_MonsterObjMng;
+    public List<MonsterObjMng> now_MonsterObjList;
+    public BigInteger BigIntBigDamage(BigInteger damage, int scaled) { throw new System.NotImplementedException(); }
+    public int IntFloat(float value) { throw new System.NotImplementedException(); }
+    public IAState ia_expend3;
+    public BigInteger FamilyDamageSkillForBigInteger(BigInteger damage, float factor) { throw new System.NotImplementedException(); }
+    public UIAtlas atlas_sword_1_100;
+    public UIAtlas atlas_sword_101_130;
+    public bool MapMove;
+    public MakingInData making_InDt;
+    public void SetMonsterHp(BigInteger hp, BigInteger maxHp) { throw new System.NotImplementedException(); }
+    public UILabel[] damage_tween_label;
+    public int dmg_tweenNum;
+    public AttackDamageAction[] attacoDamageAction;
+    public Animation animation_Player;
+    public BigInteger attack_cri_Dmg;
+    public void MonsterAttackDamage(BigInteger damage, string source, bool b) { throw new System.NotImplementedException(); }
+    public void PetAttackDamageAction(int throwNum) { throw new System.NotImplementedException(); }
+    public IllustInit illust_init;
+    public void DiamondUseItemBuy(string productName, int x) { throw new System.NotImplementedException(); }
+    public void PotionItemBuy(string productName) { throw new System.NotImplementedException(); }
+    public GameObject obj_Jewelry_Extend;
+    public JewelryButtonMng inven_expend_ok;
+    public UILabel lab_inven_dia_price;
+    public UILabel lab_inven_bottom;
+    public UISprite inven_jry_icon;
+    public UILabel inven_jry_cnt;
+    public ParticleAnimator inven_jry_effect;
+    public List<GameObject> obj_Optimization;
+    public GameObject inven_ButtonJewelryTap;
+    public GameObject inven_close;
+    public GameObject EFF_Inventory_expend;
+    public Color[] main_eff_jry_color;
+    public JewelryInit jryInit;
+    public void InAppPotionStonPopUpList(int tab) { throw new System.NotImplementedException(); }
+    public DungeonSwordMng dungeon_SwordMng;
+    public Vector3[] SkillButtonPos;
+    public Transform swordCenterUIAllPnt;
+    public UILabel[] label_etc;
+    public bool rebirthTime;
+    public bool bossStartPsuse;
+    public StageMapping sMapping;
+    public GameObject popup_fur_box;
+    public GameObject popup_fur_reward;
+    public GameObject popup_fur;
+    public GameObject popup_boss_collection;
+    public BossCollectionInit bClr_init;
+    public ButtonMng notic_no_button;
+    public ButtonMng notic_ok_button;
+    public UISprite notic_title_bg;
+    public UILabel lab_conf_info;
+    public List<GameObject> popup_Tap_LIST;
+    public List<GameObject> popupLIST;
+    public List<FamilyMng> mFamilyMng;
+    public List<int> MapMoveEndCnt;
+    public List<BigInteger> list_skill2_coin;
+}

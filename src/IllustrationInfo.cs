@@ -1,0 +1,9 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using Boomlagoon.JSON;
+using ScottGarland;
+
+public class IllustrationInfo : MonoBehaviour
+{
+}

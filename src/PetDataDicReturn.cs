@@ -1,0 +1,14 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using Boomlagoon.JSON;
+using ScottGarland;
+
+public class PetDataDicReturn
+{
+    public PetDataDicReturn() { throw new System.NotImplementedException(); }
+    public long mPetDefaltDmg;
+    public long mPetBossDmg;
+    public float pocketAttackSpd;
+    public float mPetBossCnt;
+}

@@ -1,0 +1,12 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using Boomlagoon.JSON;
+using ScottGarland;
+
+public class RelicsDataReturn
+{
+    public RelicsDataReturn() { throw new System.NotImplementedException(); }
+    public int[] mRelicsLevel;
+    public float[] rebrithValue;
+}
