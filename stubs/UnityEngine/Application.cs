@@ -41,7 +41,18 @@ namespace UnityEngine
         public static RuntimePlatform platform { get; }
         public static bool isPlaying { get; }
         public static string productName { get; }
-        public static string persistentDataPath { get; }
+        // The setting GAME_DATA_DIR, else a folder under the user's local data folder.
+        public static string persistentDataPath
+        {
+            get
+            {
+                string path = Environment.GetEnvironmentVariable("GAME_DATA_DIR");
+                if (string.IsNullOrEmpty(path))
+                    path = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Game");
+                System.IO.Directory.CreateDirectory(path);
+                return path;
+            }
+        }
         public static NetworkReachability internetReachability { get; }
         public static string loadedLevelName { get; }
         public static void OpenURL(string url) { throw new System.NotImplementedException(); }
@@ -52,16 +63,51 @@ namespace UnityEngine
 
     public class Debug
     {
-        public static void Log(object message) { throw new System.NotImplementedException(); }
-        public static void LogWarning(object message) { throw new System.NotImplementedException(); }
+        public static void Log(object message) { Console.WriteLine(message); }
+        public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
     }
 
+    // Kept in a JSON file, playerprefs.json, in Application.persistentDataPath.
     public class PlayerPrefs
     {
-        public static string GetString(string key) { throw new System.NotImplementedException(); }
-        public static void SetString(string key, string value) { throw new System.NotImplementedException(); }
-        public static int GetInt(string key) { throw new System.NotImplementedException(); }
-        public static void SetInt(string key, int value) { throw new System.NotImplementedException(); }
+        static string loadedFile;
+        static Dictionary<string, string> values;
+
+        static Dictionary<string, string> Values()
+        {
+            string file = System.IO.Path.Combine(Application.persistentDataPath, "playerprefs.json");
+            if (file != loadedFile)
+            {
+                loadedFile = file;
+                values = System.IO.File.Exists(file)
+                    ? System.Text.Json.JsonSerializer.Deserialize<Dictionary<string, string>>(System.IO.File.ReadAllText(file))
+                    : new Dictionary<string, string>();
+            }
+            return values;
+        }
+
+        static void Save()
+        {
+            System.IO.File.WriteAllText(loadedFile, System.Text.Json.JsonSerializer.Serialize(values));
+        }
+
+        public static string GetString(string key)
+        {
+            string value;
+            return Values().TryGetValue(key, out value) ? value : "";
+        }
+
+        public static void SetString(string key, string value) { Values()[key] = value; Save(); }
+
+        public static int GetInt(string key)
+        {
+            int value;
+            return int.TryParse(GetString(key), out value) ? value : 0;
+        }
+
+        public static void SetInt(string key, int value) { SetString(key, value.ToString()); }
+
+        public static void DeleteKey(string key) { Values().Remove(key); Save(); }
     }
 
     public class Resources

@@ -79,6 +79,11 @@ namespace UnityEngine
 
     public static class Random
     {
-        public static int Range(int minInclusive, int maxExclusive) { throw new System.NotImplementedException(); }
+        static System.Random random = new System.Random();
+
+        public static int Range(int minInclusive, int maxExclusive)
+        {
+            return maxExclusive <= minInclusive ? minInclusive : random.Next(minInclusive, maxExclusive);
+        }
     }
 }
