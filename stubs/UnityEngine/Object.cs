@@ -47,6 +47,8 @@ namespace UnityEngine
         public T GetComponent<T>() { throw new System.NotImplementedException(); }
         public T GetComponentInChildren<T>() { throw new System.NotImplementedException(); }
         public T[] GetComponentsInChildren<T>() { throw new System.NotImplementedException(); }
+        public GameObject(string name) { throw new System.NotImplementedException(); }
+        public T AddComponent<T>() where T : Component { throw new System.NotImplementedException(); }
         // Unity's GameObject.Find, used by the SDK stand-ins that message an object by name.
         public static GameObject Find(string name) { throw new System.NotImplementedException(); }
         public void SendMessage(string methodName, object value) { throw new System.NotImplementedException(); }
