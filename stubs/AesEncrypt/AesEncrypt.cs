@@ -1,12 +1,21 @@
-// Stand-in for the AesEncrypt helper.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
+// Stand-in for the AesEncrypt helper: AES with a key and IV made once per run.
+using System.Security.Cryptography;
+using System.Text;
 
 public class AesEncrypt
 {
-    public static AesEncrypt Instance { get; }
-    public byte[] EncryptStringToBytes_Aes(string plainText) { throw new System.NotImplementedException(); }
-    public string DecryptStringFromBytes_Aes(byte[] cipherText) { throw new System.NotImplementedException(); }
+    static AesEncrypt instance;
+    public static AesEncrypt Instance { get { return instance ?? (instance = new AesEncrypt()); } }
+
+    readonly Aes aes = Aes.Create();
+
+    public byte[] EncryptStringToBytes_Aes(string plainText)
+    {
+        return aes.EncryptCbc(Encoding.UTF8.GetBytes(plainText), aes.IV);
+    }
+
+    public string DecryptStringFromBytes_Aes(byte[] cipherText)
+    {
+        return Encoding.UTF8.GetString(aes.DecryptCbc(cipherText, aes.IV));
+    }
 }

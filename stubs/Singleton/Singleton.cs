@@ -1,10 +1,20 @@
-// Stand-in for the generic MonoBehaviour Singleton<T> base.
-using System;
-using System.Collections;
-using System.Collections.Generic;
+// Stand-in for the generic MonoBehaviour Singleton<T> base: finds the one T in the scene or makes it.
 using UnityEngine;
 
-public class Singleton<T> : MonoBehaviour
+public class Singleton<T> : MonoBehaviour where T : Component
 {
-    public static T GetInstance { get; }
+    static T instance;
+
+    public static T GetInstance
+    {
+        get
+        {
+            if (instance == null || !(instance as Object))
+            {
+                instance = Object.FindObjectOfType<T>();
+                if (instance == null) { instance = new GameObject(typeof(T).Name).AddComponent<T>(); }
+            }
+            return instance;
+        }
+    }
 }
