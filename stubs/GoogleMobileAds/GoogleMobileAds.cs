@@ -1,35 +1,50 @@
-// Stand-in for the Google Mobile Ads (AdMob) SDK.
+// Stand-in for the Google Mobile Ads (AdMob) SDK: an ad is loaded once requested; banners are logged.
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace GoogleMobileAds.Api
 {
     public class AdSize
     {
-        public static AdSize SmartBanner;
+        public static AdSize SmartBanner = new AdSize();
     }
 
     public class AdRequest
     {
         public class Builder
         {
-            public AdRequest Build() { throw new System.NotImplementedException(); }
+            public AdRequest Build() { return new AdRequest(); }
         }
     }
 
     public class BannerView
     {
-        public BannerView(string adUnitId, AdSize adSize, AdPosition position) { throw new System.NotImplementedException(); }
-        public void Show() { throw new System.NotImplementedException(); }
+        readonly string unit;
+        readonly AdPosition at;
+
+        public BannerView(string adUnitId, AdSize adSize, AdPosition position)
+        {
+            unit = adUnitId;
+            at = position;
+        }
+
+        public void Show() { Debug.Log("AdMob: banner " + unit + " at " + at); }
     }
 
     public class InterstitialAd
     {
-        public InterstitialAd(string adUnitId) { throw new System.NotImplementedException(); }
+        readonly string unit;
+        bool loaded;
+
+        public InterstitialAd(string adUnitId) { unit = adUnitId; }
         public event EventHandler<EventArgs> AdClosed;
-        public void LoadAd(AdRequest request) { throw new System.NotImplementedException(); }
-        public bool IsLoaded() { throw new System.NotImplementedException(); }
+
+        public void LoadAd(AdRequest request)
+        {
+            loaded = true;
+            Debug.Log("AdMob: loaded " + unit);
+        }
+
+        public bool IsLoaded() { return loaded; }
     }
 }

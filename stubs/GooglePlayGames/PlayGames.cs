@@ -1,26 +1,72 @@
 // Stand-in for the Google Play Games plugin and the Google API types its interface files name.
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.SocialPlatforms;
 using GooglePlayGames.BasicApi;
 
 namespace GooglePlayGames
 {
-    public class PlayGamesPlatform : UnityEngine.SocialPlatforms.ISocialPlatform
+    public class PlayGamesPlatform : ISocialPlatform
     {
+        static PlayGamesPlatform instance;
+        readonly PlayGamesLocalUser user = new PlayGamesLocalUser();
+
         public static bool DebugLogEnabled { get; set; }
-        public static void InitializeInstance(PlayGamesClientConfiguration configuration) { throw new System.NotImplementedException(); }
-        public static PlayGamesPlatform Activate() { throw new System.NotImplementedException(); }
-        public void SignOut() { throw new System.NotImplementedException(); }
+        public ILocalUser localUser { get { return user; } }
+
+        public static void InitializeInstance(PlayGamesClientConfiguration configuration)
+        {
+            if (instance == null) instance = new PlayGamesPlatform();
+            Log("initialized");
+        }
+
+        // Makes the platform Social.Active (initialized with the default configuration if it was not).
+        public static PlayGamesPlatform Activate()
+        {
+            if (instance == null) instance = new PlayGamesPlatform();
+            Social.Active = instance;
+            Log("activated");
+            return instance;
+        }
+
+        public void SignOut()
+        {
+            user.signedIn = false;
+            Log("signed out");
+        }
+
+        internal static void Log(string text)
+        {
+            if (DebugLogEnabled) Debug.Log("PlayGames: " + text);
+        }
     }
 
     public interface TokenClient
     {
     }
 
-    public class PlayGamesLocalUser
+    // The player on this machine: the setting GAME_PLAYER_ID (default player1); sign-in always succeeds.
+    public class PlayGamesLocalUser : ILocalUser
     {
+        internal bool signedIn;
+
+        public bool authenticated { get { return signedIn; } }
+        public string id
+        {
+            get
+            {
+                string p = Environment.GetEnvironmentVariable("GAME_PLAYER_ID");
+                return !signedIn ? string.Empty : string.IsNullOrEmpty(p) ? "player1" : p;
+            }
+        }
+
+        public void Authenticate(Action<bool> callback)
+        {
+            signedIn = true;
+            PlayGamesPlatform.Log("signed in as " + id);
+            if (callback != null) callback(true);
+        }
+
         public class PlayerStats
         {
         }
@@ -33,8 +79,8 @@ namespace GooglePlayGames.BasicApi
     {
         public class Builder
         {
-            public PlayGamesClientConfiguration.Builder EnableSavedGames() { throw new System.NotImplementedException(); }
-            public PlayGamesClientConfiguration Build() { throw new System.NotImplementedException(); }
+            public PlayGamesClientConfiguration.Builder EnableSavedGames() { return this; }
+            public PlayGamesClientConfiguration Build() { return new PlayGamesClientConfiguration(); }
         }
     }
 

@@ -1,7 +1,4 @@
-// Stand-in for the Tnk offerwall SDK.
-using System;
-using System.Collections;
-using System.Collections.Generic;
+// Stand-in for the Tnk offerwall SDK: calls are logged.
 using UnityEngine;
 
 namespace TnkAd
@@ -13,10 +10,13 @@ namespace TnkAd
 
     public class Plugin
     {
-        public static Plugin Instance { get; }
-        public void initInstance() { throw new System.NotImplementedException(); }
-        public void setUserName(string userName) { throw new System.NotImplementedException(); }
-        public void showVideoCloseButton(bool visible) { throw new System.NotImplementedException(); }
-        public void popupAdList(string title, string handlerName) { throw new System.NotImplementedException(); }
+        static Plugin instance;
+        string user;
+
+        public static Plugin Instance { get { return instance ?? (instance = new Plugin()); } }
+        public void initInstance() { Debug.Log("Tnk: init"); }
+        public void setUserName(string userName) { user = userName; }
+        public void showVideoCloseButton(bool visible) { Debug.Log("Tnk: video close button " + visible); }
+        public void popupAdList(string title, string handlerName) { Debug.Log("Tnk: ad list " + title + " for " + user + ", handler " + handlerName); }
     }
 }

@@ -1,16 +1,30 @@
-// Stand-in for the Unity Ads SDK.
+// Stand-in for the Unity Ads SDK: placements are ready once initialized; a shown ad finishes at once.
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace UnityEngine.Advertisements
 {
     public static class Advertisement
     {
-        public static void Initialize(string gameId) { throw new System.NotImplementedException(); }
-        public static bool IsReady(string placementId) { throw new System.NotImplementedException(); }
-        public static void Show(string placementId, ShowOptions showOptions) { throw new System.NotImplementedException(); }
+        static string game;
+
+        public static void Initialize(string gameId)
+        {
+            game = gameId;
+            Debug.Log("UnityAds: initialize " + gameId);
+        }
+
+        public static bool IsReady(string placementId)
+        {
+            return game != null && !string.IsNullOrEmpty(placementId);
+        }
+
+        public static void Show(string placementId, ShowOptions showOptions)
+        {
+            ShowResult result = IsReady(placementId) ? ShowResult.Finished : ShowResult.Failed;
+            Debug.Log("UnityAds: show " + placementId + " -> " + result);
+            if (showOptions != null && showOptions.resultCallback != null) showOptions.resultCallback(result);
+        }
     }
 
     public class ShowOptions
