@@ -1,21 +1,32 @@
 // Stand-in for NGUI's widgets, panels and tools.
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 public class UIWidget : MonoBehaviour
 {
-    public Color color { get; set; }
-    public float alpha { get; set; }
+    public Color color { get; set; } = Color.white;
+
+    public float alpha
+    {
+        get { return color.a; }
+        set
+        {
+            Color c = color;
+            c.a = value;
+            color = c;
+        }
+    }
+
     public int depth { get; set; }
-    public int width { get; set; }
-    public void MakePixelPerfect() { throw new System.NotImplementedException(); }
+    public int width { get; set; } = 100;
+
+    // No art in the stand-in (a sprite is its name), so there is no pixel size to take.
+    public void MakePixelPerfect() { }
 }
 
 public class UILabel : UIWidget
 {
-    public string text { get; set; }
+    public string text { get; set; } = "";
 }
 
 public class UISprite : UIWidget
@@ -26,12 +37,14 @@ public class UISprite : UIWidget
 
 public class UIPanel : MonoBehaviour
 {
-    public float alpha { get; set; }
+    public float alpha { get; set; } = 1f;
 }
 
 public class UIProgressBar : MonoBehaviour
 {
-    public float value { get; set; }
+    [SerializeField] float v;
+
+    public float value { get { return v; } set { v = Math.Clamp(value, 0f, 1f); } }
 }
 
 public class UIAtlas : MonoBehaviour
@@ -40,5 +53,9 @@ public class UIAtlas : MonoBehaviour
 
 public static class NGUITools
 {
-    public static void SetActive(GameObject go, bool state) { throw new System.NotImplementedException(); }
+    public static void SetActive(GameObject go, bool state)
+    {
+        if (go != null)
+            go.SetActive(state);
+    }
 }

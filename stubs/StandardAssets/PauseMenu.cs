@@ -4,9 +4,10 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
+// The menu is the object this sits on.
 public class PauseMenu : MonoBehaviour
 {
-    public void MenuOff() { throw new System.NotImplementedException(); }
+    public void MenuOff() { gameObject.SetActive(false); }
 }
 
 namespace UnityStandardAssets.ImageEffects

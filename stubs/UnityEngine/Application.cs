@@ -1,22 +1,28 @@
 // Stand-in for Unity's UnityEngine application services: time, screen, platform, log, prefs, resources, input.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
     public class Time
     {
-        public static float deltaTime { get; }
-        public static float timeScale { get; }
+        public static float deltaTime { get; internal set; }
+        public static float time { get; internal set; }
+        public static float timeScale { get { return 1f; } }
     }
 
+    // A phone screen in portrait until SetResolution.
     public class Screen
     {
-        public static int width { get; }
-        public static int height { get; }
+        public static int width { get; private set; } = 720;
+        public static int height { get; private set; } = 1280;
         public static int sleepTimeout { get; set; }
-        public static void SetResolution(int width, int height, bool fullscreen) { throw new System.NotImplementedException(); }
+
+        public static void SetResolution(int width, int height, bool fullscreen)
+        {
+            Screen.width = width;
+            Screen.height = height;
+        }
     }
 
     public class SleepTimeout
@@ -26,21 +32,22 @@ namespace UnityEngine
 
     public enum RuntimePlatform
     {
-        WindowsEditor,
-        Android,
+        WindowsEditor = 7,
+        Android = 11,
     }
 
     public enum NetworkReachability
     {
         NotReachable,
+        ReachableViaLocalAreaNetwork = 2,
     }
 
     public class Application
     {
         public static bool runInBackground { get; set; }
-        public static RuntimePlatform platform { get; }
-        public static bool isPlaying { get; }
-        public static string productName { get; }
+        public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
+        public static bool isPlaying { get { return true; } }
+        public static string productName { get { return typeof(Application).Assembly.GetName().Name; } }
         // The setting GAME_DATA_DIR, else a folder under the user's local data folder.
         public static string persistentDataPath
         {
@@ -53,12 +60,12 @@ namespace UnityEngine
                 return path;
             }
         }
-        public static NetworkReachability internetReachability { get; }
-        public static string loadedLevelName { get; }
-        public static void OpenURL(string url) { throw new System.NotImplementedException(); }
-        public static void Quit() { throw new System.NotImplementedException(); }
-        public static void LoadLevel(string name) { throw new System.NotImplementedException(); }
-        public static AsyncOperation LoadLevelAsync(string levelName) { throw new System.NotImplementedException(); }
+        public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
+        public static string loadedLevelName { get { return SceneManagement.SceneManager.GetActiveScene().name; } }
+        public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
+        public static void Quit() { EngineLoop.quit = true; }
+        public static void LoadLevel(string name) { SceneManagement.SceneManager.LoadSceneAsync(name); }
+        public static AsyncOperation LoadLevelAsync(string levelName) { return SceneManagement.SceneManager.LoadSceneAsync(levelName); }
     }
 
     public class Debug
@@ -110,27 +117,84 @@ namespace UnityEngine
         public static void DeleteKey(string key) { Values().Remove(key); Save(); }
     }
 
+    // Looked up under the app's base directory: Resources/<path>.txt|.csv|.json as a TextAsset,
+    // Resources/<path>.prefab.json as a prefab.
     public class Resources
     {
-        public static Object Load(string path) { throw new System.NotImplementedException(); }
-        public static Object Load(string path, Type systemTypeInstance) { throw new System.NotImplementedException(); }
+        public static Object Load(string path)
+        {
+            string file = System.IO.Path.Combine(AppContext.BaseDirectory, "Resources", path);
+            foreach (string ext in new[] { ".txt", ".csv", ".json" })
+                if (System.IO.File.Exists(file + ext))
+                {
+                    TextAsset asset = new TextAsset(System.IO.File.ReadAllText(file + ext));
+                    asset.n = System.IO.Path.GetFileName(path);
+                    return asset;
+                }
+            if (!System.IO.File.Exists(file + ".prefab.json"))
+                return null;
+            using (System.Text.Json.JsonDocument doc = System.Text.Json.JsonDocument.Parse(System.IO.File.ReadAllText(file + ".prefab.json")))
+                return Prefab(doc.RootElement, null);
+        }
+
+        public static Object Load(string path, Type systemTypeInstance)
+        {
+            Object found = Load(path);
+            return systemTypeInstance.IsInstanceOfType(found) ? found : null;
+        }
+
+        // {"name": …, "active": true, "components": ["UILabel", …], "children": [ … ]}
+        static GameObject Prefab(System.Text.Json.JsonElement e, Transform parent)
+        {
+            System.Text.Json.JsonElement v;
+            GameObject go = new GameObject(e.GetProperty("name").GetString(), true);
+            go.self = !e.TryGetProperty("active", out v) || v.GetBoolean();
+            go.transform.parent = parent;
+            if (e.TryGetProperty("components", out v))
+                foreach (System.Text.Json.JsonElement c in v.EnumerateArray())
+                {
+                    Type type = typeof(Object).Assembly.GetType(c.GetString()) ?? typeof(Object).Assembly.GetType("UnityEngine." + c.GetString());
+                    if (type == null)
+                        throw new TypeLoadException("Prefab " + go.n + ": no component type " + c.GetString());
+                    if (type != typeof(Transform))
+                        go.AddComponent(type);
+                }
+            if (e.TryGetProperty("children", out v))
+                foreach (System.Text.Json.JsonElement child in v.EnumerateArray())
+                    Prefab(child, go.transform);
+            return go;
+        }
     }
 
     public class TextAsset : Object
     {
+        public TextAsset(string text) { this.text = text; }
         public string text { get; }
     }
 
     public enum KeyCode
     {
-        Escape,
+        Escape = 27,
     }
 
+    // The host or a test sets the input of the next frame: SetKeyDown, SetMouseButtonDown,
+    // mousePosition and touchCount.
     public class Input
     {
-        public static int touchCount { get; }
-        public static Vector3 mousePosition { get; }
-        public static bool GetKeyDown(KeyCode key) { throw new System.NotImplementedException(); }
-        public static bool GetMouseButtonDown(int button) { throw new System.NotImplementedException(); }
+        static HashSet<string> next = new HashSet<string>();
+        static HashSet<string> now = new HashSet<string>();
+
+        public static int touchCount { get; set; }
+        public static Vector3 mousePosition { get; set; }
+        public static bool GetKeyDown(KeyCode key) { return now.Contains("key " + key); }
+        public static bool GetMouseButtonDown(int button) { return now.Contains("mouse " + button); }
+        public static void SetKeyDown(KeyCode key) { next.Add("key " + key); }
+        public static void SetMouseButtonDown(int button) { next.Add("mouse " + button); }
+
+        internal static void NextFrame()
+        {
+            now = next;
+            next = new HashSet<string>();
+        }
     }
 }

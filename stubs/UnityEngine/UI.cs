@@ -1,7 +1,4 @@
 // Stand-in for Unity's uGUI and event system (UnityEngine.UI, UnityEngine.EventSystems), and namespaces the scripts import.
-using System;
-using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine.UI
 {
