@@ -6,10 +6,15 @@ using ScottGarland;
 
 public static class GPGServiceDataManager
 {
-    public static void OnlyPrefabSave(int type) { throw new System.NotImplementedException(); }
+    // Writes the player's save (userAllData) through EncryptedPlayerPrefs.
+    public static void OnlyPrefabSave(int type)
+    {
+        EncryptedPlayerPrefs.SetString("userAllData", GameDatabase.GetInstance().UserDataToJson().ToString());
+    }
     public static object mUserSaveDataNumber;
     public static object mUserLoadDataNumber;
-    public static void DayDungeonItemClaSave() { throw new System.NotImplementedException(); }
+    // The day-dungeon ingredients are part of the save.
+    public static void DayDungeonItemClaSave() { OnlyPrefabSave(0); }
     public static bool CheckLogin() { throw new System.NotImplementedException(); }
     public static void LoadFromCloud() { throw new System.NotImplementedException(); }
 }

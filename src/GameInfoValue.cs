@@ -6,10 +6,75 @@ using ScottGarland;
 
 public class GameInfoValue
 {
-    public GameInfoValue() { throw new System.NotImplementedException(); }
-    public string[] GetTxtFileData(string table) { throw new System.NotImplementedException(); }
-    public void PSD_Counsume(int potion, int ston, int diamond, int highSton, bool save) { throw new System.NotImplementedException(); }
-    public void PSD_Save(int potion, int ston, int diamond, int highSton, bool b1, bool b2) { throw new System.NotImplementedException(); }
+    // The currencies' slots in userData0: stones 4 (EquipmentInfoButton reads them there),
+    // diamonds 44 (GameManager reads them there), potions 2 and high stones 3.
+    const int SlotPotion = 2;
+    const int SlotHighSton = 3;
+    const int SlotSton = 4;
+    const int SlotDiamond = 44;
+
+    Dictionary<string, string[]> txtFiles = new Dictionary<string, string[]>();
+
+    public GameInfoValue()
+    {
+        // The day-dungeon ingredients 0–24, none held yet.
+        JSONArray items = new JSONArray();
+        for (int i = 0; i < 25; i++)
+        {
+            JSONObject item = new JSONObject();
+            item.Add("i_idx", i);
+            item.Add("i_cnt", "0");
+            items.Add(item);
+        }
+        JSONObject dayItem = new JSONObject();
+        dayItem.Add("Item", items);
+        DayDungeonItem = new JSONObject();
+        DayDungeonItem.Add("DayDungeonItem", dayItem);
+    }
+
+    // Rows of Resources/TextFile/<table>_<kr|en|cn>.txt for the language, else <table>.txt.
+    public string[] GetTxtFileData(string table)
+    {
+        string[] rows;
+        if (!txtFiles.TryGetValue(table, out rows))
+        {
+            string lang = CsvData.GetInstance().GetLanguage();
+            string suffix = lang == "KR" ? "_kr" : lang == "CN" ? "_cn" : "_en";
+            TextAsset text = (Resources.Load("TextFile/" + table + suffix) ?? Resources.Load("TextFile/" + table)) as TextAsset;
+            rows = text.text.Replace("\r", "").Split('\n');
+            txtFiles[table] = rows;
+        }
+        return rows;
+    }
+
+    public void PSD_Counsume(int potion, int ston, int diamond, int highSton, bool save)
+    {
+        PSD_Save(-potion, -ston, -diamond, -highSton, save, false);
+    }
+
+    // Adds the amounts; save keeps the save, send also sends the user info to the server.
+    public void PSD_Save(int potion, int ston, int diamond, int highSton, bool save, bool send)
+    {
+        AddCurrency(SlotPotion, potion);
+        AddCurrency(SlotSton, ston);
+        AddCurrency(SlotDiamond, diamond);
+        AddCurrency(SlotHighSton, highSton);
+        if (save)
+        {
+            GPGServiceDataManager.OnlyPrefabSave(0);
+        }
+        if (send)
+        {
+            NetworkManager.Instance.UserInfoSender();
+        }
+    }
+
+    static int Currency(int slot) { return int.Parse(GameDatabase.GetInstance().DictionaryGetData("userData0", slot)); }
+
+    static void AddCurrency(int slot, int amount)
+    {
+        GameDatabase.GetInstance().DictionarySetData("userData0", slot, (Currency(slot) + amount).ToString());
+    }
     public int mi_sword_limit;
     public object dic_data1;
     public JSONObject DayDungeonItem;
@@ -18,10 +83,10 @@ public class GameInfoValue
     public JSONObject BigMonsterHp500;
     public JSONObject BigMonsterHp600;
     public void SettingFamilyDamage() { throw new System.NotImplementedException(); }
-    public int PotionAll() { throw new System.NotImplementedException(); }
-    public int StonAll() { throw new System.NotImplementedException(); }
-    public int DiamondAll() { throw new System.NotImplementedException(); }
-    public int HighStonAll() { throw new System.NotImplementedException(); }
+    public int PotionAll() { return Currency(SlotPotion); }
+    public int StonAll() { return Currency(SlotSton); }
+    public int DiamondAll() { return Currency(SlotDiamond); }
+    public int HighStonAll() { return Currency(SlotHighSton); }
     public void SetQuestCountAdd(int questIdx) { throw new System.NotImplementedException(); }
     public void Equip() { throw new System.NotImplementedException(); }
     public int EquipmentCount;
@@ -43,7 +108,16 @@ public class GameInfoValue
     public float[] mSkillPercent;
     public float xSkl_family_x;
     public long[] mFamilyDmg;
-    public int MapRotateMapNumberAndMeter() { throw new System.NotImplementedException(); }
+    // The player's meter from the map progress in userData1: rotation [0], map 0–4 [1] and
+    // monster 1–20 [2], twenty meters a map.
+    public int MapRotateMapNumberAndMeter()
+    {
+        GameDatabase db = GameDatabase.GetInstance();
+        int rotation = int.Parse(db.DictionaryGetData("userData1", 0));
+        int map = int.Parse(db.DictionaryGetData("userData1", 1));
+        int monster = int.Parse(db.DictionaryGetData("userData1", 2));
+        return (rotation * 5 + map) * 20 + monster;
+    }
     public void SettingSwordDamage(int type) { throw new System.NotImplementedException(); }
     public int[] JuvenInfo(int maxLv) { throw new System.NotImplementedException(); }
     public int DayOfSundayTime() { throw new System.NotImplementedException(); }

@@ -8,10 +8,33 @@ public partial class NetworkManager
 {
     public static NetworkManager Instance;
     public static string mPayLoad;
+
+    void Awake()
+    {
+        Instance = this;
+    }
+
     public bool InternetReachability() { throw new System.NotImplementedException(); }
-    public string AppCountry() { throw new System.NotImplementedException(); }
-    public string UserId() { throw new System.NotImplementedException(); }
-    public string ClaSaveId() { throw new System.NotImplementedException(); }
+
+    // The device's country: KR, JP and CN as they are, every other country EN.
+    public string AppCountry()
+    {
+        string country = System.Globalization.RegionInfo.CurrentRegion.TwoLetterISORegionName;
+        return (country == "KR" || country == "JP" || country == "CN") ? country : "EN";
+    }
+
+    // The signed-in player's id, empty when nobody is signed in.
+    public string UserId()
+    {
+        return Social.localUser.authenticated ? Social.localUser.id : string.Empty;
+    }
+
+    // The id saved on this device by the last login.
+    public string ClaSaveId()
+    {
+        return EncryptedPlayerPrefs.GetString("userId");
+    }
+
     public string DeviceId() { throw new System.NotImplementedException(); }
     public void SignUpSender(string deviceId, string randomId, string recommender) { throw new System.NotImplementedException(); }
     public void LoginSender(string userId) { throw new System.NotImplementedException(); }

@@ -6,7 +6,7 @@ using ScottGarland;
 
 public class PetDataDicReturn
 {
-    public PetDataDicReturn() { throw new System.NotImplementedException(); }
+    public PetDataDicReturn() { }
     public long mPetDefaltDmg;
     public long mPetBossDmg;
     public float pocketAttackSpd;

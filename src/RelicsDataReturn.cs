@@ -6,7 +6,7 @@ using ScottGarland;
 
 public class RelicsDataReturn
 {
-    public RelicsDataReturn() { throw new System.NotImplementedException(); }
+    public RelicsDataReturn() { }
     public int[] mRelicsLevel;
     public float[] rebrithValue;
 }

@@ -1,5 +1,6 @@
 // Stand-in for Boomlagoon JSON: a JSON value tree with a parser and a serialiser.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Text;
@@ -72,7 +73,7 @@ namespace Boomlagoon.JSON
         }
     }
 
-    public class JSONObject
+    public class JSONObject : IEnumerable<KeyValuePair<string, JSONValue>>
     {
         // Dictionary keeps insertion order while nothing is removed, so output follows Add order.
         readonly Dictionary<string, JSONValue> values = new Dictionary<string, JSONValue>();
@@ -105,6 +106,10 @@ namespace Boomlagoon.JSON
         public void Add(string key, JSONValue value) { values[key] = value; }
         public bool ContainsKey(string key) { return values.ContainsKey(key); }
         public JSONObject GetObject(string key) { JSONValue v = this[key]; return v == null ? null : v.Obj; }
+
+        // The pairs in Add order (GameDatabase walks the saved tables).
+        public IEnumerator<KeyValuePair<string, JSONValue>> GetEnumerator() { return values.GetEnumerator(); }
+        IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
 
         public override string ToString() { StringBuilder sb = new StringBuilder(); Write(sb); return sb.ToString(); }
 

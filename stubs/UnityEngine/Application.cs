@@ -45,6 +45,8 @@ namespace UnityEngine
     public class Application
     {
         public static bool runInBackground { get; set; }
+        // Stand-in only: the packages installed on the device, none unless a test sets them.
+        public static string[] installedPackages = new string[0];
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
         public static bool isPlaying { get { return true; } }
         public static string productName { get { return typeof(Application).Assembly.GetName().Name; } }

@@ -1,0 +1,24 @@
+using System;
+using System.IO;
+using UnityEngine;
+
+// A fresh world for a test: the engine reset, a new data folder, the prefs keys as GPGSMng sets
+// them, an empty save and fresh tables.
+static class TestWorld
+{
+    public static string New()
+    {
+        EngineLoop.Reset();
+        string dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+        Environment.SetEnvironmentVariable("GAME_DATA_DIR", dir);
+        EncryptedPlayerPrefs.keys = new[] { "k1", "k2", "k3", "k4", "k5" };
+        GameDatabase.GetInstance().gInfoValue = new GameInfoValue();
+        GameDatabase.GetInstance().LoadDataBase();
+        return dir;
+    }
+
+    public static NetworkManager Network()
+    {
+        return new GameObject("NetworkManager").AddComponent<NetworkManager>();
+    }
+}
