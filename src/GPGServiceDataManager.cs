@@ -13,8 +13,24 @@ public static class GPGServiceDataManager
     }
     public static object mUserSaveDataNumber;
     public static object mUserLoadDataNumber;
-    // The day-dungeon ingredients are part of the save.
-    public static void DayDungeonItemClaSave() { OnlyPrefabSave(0); }
-    public static bool CheckLogin() { throw new System.NotImplementedException(); }
-    public static void LoadFromCloud() { throw new System.NotImplementedException(); }
+    // Keeps the day-dungeon ingredients through EncryptedPlayerPrefs.
+    public static void DayDungeonItemClaSave()
+    {
+        EncryptedPlayerPrefs.SetString("DayDungeonItem", GameDatabase.GetInstance().gInfoValue.DayDungeonItem.ToString());
+    }
+    public static bool CheckLogin()
+    {
+        return Social.localUser.authenticated;
+    }
+
+    // Takes the signed-in player's cloud save, when there is one, as the save and loads it.
+    public static void LoadFromCloud()
+    {
+        string cloud = ((GooglePlayGames.PlayGamesPlatform)Social.Active).LoadCloudSave();
+        if (cloud != string.Empty)
+        {
+            EncryptedPlayerPrefs.SetString("userAllData", cloud);
+            GameDatabase.GetInstance().LoadDataBase();
+        }
+    }
 }

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
+using Object = UnityEngine.Object;
 using Boomlagoon.JSON;
 using ScottGarland;
 
@@ -23,7 +24,7 @@ public class GameDatabase
         return m_Instance;
     }
 
-    public static UnityEngine.Object LoadResourcesPrefab(string name) { return Resources.Load(name); }
+    public static Object LoadResourcesPrefab(string name) { return Resources.Load(name); }
     public static GameObject LoadPrefab(string name) { return Resources.Load(name) as GameObject; }
 
     // The save file's and tables' encoding: UTF-8 as hexadecimal.
@@ -74,8 +75,16 @@ public class GameDatabase
     }
 
     // The save as userAllData holds it: {"userData0":{"value":{"data0":"…", …}}, …}.
+    // Every save holds userData1 and userData6: the Intro code reads them from it.
     public JSONObject UserDataToJson()
     {
+        foreach (string table in new[] { "userData1", "userData6" })
+        {
+            if (!userData.ContainsKey(table))
+            {
+                userData[table] = new Dictionary<int, string>();
+            }
+        }
         JSONObject all = new JSONObject();
         foreach (KeyValuePair<string, Dictionary<int, string>> table in userData)
         {
@@ -88,7 +97,6 @@ public class GameDatabase
             value.Add("value", values);
             all.Add(table.Key, value);
         }
-        all.Add("DayDungeonItem", gInfoValue.DayDungeonItem);
         return all;
     }
 
@@ -130,17 +138,94 @@ public class GameDatabase
         GameManager.gm.NotiTextPopUp(575, null, ButtonTag.AppQuit, false);
         Application.Quit();
     }
-    public void MakingCountRefresh() { throw new System.NotImplementedException(); }
-    public void IntroNotic(int etc_str_num, string[] inputStr, bool bg, ButtonTag bTag1, ButtonTag bTag2) { throw new System.NotImplementedException(); }
-    public void AppStartNotic() { throw new System.NotImplementedException(); }
-    public IEnumerator AppVersion(string url) { throw new System.NotImplementedException(); }
-    public BigInteger GameDatabaseCalculation(string value, BigInteger add) { return new BigInteger(value) + add; }
-    public string CreateTempRandomId() { throw new System.NotImplementedException(); }
+    // The making list shows the material counts: redrawn when it exists (Game scene).
+    public void MakingCountRefresh()
+    {
+        if (GameManager.making_popup != null)
+        {
+            GameManager.making_popup.m_init.MakingListStart();
+        }
+    }
+    // The Intro scene's notice popup: title, text, OK button and noButton.
+    GameObject introNotic;
+    UISprite introNoticTitle;
+    UILabel introNoticText;
+    ButtonMng introNoticOk;
 
-    // Restores the player's save kept in userAllData.
+    // Shows the etc_string text like GameManager.NotiTextPopUp; bTag1 is the No button's action,
+    // bTag2 the OK button's. Whether the No button shows is left as the caller set it.
+    public void IntroNotic(int etc_str_num, string[] inputStr, bool bg, ButtonTag bTag1, ButtonTag bTag2)
+    {
+        introNoticText.text = StringChangeInput(EtcStringLoad("etc_string", etc_str_num), inputStr);
+        introNoticTitle.spriteName = bg ? "POP-up-copy_03" : "POP-up-copy_04";
+        ((ButtonMng)noButton).bt = bTag1;
+        introNoticOk.bt = bTag2;
+        NGUITools.SetActive(introNotic, true);
+    }
+
+    // Makes the Intro scene's notice popup under GPGSMng's popup root, closed.
+    public void AppStartNotic()
+    {
+        introNotic = Object.Instantiate(LoadPrefab("popup_intro_notic"));
+        introNotic.transform.parent = Singleton<GPGSMng>.GetInstance.popup_root.transform;
+        GameManager.PrefabCreatePRSDefalt(introNotic);
+        foreach (Transform t in introNotic.GetComponentsInChildren<Transform>())
+        {
+            switch (t.name)
+            {
+                case "Sprite_title": introNoticTitle = t.GetComponent<UISprite>(); break;
+                case "Label_info": introNoticText = t.GetComponent<UILabel>(); break;
+                case "Button_ok": introNoticOk = t.GetComponent<ButtonMng>(); break;
+                case "Button_no": noButton = t.GetComponent<ButtonMng>(); break;
+            }
+        }
+        NGUITools.SetActive(introNotic, false);
+    }
+    // This build's version; the app-init file names the version the server requires.
+    public const string AppVer = "1.0.0";
+
+    // Reads the app-init file: a newer required version keeps the update notice up, else the
+    // login starts.
+    public IEnumerator AppVersion(string url)
+    {
+        WWW www = new WWW(url, null, null);
+        yield return www;
+        if (www.error != null)
+        {
+            IntroNotic(10, null, false, ButtonTag.AppQuit, ButtonTag.IntroNetworkError);
+            yield break;
+        }
+        JSONObject init = JSONObject.Parse(www.text);
+        Debug.Log("app version " + AppVer + ", required " + init["version"].Str);
+        if (new Version(init["version"].Str) > new Version(AppVer))
+        {
+            IntroNotic(11, null, false, ButtonTag.AppQuit, ButtonTag.AppVersitonStore);
+        }
+        else
+        {
+            Singleton<GPGSMng>.GetInstance.LoginTry();
+        }
+    }
+    public BigInteger GameDatabaseCalculation(string value, BigInteger add) { return new BigInteger(value) + add; }
+    // A guest id: "g" and twenty random digits.
+    public string CreateTempRandomId()
+    {
+        StringBuilder id = new StringBuilder("g");
+        for (int i = 0; i < 20; i++)
+        {
+            id.Append(UnityEngine.Random.Range(0, 10));
+        }
+        return id.ToString();
+    }
+
+    // Restores the player's save kept in userAllData and the day-dungeon ingredients.
     public void LoadDataBase()
     {
         userData.Clear();
+        if (EncryptedPlayerPrefs.GetString("DayDungeonItem") != string.Empty)
+        {
+            gInfoValue.DayDungeonItem = JSONObject.Parse(EncryptedPlayerPrefs.GetString("DayDungeonItem"));
+        }
         string saved = EncryptedPlayerPrefs.GetString("userAllData");
         if (saved == string.Empty)
         {
@@ -149,23 +234,23 @@ public class GameDatabase
         JSONObject all = JSONObject.Parse(saved);
         foreach (KeyValuePair<string, JSONValue> table in all)
         {
-            if (table.Key == "DayDungeonItem")
-            {
-                gInfoValue.DayDungeonItem = table.Value.Obj;
-                continue;
-            }
             foreach (KeyValuePair<string, JSONValue> slot in table.Value.Obj["value"].Obj)
             {
                 DictionarySetData(table.Key, int.Parse(slot.Key.Substring(4)), slot.Value.Str);
             }
         }
-        if (all.ContainsKey("userData6"))
-        {
-            IllustratorClass.IllustState();
-        }
+        IllustratorClass.IllustState();
     }
 
-    public string IntroTextLoad(int index) { throw new System.NotImplementedException(); }
+    // Intro texts, kept in IntroTextData once read.
+    public string IntroTextLoad(int index)
+    {
+        if (IntroTextData == null)
+        {
+            IntroTextData = gInfoValue.GetTxtFileData("intro_text");
+        }
+        return ((string[])IntroTextData)[index];
+    }
     public string StoryChapterTextLoad(int chapter, int textIdx) { throw new System.NotImplementedException(); }
     public int SsSwordLvAtlasLv(int swordLevel) { throw new System.NotImplementedException(); }
 }

@@ -78,7 +78,14 @@ public class GameInfoValue
     public int mi_sword_limit;
     public object dic_data1;
     public JSONObject DayDungeonItem;
-    public void InitFieldMonsterCount() { throw new System.NotImplementedException(); }
+    // A new player's map starts at its first monster.
+    public void InitFieldMonsterCount()
+    {
+        if (GameDatabase.GetInstance().DictionaryGetData("userData1", 2) == "0")
+        {
+            GameDatabase.GetInstance().DictionarySetData("userData1", 2, "1");
+        }
+    }
     public JSONObject BigMonsterHp300;
     public JSONObject BigMonsterHp500;
     public JSONObject BigMonsterHp600;

@@ -8,10 +8,16 @@ using ScottGarland;
 public partial class GameManager
 {
     public static GameManager gm;
-    public static StringBuilder sb;
-    public static void StringBuilderRemove() { throw new System.NotImplementedException(); }
+    public static StringBuilder sb = new StringBuilder();
+    public static void StringBuilderRemove() { sb.Remove(0, sb.Length); }
     public static GameObject swordUIBoxPopUpParent;
-    public static void PrefabCreatePRSDefalt(GameObject obj) { throw new System.NotImplementedException(); }
+    // A popup made from a prefab sits at its parent's origin, unscaled and unturned.
+    public static void PrefabCreatePRSDefalt(GameObject obj)
+    {
+        obj.transform.localPosition = Vector3.zero;
+        obj.transform.localScale = Vector3.one;
+        obj.transform.localEulerAngles = Vector3.zero;
+    }
     public static GameObject OBJ_Notic;
     public static SwordDataMng sDM;
     public static CityMng CityMng;
@@ -33,11 +39,53 @@ public partial class GameManager
     public static BigInteger GetAllMoney() { throw new System.NotImplementedException(); }
     public GameObject[] ETC_GAMEOBJECT;
     public void purchaseSucceededSetData(string productId, string state) { throw new System.NotImplementedException(); }
-    public void Func() { throw new System.NotImplementedException(); }
-    public void POPUP_OPEN(GameObject popup) { throw new System.NotImplementedException(); }
-    public void POPUP_CLOSE(GameObject popup, int mode = 0) { throw new System.NotImplementedException(); }
-    public void POPUP_TapList_OPEN(GameObject tap) { throw new System.NotImplementedException(); }
-    public void POPUP_TapList_CLOSE(GameObject tap) { throw new System.NotImplementedException(); }
+    // The per-second work of the Game scene, ticked by GPGSMng.Func.
+    public void Func()
+    {
+    }
+    void Awake()
+    {
+        gm = this;
+    }
+
+    // Starts the clock: GPGSMng.Func ticks Func and the server time each second.
+    void Start()
+    {
+        Singleton<GPGSMng>.GetInstance.StartCoroutine(Singleton<GPGSMng>.GetInstance.Func());
+    }
+
+    // An open popup pauses the game (nowPopup) until the last one closes.
+    public void POPUP_OPEN(GameObject popup)
+    {
+        NGUITools.SetActive(popup, true);
+        if (!popupLIST.Contains(popup))
+        {
+            popupLIST.Add(popup);
+        }
+        nowPopup = true;
+    }
+
+    public void POPUP_CLOSE(GameObject popup, int mode = 0)
+    {
+        NGUITools.SetActive(popup, false);
+        popupLIST.Remove(popup);
+        nowPopup = popupLIST.Count > 0;
+    }
+
+    public void POPUP_TapList_OPEN(GameObject tap)
+    {
+        NGUITools.SetActive(tap, true);
+        if (!popup_Tap_LIST.Contains(tap))
+        {
+            popup_Tap_LIST.Add(tap);
+        }
+    }
+
+    public void POPUP_TapList_CLOSE(GameObject tap)
+    {
+        NGUITools.SetActive(tap, false);
+        popup_Tap_LIST.Remove(tap);
+    }
     public void CalculationMoneySave(string money, int sign, bool b1 = true, bool b2 = true) { throw new System.NotImplementedException(); }
     public void IllustType(string key, bool b = false) { throw new System.NotImplementedException(); }
     public void IllustTapOpen(int illustKey, bool b1, bool ill_etc) { throw new System.NotImplementedException(); }
@@ -83,7 +131,7 @@ public partial class GameManager
     public UISprite inven_jry_icon;
     public UILabel inven_jry_cnt;
     public ParticleAnimator inven_jry_effect;
-    public List<GameObject> obj_Optimization;
+    public static List<GameObject> obj_Optimization = new List<GameObject>();
     public GameObject inven_ButtonJewelryTap;
     public GameObject inven_close;
     public GameObject EFF_Inventory_expend;
@@ -106,9 +154,9 @@ public partial class GameManager
     public ButtonMng notic_ok_button;
     public UISprite notic_title_bg;
     public UILabel lab_conf_info;
-    public List<GameObject> popup_Tap_LIST;
-    public List<GameObject> popupLIST;
-    public List<FamilyMng> mFamilyMng;
-    public List<int> MapMoveEndCnt;
-    public List<BigInteger> list_skill2_coin;
+    public static List<GameObject> popup_Tap_LIST = new List<GameObject>();
+    public static List<GameObject> popupLIST = new List<GameObject>();
+    public static List<FamilyMng> mFamilyMng = new List<FamilyMng>();
+    public static List<int> MapMoveEndCnt = new List<int>();
+    public static List<BigInteger> list_skill2_coin = new List<BigInteger>();
 }

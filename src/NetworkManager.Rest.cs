@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Boomlagoon.JSON;
 using ScottGarland;
 
@@ -9,12 +10,19 @@ public partial class NetworkManager
     public static NetworkManager Instance;
     public static string mPayLoad;
 
+    // Replies counted by RecvCnt while the Intro load chain runs.
+    int recvCount;
+    bool introLoading;
+
     void Awake()
     {
         Instance = this;
     }
 
-    public bool InternetReachability() { throw new System.NotImplementedException(); }
+    public bool InternetReachability()
+    {
+        return Application.internetReachability != NetworkReachability.NotReachable;
+    }
 
     // The device's country: KR, JP and CN as they are, every other country EN.
     public string AppCountry()
@@ -35,19 +43,143 @@ public partial class NetworkManager
         return EncryptedPlayerPrefs.GetString("userId");
     }
 
-    public string DeviceId() { throw new System.NotImplementedException(); }
-    public void SignUpSender(string deviceId, string randomId, string recommender) { throw new System.NotImplementedException(); }
-    public void LoginSender(string userId) { throw new System.NotImplementedException(); }
-    public void StartActivityIndicator() { throw new System.NotImplementedException(); }
-    public void StopActivityIndicator() { throw new System.NotImplementedException(); }
+    public string DeviceId()
+    {
+        return System.Environment.MachineName;
+    }
+
+    // 회원가입
+    public void SignUpSender(string deviceId, string randomId, string recommender)
+    {
+        NetworkBase newNetWork = NetworkBase.create(SignUpRecv, this);
+
+        JSONObject sendObj = new JSONObject();
+
+        sendObj.Add("CMDG", "member");
+        sendObj.Add("CMD", "SignUp");
+        sendObj.Add("m_id", randomId);
+        sendObj.Add("m_device", deviceId);
+        sendObj.Add("m_recommender", recommender);
+
+        newNetWork.SendData(sendObj);
+    }
+    private void SignUpRecv(JSONObject obj)
+    {
+        RecvLog(System.Reflection.MethodInfo.GetCurrentMethod().Name, obj);
+
+        int m_iResult = (int)obj["result"].Number;
+
+        if (m_iResult == 1)
+        {
+            EncryptedPlayerPrefs.SetString("userId", obj["m_id"].Str);
+            LoginSender(obj["m_id"].Str);
+        }
+    }
+
+    // 로그인
+    public void LoginSender(string userId)
+    {
+        NetworkBase newNetWork = NetworkBase.create(LoginRecv, this);
+
+        JSONObject sendObj = new JSONObject();
+
+        sendObj.Add("CMDG", "member");
+        sendObj.Add("CMD", "Login");
+        sendObj.Add("m_id", userId);
+
+        newNetWork.SendData(sendObj);
+    }
+    private void LoginRecv(JSONObject obj)
+    {
+        RecvLog(System.Reflection.MethodInfo.GetCurrentMethod().Name, obj);
+
+        int m_iResult = (int)obj["result"].Number;
+
+        if (m_iResult == 1)
+        {
+            // The player is stored, then the Intro load chain starts.
+            EncryptedPlayerPrefs.SetString("userId", obj["m_id"].Str);
+            mSvTime = (long)obj["sv_time"].Number;
+            Hour24Second = (long)obj["day_left"].Number;
+
+            JSONObject mi = obj["MemberInfo"].Obj;
+            u_mIdx = int.Parse(mi["m_idx"].Str);
+            mi_meter = int.Parse(mi["mi_meter"].Str);
+            mi_family_pick = long.Parse(mi["mi_family_pick"].Str);
+            mi_fmy_ticket_b = int.Parse(mi["mi_fmy_ticket_b"].Str);
+            mi_fmy_ticket_p = int.Parse(mi["mi_fmy_ticket_p"].Str);
+            mi_f_raffle1 = int.Parse(mi["mi_f_raffle1"].Str);
+            jry_invenLv = int.Parse(mi["jry_invenLv"].Str);
+            m_week_Speed20Item = mi["week_item"].Str == "1";
+            m_mounth_VideoItem = mi["month_item"].Str == "1";
+
+            if (SceneManager.GetActiveScene().name == "Intro")
+            {
+                IntroLoadStart();
+            }
+        }
+        else
+        {
+            // No account yet.
+            Singleton<GPGSMng>.GetInstance.SignUpPopUp();
+        }
+    }
+
+    // Each head chains its followers: FieldItemList → AuroraList → AuroraSpecialList → MapInfo →
+    // RankList, DayItemList → aFamilyList, ConsumeItemList → SkillInfoList.
+    void IntroLoadStart()
+    {
+        introLoading = true;
+        recvCount = 0;
+        InsertCount = 0;
+        FieldItemListSender();
+        DayItemListSender();
+        ConsumeItemListSender();
+        IllustratorListSender();
+    }
+
+    public void StartActivityIndicator()
+    {
+        NGUITools.SetActive(Singleton<GPGSMng>.GetInstance.IntroLOADING, true);
+    }
+
+    public void StopActivityIndicator()
+    {
+        NGUITools.SetActive(Singleton<GPGSMng>.GetInstance.IntroLOADING, false);
+    }
+
     public int signCount;
-    public Hashtable SessionCookie;
-    public void ClearSessionCookie() { throw new System.NotImplementedException(); }
-    public void SetSessionCookie(string cookie) { throw new System.NotImplementedException(); }
+    public Hashtable SessionCookie = new Hashtable();
+
+    public void ClearSessionCookie()
+    {
+        SessionCookie.Clear();
+    }
+
+    public void SetSessionCookie(string cookie)
+    {
+        SessionCookie["Cookie"] = cookie.Trim();
+    }
+
     public long mSvTime;
     public long Hour24Second;
-    public void RecvLog(string methodName, JSONObject obj) { throw new System.NotImplementedException(); }
-    public void RecvCnt(string methodName) { throw new System.NotImplementedException(); }
+
+    public void RecvLog(string methodName, JSONObject obj)
+    {
+        Debug.Log(methodName + " : " + obj);
+    }
+
+    // In Intro, when every counted request has its reply the Game scene loads.
+    public void RecvCnt(string methodName)
+    {
+        recvCount++;
+        if (introLoading && recvCount >= InsertCount && SceneManager.GetActiveScene().name == "Intro")
+        {
+            introLoading = false;
+            Singleton<GPGSMng>.GetInstance.SceneLoad();
+        }
+    }
+
     public int InsertCount;
     public int daydg_inIdx;
     public int daydg_inCnt;
@@ -55,18 +187,282 @@ public partial class NetworkManager
     public int _payState;
     public int inAppIdx;
     public string purId;
-    public void UserInfoSender() { throw new System.NotImplementedException(); }
-    public void aFamilyListSender() { throw new System.NotImplementedException(); }
-    public void AuroraListSender() { throw new System.NotImplementedException(); }
-    public void SkillInfoListSender() { throw new System.NotImplementedException(); }
-    public void RankListSender() { throw new System.NotImplementedException(); }
-    private void IllustratorListRecv(JSONObject obj) { throw new System.NotImplementedException(); }
-    public void aFamilyInsertSender(int f_idx, int f_p_level) { throw new System.NotImplementedException(); }
-    public void aFamilyUpdateSender(int f_idx, int f_p_level, int f_count, int f_use) { throw new System.NotImplementedException(); }
-    public void GetFamilyPick() { throw new System.NotImplementedException(); }
-    public void BossCollectionUpdate(JSONObject obj) { throw new System.NotImplementedException(); }
-    public void BossCollectionInsert(JSONObject obj) { throw new System.NotImplementedException(); }
-    public void CityUpdateSender(int cIdx, int cCity, int cLevel, string type) { throw new System.NotImplementedException(); }
+
+    // 유저 정보
+    public void UserInfoSender()
+    {
+        NetworkBase newNetWork = NetworkBase.create(UserInfoRecv, this);
+
+        JSONObject sendObj = new JSONObject();
+
+        sendObj.Add("CMDG", "member");
+        sendObj.Add("CMD", "UserInfo");
+        sendObj.Add("mi_meter", GameDatabase.GetInstance().gInfoValue.MapRotateMapNumberAndMeter().ToString());
+        sendObj.Add("jry_invenLv", jry_invenLv.ToString());
+        sendObj.Add("mi_fmy_ticket_b", mi_fmy_ticket_b.ToString());
+        sendObj.Add("mi_fmy_ticket_p", mi_fmy_ticket_p.ToString());
+        sendObj.Add("mi_f_raffle1", mi_f_raffle1.ToString());
+        for (int i = 0; i < 45; i++)
+        {
+            sendObj.Add("data" + i, GameDatabase.GetInstance().DictionaryGetData("userData0", i));
+        }
+        for (int i = 0; i < 4; i++)
+        {
+            sendObj.Add("skill" + i, GameDatabase.GetInstance().DictionaryGetData("userData4", i));
+        }
+        InsertCount++;
+
+        newNetWork.SendData(sendObj);
+    }
+    private void UserInfoRecv(JSONObject obj)
+    {
+        RecvLog(System.Reflection.MethodInfo.GetCurrentMethod().Name, obj);
+
+        if ((int)obj["result"].Number == 1)
+        {
+            RecvCnt(System.Reflection.MethodInfo.GetCurrentMethod().Name);
+        }
+    }
+
+    // 오라
+    public void AuroraListSender()
+    {
+        NetworkBase newNetWork = NetworkBase.create(AuroraListRecv, this);
+
+        JSONObject sendObj = new JSONObject();
+
+        sendObj.Add("CMDG", "aurora");
+        sendObj.Add("CMD", "AuroraList");
+        InsertCount++;
+
+        newNetWork.SendData(sendObj);
+    }
+    private void AuroraListRecv(JSONObject obj)
+    {
+        RecvLog(System.Reflection.MethodInfo.GetCurrentMethod().Name, obj);
+
+        if ((int)obj["result"].Number == 1)
+        {
+            if (SceneManager.GetActiveScene().name == "Intro")
+            {
+                AuroraSpecialListSender();
+            }
+            RecvCnt(System.Reflection.MethodInfo.GetCurrentMethod().Name);
+        }
+    }
+
+    public void AuroraSpecialListSender()
+    {
+        NetworkBase newNetWork = NetworkBase.create(AuroraSpecialListRecv, this);
+
+        JSONObject sendObj = new JSONObject();
+
+        sendObj.Add("CMDG", "aurora");
+        sendObj.Add("CMD", "AuroraSpList");
+        InsertCount++;
+
+        newNetWork.SendData(sendObj);
+    }
+
+    // 스킬
+    public void SkillInfoListSender()
+    {
+        NetworkBase newNetWork = NetworkBase.create(SkillInfoListRecv, this);
+
+        JSONObject sendObj = new JSONObject();
+
+        sendObj.Add("CMDG", "skill");
+        sendObj.Add("CMD", "SkillList");
+        InsertCount++;
+
+        newNetWork.SendData(sendObj);
+    }
+    private void SkillInfoListRecv(JSONObject obj)
+    {
+        RecvLog(System.Reflection.MethodInfo.GetCurrentMethod().Name, obj);
+
+        if ((int)obj["result"].Number == 1)
+        {
+            RecvCnt(System.Reflection.MethodInfo.GetCurrentMethod().Name);
+        }
+    }
+
+    // 랭킹
+    public void RankListSender()
+    {
+        NetworkBase newNetWork = NetworkBase.create(RankListRecv, this);
+
+        JSONObject sendObj = new JSONObject();
+
+        sendObj.Add("CMDG", "rank");
+        sendObj.Add("CMD", "RankList");
+        InsertCount++;
+
+        newNetWork.SendData(sendObj);
+    }
+    private void RankListRecv(JSONObject obj)
+    {
+        RecvLog(System.Reflection.MethodInfo.GetCurrentMethod().Name, obj);
+
+        if ((int)obj["result"].Number == 1)
+        {
+            if (SceneManager.GetActiveScene().name == "Game")
+            {
+                RankTotalClass.GetRankListResult(obj["RankList"].Array);
+            }
+            else
+            {
+                RankTotalClass.RankList = obj["RankList"].Array;
+            }
+            RecvCnt(System.Reflection.MethodInfo.GetCurrentMethod().Name);
+        }
+    }
+
+    // 일러스트 리스트: the server's list restored into the save.
+    private void IllustratorListRecv(JSONObject obj)
+    {
+        RecvLog(System.Reflection.MethodInfo.GetCurrentMethod().Name, obj);
+
+        if ((int)obj["result"].Number == 1)
+        {
+            JSONArray list = obj["IlluList"].Array;
+            for (int i = 0; i < list.Length; i++)
+            {
+                GameDatabase.GetInstance().DictionarySetData("userData6", int.Parse(list[i].Obj["i_idx"].Str), list[i].Obj["i_num"].Str);
+            }
+            RecvCnt(System.Reflection.MethodInfo.GetCurrentMethod().Name);
+        }
+    }
+
+    // 패밀리
+    public void aFamilyListSender()
+    {
+        NetworkBase newNetWork = NetworkBase.create(aFamilyListRecv, this);
+
+        JSONObject sendObj = new JSONObject();
+
+        sendObj.Add("CMDG", "family");
+        sendObj.Add("CMD", "aFamilyList");
+        InsertCount++;
+
+        newNetWork.SendData(sendObj);
+    }
+    private void aFamilyListRecv(JSONObject obj)
+    {
+        RecvLog(System.Reflection.MethodInfo.GetCurrentMethod().Name, obj);
+
+        if ((int)obj["result"].Number == 1)
+        {
+            FamilyClass.json_sv_data_family = obj["FamilyList"].Array;
+            RecvCnt(System.Reflection.MethodInfo.GetCurrentMethod().Name);
+        }
+    }
+
+    public void aFamilyInsertSender(int f_idx, int f_p_level)
+    {
+        NetworkBase newNetWork = NetworkBase.create(CountRecv, this);
+
+        JSONObject sendObj = new JSONObject();
+
+        sendObj.Add("CMDG", "family");
+        sendObj.Add("CMD", "aFamilyInsert");
+        sendObj.Add("f_idx", f_idx.ToString());
+        sendObj.Add("f_p_level", f_p_level.ToString());
+        InsertCount++;
+
+        newNetWork.SendData(sendObj);
+    }
+
+    public void aFamilyUpdateSender(int f_idx, int f_p_level, int f_count, int f_use)
+    {
+        NetworkBase newNetWork = NetworkBase.create(CountRecv, this);
+
+        JSONObject sendObj = new JSONObject();
+
+        sendObj.Add("CMDG", "family");
+        sendObj.Add("CMD", "aFamilyUpdate");
+        sendObj.Add("f_idx", f_idx.ToString());
+        sendObj.Add("f_p_level", f_p_level.ToString());
+        sendObj.Add("f_count", f_count.ToString());
+        sendObj.Add("f_use", f_use.ToString());
+        InsertCount++;
+
+        newNetWork.SendData(sendObj);
+    }
+
+    // 무료 뽑기: the server sets the next free pick time.
+    public void GetFamilyPick()
+    {
+        NetworkBase newNetWork = NetworkBase.create(GetFamilyPickRecv, this);
+
+        JSONObject sendObj = new JSONObject();
+
+        sendObj.Add("CMDG", "family");
+        sendObj.Add("CMD", "GetFamilyPick");
+        InsertCount++;
+
+        newNetWork.SendData(sendObj);
+    }
+    private void GetFamilyPickRecv(JSONObject obj)
+    {
+        RecvLog(System.Reflection.MethodInfo.GetCurrentMethod().Name, obj);
+
+        if ((int)obj["result"].Number == 1)
+        {
+            mi_family_pick = long.Parse(obj["mi_family_pick"].Str);
+            RecvCnt(System.Reflection.MethodInfo.GetCurrentMethod().Name);
+        }
+    }
+
+    // 보스 수집
+    public void BossCollectionUpdate(JSONObject obj)
+    {
+        RecordSender("boss", "BossUpdate", obj);
+    }
+
+    public void BossCollectionInsert(JSONObject obj)
+    {
+        RecordSender("boss", "BossInsert", obj);
+    }
+
+    // 도시
+    public void CityUpdateSender(int cIdx, int cCity, int cLevel, string type)
+    {
+        JSONObject obj = new JSONObject();
+        obj.Add("c_idx", cIdx.ToString());
+        obj.Add("c_city", cCity.ToString());
+        obj.Add("c_level", cLevel.ToString());
+        obj.Add("type", type);
+        RecordSender("city", "CityUpdate", obj);
+    }
+
+    // Sends a record of a group with the given command; the reply is only counted.
+    void RecordSender(string cmdg, string cmd, JSONObject record)
+    {
+        NetworkBase newNetWork = NetworkBase.create(CountRecv, this);
+
+        JSONObject sendObj = new JSONObject();
+
+        sendObj.Add("CMDG", cmdg);
+        sendObj.Add("CMD", cmd);
+        foreach (KeyValuePair<string, JSONValue> field in record)
+        {
+            sendObj.Add(field.Key, field.Value);
+        }
+        InsertCount++;
+
+        newNetWork.SendData(sendObj);
+    }
+    private void CountRecv(JSONObject obj)
+    {
+        RecvLog(System.Reflection.MethodInfo.GetCurrentMethod().Name, obj);
+
+        if ((int)obj["result"].Number == 1)
+        {
+            RecvCnt(System.Reflection.MethodInfo.GetCurrentMethod().Name);
+        }
+    }
+
     public int jry_invenLv;
     public int mi_fmy_ticket_b;
     public int mi_fmy_ticket_p;

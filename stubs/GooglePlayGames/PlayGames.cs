@@ -29,6 +29,14 @@ namespace GooglePlayGames
             return instance;
         }
 
+        // Stand-in only: the signed-in player's saved game, the file cloud_<id>.json in the data
+        // folder; empty when there is none.
+        public string LoadCloudSave()
+        {
+            string file = System.IO.Path.Combine(Application.persistentDataPath, "cloud_" + user.id + ".json");
+            return user.authenticated && System.IO.File.Exists(file) ? System.IO.File.ReadAllText(file) : string.Empty;
+        }
+
         public void SignOut()
         {
             user.signedIn = false;

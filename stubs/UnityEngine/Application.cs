@@ -145,13 +145,15 @@ namespace UnityEngine
             return systemTypeInstance.IsInstanceOfType(found) ? found : null;
         }
 
-        // {"name": …, "active": true, "components": ["UILabel", …], "children": [ … ]}
+        // {"name": …, "active": true, "components": ["UILabel", …], "children": [ … ]}; a component's
+        // serialized fields, where the prefab sets them: "fields": {"ButtonMng": {"bt": "IntroSignup"}}.
         static GameObject Prefab(System.Text.Json.JsonElement e, Transform parent)
         {
             System.Text.Json.JsonElement v;
             GameObject go = new GameObject(e.GetProperty("name").GetString(), true);
             go.self = !e.TryGetProperty("active", out v) || v.GetBoolean();
             go.transform.parent = parent;
+            Dictionary<string, Component> added = new Dictionary<string, Component>();
             if (e.TryGetProperty("components", out v))
                 foreach (System.Text.Json.JsonElement c in v.EnumerateArray())
                 {
@@ -159,8 +161,16 @@ namespace UnityEngine
                     if (type == null)
                         throw new TypeLoadException("Prefab " + go.n + ": no component type " + c.GetString());
                     if (type != typeof(Transform))
-                        go.AddComponent(type);
+                        added[c.GetString()] = go.AddComponent(type);
                 }
+            if (e.TryGetProperty("fields", out v))
+                foreach (System.Text.Json.JsonProperty c in v.EnumerateObject())
+                    foreach (System.Text.Json.JsonProperty f in c.Value.EnumerateObject())
+                    {
+                        System.Reflection.FieldInfo field = added[c.Name].GetType().GetField(f.Name);
+                        string text = f.Value.ToString();
+                        field.SetValue(added[c.Name], field.FieldType.IsEnum ? Enum.Parse(field.FieldType, text) : Convert.ChangeType(text, field.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+                    }
             if (e.TryGetProperty("children", out v))
                 foreach (System.Text.Json.JsonElement child in v.EnumerateArray())
                     Prefab(child, go.transform);

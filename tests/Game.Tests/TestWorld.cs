@@ -9,9 +9,13 @@ static class TestWorld
     public static string New()
     {
         EngineLoop.Reset();
+        if (Social.localUser.authenticated)
+        {
+            ((GooglePlayGames.PlayGamesPlatform)Social.Active).SignOut();
+        }
         string dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
         Environment.SetEnvironmentVariable("GAME_DATA_DIR", dir);
-        EncryptedPlayerPrefs.keys = new[] { "k1", "k2", "k3", "k4", "k5" };
+        EncryptedPlayerPrefs.keys = new[] { "KEY_PLACEHOLDER_1", "KEY_PLACEHOLDER_2", "KEY_PLACEHOLDER_3", "KEY_PLACEHOLDER_4", "KEY_PLACEHOLDER_5" };
         GameDatabase.GetInstance().gInfoValue = new GameInfoValue();
         GameDatabase.GetInstance().LoadDataBase();
         return dir;
