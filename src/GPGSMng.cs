@@ -273,7 +273,7 @@ public class GPGSMng : Singleton<GPGSMng>
         string mhPref500 = PlayerPrefs.GetString("obj_MonsterHp500");
         string mhPref600 = PlayerPrefs.GetString("obj_MonsterHp600");
 
-        if ( mhPref300 != string.Empty && mhPref500 != string.Empty && mhPref600 != string.Empty)
+        if ( mhPref300 != string.Empty && mhPref500 != string.Empty)
         {
             JSONObject tmp300 = JSONObject.Parse(PlayerPrefs.GetString("obj_MonsterHp300"));
             JSONObject tmp500 = JSONObject.Parse(PlayerPrefs.GetString("obj_MonsterHp500"));

@@ -19,7 +19,7 @@ public partial class GameManager
         obj.transform.localEulerAngles = Vector3.zero;
     }
     public static GameObject OBJ_Notic;
-    public static SwordDataMng sDM;
+    public static SwordDataMng sDM = new SwordDataMng();
     public static CityMng CityMng;
     public static MakingPopup making_popup;
     public static EquipmentTap_aFamilyInit equipInit_family;
@@ -144,7 +144,7 @@ public partial class GameManager
     public UILabel[] label_etc;
     public bool rebirthTime;
     public bool bossStartPsuse;
-    public StageMapping sMapping;
+    public StageMapping sMapping = new StageMapping();
     public GameObject popup_fur_box;
     public GameObject popup_fur_reward;
     public GameObject popup_fur;

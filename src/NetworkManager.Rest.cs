@@ -24,10 +24,12 @@ public partial class NetworkManager
         return Application.internetReachability != NetworkReachability.NotReachable;
     }
 
-    // The device's country: KR, JP and CN as they are, every other country EN.
+    // The device's country (from its culture, e.g. ko-KR): KR, JP and CN as they are, every other
+    // country EN.
     public string AppCountry()
     {
-        string country = System.Globalization.RegionInfo.CurrentRegion.TwoLetterISORegionName;
+        string[] culture = System.Globalization.CultureInfo.CurrentCulture.Name.Split('-');
+        string country = culture[culture.Length - 1];
         return (country == "KR" || country == "JP" || country == "CN") ? country : "EN";
     }
 

@@ -6,7 +6,7 @@ using ScottGarland;
 
 public class SwordDataMng
 {
-    public SwordDataMng() { throw new System.NotImplementedException(); }
+    public SwordDataMng() { }
     public bool ItemAttackPowerUpX2;
     public bool ItemAttackPowerUpX5;
     public bool ItemAttackSpdUp;

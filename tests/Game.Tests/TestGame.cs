@@ -27,13 +27,13 @@ static class TestGame
         return RunUntil(() => GameManager.gm != null && SceneManager.GetActiveScene().name == "Game");
     }
 
-    public static bool RunUntil(Func<bool> done, float seconds = 30f)
+    public static bool RunUntil(Func<bool> done, float seconds = 30f, bool signUp = true)
     {
         for (float t = 0f; t < seconds; t += 0.1f)
         {
             EngineLoop.Run(0.1f);
             GameObject signup = GameObject.Find("Button_signup");
-            if (signup != null && signup.activeInHierarchy && signup.GetComponent<BoxCollider>().enabled)
+            if (signUp && signup != null && signup.activeInHierarchy && signup.GetComponent<BoxCollider>().enabled)
             {
                 signup.SendMessage("OnClick", null);
             }
@@ -43,6 +43,23 @@ static class TestGame
             }
         }
         return false;
+    }
+
+    // What the code logs while act runs.
+    public static string Log(Action act)
+    {
+        System.IO.TextWriter old = Console.Out;
+        System.IO.StringWriter log = new System.IO.StringWriter();
+        Console.SetOut(log);
+        try
+        {
+            act();
+        }
+        finally
+        {
+            Console.SetOut(old);
+        }
+        return log.ToString();
     }
 
     // One request to the server in the session sid, as the client sends it.

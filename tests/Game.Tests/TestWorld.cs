@@ -16,6 +16,8 @@ static class TestWorld
         string dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
         Environment.SetEnvironmentVariable("GAME_DATA_DIR", dir);
         EncryptedPlayerPrefs.keys = new[] { "KEY_PLACEHOLDER_1", "KEY_PLACEHOLDER_2", "KEY_PLACEHOLDER_3", "KEY_PLACEHOLDER_4", "KEY_PLACEHOLDER_5" };
+        GameManager.popupLIST.Clear();
+        GameManager.popup_Tap_LIST.Clear();
         GameDatabase.GetInstance().gInfoValue = new GameInfoValue();
         GameDatabase.GetInstance().LoadDataBase();
         return dir;
