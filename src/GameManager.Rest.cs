@@ -87,8 +87,37 @@ public partial class GameManager
         popup_Tap_LIST.Remove(tap);
     }
     public void CalculationMoneySave(string money, int sign, bool b1 = true, bool b2 = true) { throw new System.NotImplementedException(); }
-    public void IllustType(string key, bool b = false) { throw new System.NotImplementedException(); }
-    public void IllustTapOpen(int illustKey, bool b1, bool ill_etc) { throw new System.NotImplementedException(); }
+    // Marks the illustration of key (its slot is its row of illust_key) as got, once: count 1,
+    // sent to the server; b shows it with the get effect.
+    public void IllustType(string key, bool b = false)
+    {
+        int slot = System.Array.IndexOf(GameDatabase.GetInstance().gInfoValue.GetTxtFileData("illust_key"), key);
+        if (GameDatabase.GetInstance().DictionaryGetData("userData6", slot) != "0")
+        {
+            return;
+        }
+        GameDatabase.GetInstance().DictionarySetData("userData6", slot, "1");
+        GameDatabase.GetInstance().DictionarySetData("userData5", slot, "1");
+        NetworkManager.Instance.IllustratorInsertSender(slot, 1, 0, 1, 0);
+        if (b)
+        {
+            IllustTapOpen(slot, true, false);
+        }
+    }
+
+    // Opens the illustration tap at the slot; from another popup (ill_etc) it opens as a popup on top.
+    public void IllustTapOpen(int illustKey, bool b1, bool ill_etc)
+    {
+        if (ill_etc)
+        {
+            POPUP_OPEN(illust_init.gameObject);
+        }
+        else
+        {
+            POPUP_TapList_OPEN(illust_init.gameObject);
+        }
+        illust_init.IllustOpen(illustKey, b1);
+    }
     public float EquipSenderTime;
     public bool EquipSender;
     public float PdPSenderTime;
@@ -99,7 +128,11 @@ public partial class GameManager
     public PlayerEquipment pEquipment;
     public void PetSizeUpgrade(string type) { throw new System.NotImplementedException(); }
     public void DamagePlusUpgrade() { throw new System.NotImplementedException(); }
-    public void ViewInfoRefresh() { throw new System.NotImplementedException(); }
+    // The shown totals follow the save: the illustration points.
+    public void ViewInfoRefresh()
+    {
+        illust_init.lab_point.text = GameDatabase.GetInstance().DictionaryGetData("userData0", 1);
+    }
     public void ShowAdsFinished(string adType) { throw new System.NotImplementedException(); }
     public bool updateActionPause;
     public GameType gType;

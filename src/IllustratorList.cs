@@ -4,8 +4,12 @@ using UnityEngine;
 using Boomlagoon.JSON;
 using ScottGarland;
 
+// The illustrator records of the server's list (IllustratorListRecv), cleared on a restart.
 public class IllustratorList
 {
-    public static IllustratorList getInstance() { throw new System.NotImplementedException(); }
-    public List<object> GetIllustratorList() { throw new System.NotImplementedException(); }
+    static IllustratorList instance = new IllustratorList();
+    List<object> list = new List<object>();
+
+    public static IllustratorList getInstance() { return instance; }
+    public List<object> GetIllustratorList() { return list; }
 }

@@ -327,10 +327,18 @@ public partial class NetworkManager
 
         if ((int)obj["result"].Number == 1)
         {
+            // As Insert/Update send them: i_num the count (userData5), i_receive the got mark
+            // (userData6), i_relic the reward taken (userData15).
             JSONArray list = obj["IlluList"].Array;
+            IllustratorList.getInstance().GetIllustratorList().Clear();
             for (int i = 0; i < list.Length; i++)
             {
-                GameDatabase.GetInstance().DictionarySetData("userData6", int.Parse(list[i].Obj["i_idx"].Str), list[i].Obj["i_num"].Str);
+                JSONObject r = list[i].Obj;
+                int idx = int.Parse(r["i_idx"].Str);
+                GameDatabase.GetInstance().DictionarySetData("userData5", idx, r["i_num"].Str);
+                GameDatabase.GetInstance().DictionarySetData("userData6", idx, r["i_receive"].Str);
+                GameDatabase.GetInstance().DictionarySetData("userData15", idx, r["i_relic"].Str);
+                IllustratorList.getInstance().GetIllustratorList().Add(r);
             }
             RecvCnt(System.Reflection.MethodInfo.GetCurrentMethod().Name);
         }

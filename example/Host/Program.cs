@@ -94,5 +94,22 @@ public static class Scenes
         gm.lab_conf_info = Child<UILabel>(GameManager.OBJ_Notic, "Label_info");
         gm.notic_ok_button = Child<ButtonMng>(GameManager.OBJ_Notic, "Button_ok");
         gm.notic_no_button = Child<ButtonMng>(GameManager.OBJ_Notic, "Button_no");
+        BuildIllust(gm, ui);
+    }
+
+    // The illustration tap (closed): the illustration shown, its reward button and the labels.
+    static void BuildIllust(GameManager gm, GameObject ui)
+    {
+        IllustInit ill = Child<IllustInit>(ui, "IllustTap", false);
+        gm.illust_init = ill;
+        ill.spr_illust = Child<UISprite>(ill.gameObject, "Sprite_illust");
+        ill.eff_get = Child(ill.gameObject, "EFF_illust_get", false);
+        ill.bt_reward = Child<IllustTapGetReliceReward>(ill.gameObject, "Button_illust_reward", false);
+        ill.bt_reward.gameObject.AddComponent<BoxCollider>();
+        ill.bt_reward.bt = ILLUST_REWARD_BTN.Reward;
+        ill.bt_reward.ill_Info = ill.spr_illust.gameObject.AddComponent<IllustrationInfo>();
+        ill.lab_point = Child<UILabel>(ill.gameObject, "Label_illust_point");
+        ill.lab_reward = Child<UILabel>(ill.gameObject, "Label_illust_reward");
+        ill.lab_complete = Child<UILabel>(ill.gameObject, "Label_illust_complete");
     }
 }
