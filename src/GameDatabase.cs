@@ -252,5 +252,10 @@ public class GameDatabase
         return ((string[])IntroTextData)[index];
     }
     public string StoryChapterTextLoad(int chapter, int textIdx) { throw new System.NotImplementedException(); }
-    public int SsSwordLvAtlasLv(int swordLevel) { throw new System.NotImplementedException(); }
+    // The sword atlases hold sprites 1–130; the levels above 130 (up to DataCount.DC_SwordMax, 260)
+    // show those sprites again on the larger hero.
+    public int SsSwordLvAtlasLv(int swordLevel)
+    {
+        return swordLevel > 130 ? swordLevel - 130 : swordLevel;
+    }
 }

@@ -127,5 +127,11 @@ public class GameInfoValue
     }
     public void SettingSwordDamage(int type) { throw new System.NotImplementedException(); }
     public int[] JuvenInfo(int maxLv) { throw new System.NotImplementedException(); }
-    public int DayOfSundayTime() { throw new System.NotImplementedException(); }
+    // Days left to Sunday on the server's day (counted from 09:00 as CsvData.ToDayOfWeek counts
+    // it); 0 on Sunday.
+    public int DayOfSundayTime()
+    {
+        System.DateTime day = new System.DateTime(1970, 1, 1, 9, 0, 0).AddSeconds(NetworkManager.Instance.mSvTime);
+        return (7 - (int)day.DayOfWeek) % 7;
+    }
 }

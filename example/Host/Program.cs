@@ -94,5 +94,51 @@ public static class Scenes
         gm.lab_conf_info = Child<UILabel>(GameManager.OBJ_Notic, "Label_info");
         gm.notic_ok_button = Child<ButtonMng>(GameManager.OBJ_Notic, "Button_ok");
         gm.notic_no_button = Child<ButtonMng>(GameManager.OBJ_Notic, "Button_no");
+        BuildRanking(gm, ui);
+    }
+
+    // The sword atlases and the ranking panel (closed): its list's row template with the ranked
+    // player's preview, the own-rank label and the scrolling notice. The scene hands RankTotalClass
+    // the panel and its Rank1_Init.
+    static void BuildRanking(GameManager gm, GameObject ui)
+    {
+        void Set(object o, string field, object value)
+        {
+            o.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(o, value);
+        }
+        gm.atlas_sword_1_100 = Child<UIAtlas>(ui, "atlas_sword_1_100");
+        gm.atlas_sword_101_130 = Child<UIAtlas>(ui, "atlas_sword_101_130");
+
+        GameObject panel = Child(ui, "RankTop100", false);
+        Rank1_Init init = panel.AddComponent<Rank1_Init>();
+        UIDraggablePanel2 list = Child<UIDraggablePanel2>(panel, "ScrollView");
+        Set(init, "uid_panel2", list);
+        Set(init, "myrank", Child<UILabel>(panel, "Label_myrank"));
+        TweenPosition move = Child<TweenPosition>(panel, "Label_move");
+        Set(init, "text_move", move);
+        Set(init, "text_move_labe", move.gameObject.AddComponent<UILabel>());
+        RankTotalClass.RankTop100_gObj = panel;
+        RankTotalClass.total_rank_init = init;
+
+        Rank1_Info row = Child<Rank1_Info>(list.gameObject, "Rank1_Info", false);
+        Set(row, "rank_score", Child<UILabel>(row.gameObject, "Label_score"));
+        Set(row, "rank_name", Child<UILabel>(row.gameObject, "Label_name"));
+        Set(row, "rank_line", Child<UISprite>(row.gameObject, "Sprite_line"));
+        RankPlayerEquipment eq = Child<RankPlayerEquipment>(row.gameObject, "player");
+        Set(row, "rpEquipment", eq);
+        eq.pAni = eq.gameObject.AddComponent<Animation>();
+        Set(eq, "pHead", Child<UISprite>(eq.gameObject, "head"));
+        GameObject sword = Child(eq.gameObject, "swordParent");
+        Set(eq, "swordParent", sword.transform);
+        Set(eq, "equip_sword", Child<UISprite>(sword, "sword"));
+        foreach (string part in new[] { "equip_hat1", "equip_armor3", "equip_gloves4", "equip_shoes4", "hand_r2" })
+        {
+            UISprite[] sprites = new UISprite[part[part.Length - 1] - '0'];
+            for (int i = 0; i < sprites.Length; i++)
+            {
+                sprites[i] = Child<UISprite>(eq.gameObject, part.Substring(0, part.Length - 1) + i);
+            }
+            Set(eq, part.Substring(0, part.Length - 1), sprites);
+        }
     }
 }
