@@ -222,7 +222,7 @@ namespace GameServer
                     JsonObject skill = new JsonObject();
                     for (int i = 0; i < 4; i++) skill["data" + i] = Field(m, "skill" + i);
                     list.Add(new JsonObject { ["m_idx"] = Field(m, "m_idx"), ["r_score"] = Field(m, "mi_meter"), ["mi_name"] = Field(m, "mi_name"),
-                        ["costume"] = new JsonArray(), ["data0"] = Field(m, "data0"), ["data22"] = Field(m, "data22"), ["member_skill"] = skill });
+                        ["data0"] = Field(m, "data0"), ["data22"] = Field(m, "data22"), ["member_skill"] = skill });
                 }
                 reply["RankList"] = list;
                 reply["MyRank"] = (ranked.IndexOf(me) + 1).ToString();
