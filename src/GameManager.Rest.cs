@@ -42,6 +42,7 @@ public partial class GameManager
     // The per-second work of the Game scene, ticked by GPGSMng.Func.
     public void Func()
     {
+        if (CityMng != null) { CityMng.CityFunc(); }
     }
     void Awake()
     {

@@ -138,6 +138,7 @@ public partial class NetworkManager
         DayItemListSender();
         ConsumeItemListSender();
         IllustratorListSender();
+        CityListSender();
     }
 
     public void StartActivityIndicator()
@@ -428,6 +429,30 @@ public partial class NetworkManager
     }
 
     // 도시
+    public void CityListSender()
+    {
+        NetworkBase newNetWork = NetworkBase.create(CityListRecv, this);
+
+        JSONObject sendObj = new JSONObject();
+
+        sendObj.Add("CMDG", "city");
+        sendObj.Add("CMD", "CityList");
+        InsertCount++;
+
+        newNetWork.SendData(sendObj);
+    }
+    private void CityListRecv(JSONObject obj)
+    {
+        RecvLog(System.Reflection.MethodInfo.GetCurrentMethod().Name, obj);
+
+        if ((int)obj["result"].Number == 1)
+        {
+            CityAbility.getInstance().CityData = obj["CityList"].Array;
+            RecvCnt(System.Reflection.MethodInfo.GetCurrentMethod().Name);
+        }
+    }
+
+    // The floor's build and production times go with it, as CityAbility.CityData holds them.
     public void CityUpdateSender(int cIdx, int cCity, int cLevel, string type)
     {
         JSONObject obj = new JSONObject();
@@ -435,6 +460,15 @@ public partial class NetworkManager
         obj.Add("c_city", cCity.ToString());
         obj.Add("c_level", cLevel.ToString());
         obj.Add("type", type);
+        JSONArray data = CityAbility.getInstance().CityData;
+        for (int i = 0; data != null && i < data.Length; i++)
+        {
+            if (data[i].Obj["c_idx"].Str == obj["c_idx"].Str)
+            {
+                obj.Add("c_build_time", data[i].Obj["c_build_time"].Str);
+                obj.Add("c_time", data[i].Obj["c_time"].Str);
+            }
+        }
         RecordSender("city", "CityUpdate", obj);
     }
 

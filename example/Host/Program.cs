@@ -94,5 +94,56 @@ public static class Scenes
         gm.lab_conf_info = Child<UILabel>(GameManager.OBJ_Notic, "Label_info");
         gm.notic_ok_button = Child<ButtonMng>(GameManager.OBJ_Notic, "Button_ok");
         gm.notic_no_button = Child<ButtonMng>(GameManager.OBJ_Notic, "Button_no");
+        BuildCity(gm, ui);
+    }
+
+    // The inspector's part: a private [SerializeField] field.
+    static void SetSerialized(object target, string field, object value)
+    {
+        target.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(target, value);
+    }
+
+    // The city tab (GameManager.CityMng, closed): floors 1–12 with their states and map build
+    // progress, the bottom build progress, the effect and the create/view building lists; the
+    // skill button's home and town positions and the centre UI the tab hides.
+    static void BuildCity(GameManager gm, GameObject ui)
+    {
+        gm.SkillButtonPos = new[] { new Vector3(-300f, -560f, 0f), new Vector3(-300f, -380f, 0f) };
+        gm.ETC_GAMEOBJECT[23].transform.localPosition = gm.SkillButtonPos[0];
+        gm.swordCenterUIAllPnt = Child(ui, "swordCenterUIAllPnt").transform;
+        GameObject tab = Child(ui, "CityTap", false);
+        CityMng city = GameManager.CityMng = tab.AddComponent<CityMng>();
+        city.bottomCreateProgress = Child<UIProgressBar>(tab, "Progress_bottom");
+        city.brilator = Child<Animation>(tab, "brilator");
+        city.cState = new CityState[12];
+        city.mapCreateProgress = new UIProgressBar[12];
+        for (int i = 0; i < 12; i++)
+        {
+            CityState cs = city.cState[i] = Child<CityState>(tab, "city_floor" + (i + 1));
+            SetSerialized(cs, "cityFloorIdx", i + 1);
+            cs.lab_level = Child<UILabel>(cs.gameObject, "Label_level");
+            cs.lab_fpTime = Child<UILabel>(cs.gameObject, "Label_fpTime");
+            cs.fp_reward_obj = Child(cs.gameObject, "fp_reward", false);
+            cs.fp_reward_icon = Child<UISprite>(cs.fp_reward_obj, "Sprite_reward");
+            cs.g_ability_of = Child(cs.gameObject, "ability_of", false);
+            cs.g_ability_of_effbg = Child(cs.g_ability_of, "effbg");
+            cs.l_ability_of = Child<UILabel>(cs.g_ability_of, "Label_of");
+            cs.CreateNotice = Child(cs.gameObject, "CreateNotice", false);
+            city.mapCreateProgress[i] = Child<UIProgressBar>(tab, "Progress_map" + (i + 1));
+        }
+        foreach (string mode in new[] { "create", "view" })
+        {
+            CityBuildingListInit list = Child<CityBuildingListInit>(tab, "CityBuildingList_" + mode);
+            UIDraggablePanel2 panel = Child<UIDraggablePanel2>(list.gameObject, "Panel");
+            CityBuildingListInfo row = Child<CityBuildingListInfo>(panel.gameObject, "Row", false);
+            SetSerialized(list, "ud_panel2", panel);
+            SetSerialized(list, "buildingListType", mode);
+            SetSerialized(row, "city_iCon", Child<UISprite>(row.gameObject, "Sprite_icon"));
+            foreach (string f in new[] { "city_lvName", "city_info", "price_p", "price_s" })
+            {
+                SetSerialized(row, f, Child<UILabel>(row.gameObject, f));
+            }
+            SetSerialized(row, "cbm", Child<CityButtonMng>(row.gameObject, "Button_create"));
+        }
     }
 }

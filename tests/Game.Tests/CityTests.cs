@@ -1,0 +1,128 @@
+using System.Linq;
+using Boomlagoon.JSON;
+using UnityEngine;
+using Xunit;
+
+// The city jobs with the player's buildings stored in the server stand-in: the building lists,
+// a floor's state and timers, the city tab.
+public class CityTests
+{
+    // Signs the player up with buildings "floor,type,level,c_build_time,c_time".
+    static void Cities(GameServer.Server server, string id, params string[] rows)
+    {
+        TestGame.Send(server, id, "{\"CMDG\":\"member\",\"CMD\":\"SignUp\",\"m_id\":\"" + id + "\"}");
+        foreach (string[] c in rows.Select(r => r.Split(',')))
+        {
+            TestGame.Send(server, id, "{\"CMDG\":\"city\",\"CMD\":\"CityInsert\",\"c_idx\":\"" + c[0] + "\",\"c_city\":\"" + c[1]
+                + "\",\"c_level\":\"" + c[2] + "\",\"c_build_time\":\"" + c[3] + "\",\"c_time\":\"" + c[4] + "\"}");
+        }
+    }
+
+    static JSONObject Stored(GameServer.Server server, string id, int floor)
+    {
+        TestGame.RunUntil(() => false, 0.5f);
+        return TestGame.Send(server, id, "{\"CMDG\":\"city\",\"CMD\":\"CityList\"}")["CityList"].Array[floor - 1].Obj;
+    }
+
+    [Fact]
+    public void TheCreateListOffersTheUnbuiltTypesAndTheViewListAllTwelve()
+    {
+        TestWorld.New();
+        EncryptedPlayerPrefs.SetString("language", "EN");
+        using (GameServer.Server server = TestGame.Server())
+        {
+            Cities(server, "c1", "1,3,2,-1,", "2,7,1,-1,");
+            Assert.True(TestGame.Start("c1"));
+            GameManager.CityMng.mNowCityFloor = 6;
+            GameManager.gm.CityTapIn();
+
+            CityBuildingListInit[] lists = GameManager.CityMng.gameObject.GetComponentsInChildren<CityBuildingListInit>();
+            CityBuildingListInfo[] create = lists[0].gameObject.GetComponentsInChildren<CityBuildingListInfo>();
+            Assert.Equal(10, create.Length);
+            Assert.Equal(12, lists[1].gameObject.GetComponentsInChildren<CityBuildingListInfo>().Length);
+            Assert.Equal("4-1", create[2].GetComponentInChildren<UISprite>().spriteName);
+            Assert.Equal(new[] { "Lv1,Gem Mine", "Makes diamonds for free over time.", "x500", "x100" },
+                create[2].gameObject.GetComponentsInChildren<UILabel>().Select(l => l.text));
+            CityButtonMng cbm = create[2].GetComponentInChildren<CityButtonMng>();
+            Assert.Equal(new[] { 4, 6, 4, 1 }, new[] { cbm.city_idx, cbm.cIdx, cbm.cCity, cbm.cLevel });
+        }
+    }
+
+    [Fact]
+    public void AFloorCompletesItsBuildAndRunsItsFreeProduction()
+    {
+        TestWorld.New();
+        using (GameServer.Server server = TestGame.Server())
+        {
+            Cities(server, "c2", "1,2,1,5,", "2,1,1,9,", "3,0,0,-1,");
+            Assert.True(TestGame.Start("c2"));
+            CityMng city = GameManager.CityMng;
+            CityState f1 = city.cState[0], f2 = city.cState[1], f3 = city.cState[2];
+            JSONArray data = CityAbility.getInstance().CityData;
+            city.mNowCityFloor = 1;
+            long now = NetworkManager.Instance.mSvTime;
+
+            // Floor 1 (potion workshop) finishes its build: c_time from city_ability_1 (60 minutes).
+            f1.CityStateInfo();
+            Assert.Equal("00:00:00", f1.lab_fpTime.text);
+            f1.createBool = true;
+            string log = TestGame.Log(() => { f1.CityStateInfo(); f1.CityStateInfo(); });
+            Assert.Equal("1", f1.lab_level.text);
+            Assert.Equal("01:00:00", f1.lab_fpTime.text);
+            Assert.Single(log.Split('\n'), l => l.StartsWith("CityFreeProducPush"));
+            Assert.False(city.bottomCreateProgress.gameObject.activeSelf || city.mapCreateProgress[0].gameObject.activeSelf);
+            Assert.True(city.brilator.IsPlaying("bosssuccess"));
+            JSONObject stored = Stored(server, "c2", 1);
+            Assert.Equal(new[] { (now + 3600).ToString(), "0", "upFinish" }, new[] { stored["c_time"].Str, stored["c_build_time"].Str, stored["type"].Str });
+
+            // The clock ticks the timer, then shows the reward; collecting starts the next round.
+            Assert.True(TestGame.RunUntil(() => f1.lab_fpTime.text == "00:59:58", 5f));
+            NetworkManager.Instance.mSvTime = now + 3600;
+            Assert.True(TestGame.RunUntil(() => f1.fp_reward_obj.activeSelf, 3f));
+            Assert.Equal("city2_fp_Reward", f1.fp_reward_icon.spriteName);
+            data[0].Obj["c_time"] = (now + 7200).ToString();
+            CityAbility.getInstance().DataRefresh(2, 1);
+            f1.FreeItemAddComple();
+            Assert.True(f1.mFreeProduce && !f1.fp_reward_obj.activeSelf);
+
+            // Floor 2 (city 1) is building: no toggle, which forces OFF; the countdown finishes it.
+            f2.CityStateInfo();
+            Assert.False(f2.g_ability_of.activeSelf);
+            f2.createBool = true;
+            f2.mCity_svTim = 100;
+            f2.UpdateReady();
+            TestGame.RunUntil(() => false, 1.5f);
+            Assert.Equal("9", data[1].Obj["c_build_time"].Str);
+            f2.createBool = true;
+            f2.mCity_svTim = 2;
+            Assert.True(TestGame.RunUntil(() => data[1].Obj["c_build_time"].Str == "0", 4f));
+            Assert.Equal("upFinish", Stored(server, "c2", 2)["type"].Str);
+            f2.CityStateInfo();
+            Assert.True(f2.g_ability_of.activeSelf && !f2.g_ability_of_effbg.activeSelf);
+            Assert.Equal("OFF", f2.l_ability_of.text);
+
+            f3.CityStateInfo();
+            Assert.Equal(string.Empty, f3.lab_level.text);
+        }
+    }
+
+    [Fact]
+    public void TheCityTabMovesTheSkillButtonAndHidesTheCentreUntilHome()
+    {
+        TestWorld.New();
+        using (GameServer.Server server = TestGame.Server())
+        {
+            Assert.True(TestGame.Start("c3"));
+            GameManager gm = GameManager.gm;
+            Transform skill = gm.ETC_GAMEOBJECT[23].transform;
+            gm.CityTapIn();
+            Assert.Equal(gm.SkillButtonPos[1], skill.localPosition);
+            Assert.False(gm.swordCenterUIAllPnt.gameObject.activeSelf);
+            Assert.Contains(GameManager.CityMng.gameObject, GameManager.popup_Tap_LIST);
+            Assert.True(GameManager.CityMng.gameObject.activeSelf);
+            gm.UI_OriginalHome();
+            Assert.Equal(gm.SkillButtonPos[0], skill.localPosition);
+            Assert.True(gm.swordCenterUIAllPnt.gameObject.activeSelf);
+        }
+    }
+}
