@@ -96,6 +96,7 @@ public static class Scenes
         gm.notic_no_button = Child<ButtonMng>(GameManager.OBJ_Notic, "Button_no");
         BuildIllust(gm, ui);
         BuildRanking(gm, ui);
+        BuildCity(gm, ui);
     }
 
     // The illustration tap (closed): the illustration shown, its reward button and the labels.
@@ -119,35 +120,31 @@ public static class Scenes
     // the panel and its Rank1_Init.
     static void BuildRanking(GameManager gm, GameObject ui)
     {
-        void Set(object o, string field, object value)
-        {
-            o.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(o, value);
-        }
         gm.atlas_sword_1_100 = Child<UIAtlas>(ui, "atlas_sword_1_100");
         gm.atlas_sword_101_130 = Child<UIAtlas>(ui, "atlas_sword_101_130");
 
         GameObject panel = Child(ui, "RankTop100", false);
         Rank1_Init init = panel.AddComponent<Rank1_Init>();
         UIDraggablePanel2 list = Child<UIDraggablePanel2>(panel, "ScrollView");
-        Set(init, "uid_panel2", list);
-        Set(init, "myrank", Child<UILabel>(panel, "Label_myrank"));
+        SetSerialized(init, "uid_panel2", list);
+        SetSerialized(init, "myrank", Child<UILabel>(panel, "Label_myrank"));
         TweenPosition move = Child<TweenPosition>(panel, "Label_move");
-        Set(init, "text_move", move);
-        Set(init, "text_move_labe", move.gameObject.AddComponent<UILabel>());
+        SetSerialized(init, "text_move", move);
+        SetSerialized(init, "text_move_labe", move.gameObject.AddComponent<UILabel>());
         RankTotalClass.RankTop100_gObj = panel;
         RankTotalClass.total_rank_init = init;
 
         Rank1_Info row = Child<Rank1_Info>(list.gameObject, "Rank1_Info", false);
-        Set(row, "rank_score", Child<UILabel>(row.gameObject, "Label_score"));
-        Set(row, "rank_name", Child<UILabel>(row.gameObject, "Label_name"));
-        Set(row, "rank_line", Child<UISprite>(row.gameObject, "Sprite_line"));
+        SetSerialized(row, "rank_score", Child<UILabel>(row.gameObject, "Label_score"));
+        SetSerialized(row, "rank_name", Child<UILabel>(row.gameObject, "Label_name"));
+        SetSerialized(row, "rank_line", Child<UISprite>(row.gameObject, "Sprite_line"));
         RankPlayerEquipment eq = Child<RankPlayerEquipment>(row.gameObject, "player");
-        Set(row, "rpEquipment", eq);
+        SetSerialized(row, "rpEquipment", eq);
         eq.pAni = eq.gameObject.AddComponent<Animation>();
-        Set(eq, "pHead", Child<UISprite>(eq.gameObject, "head"));
+        SetSerialized(eq, "pHead", Child<UISprite>(eq.gameObject, "head"));
         GameObject sword = Child(eq.gameObject, "swordParent");
-        Set(eq, "swordParent", sword.transform);
-        Set(eq, "equip_sword", Child<UISprite>(sword, "sword"));
+        SetSerialized(eq, "swordParent", sword.transform);
+        SetSerialized(eq, "equip_sword", Child<UISprite>(sword, "sword"));
         foreach (string part in new[] { "equip_hat1", "equip_armor3", "equip_gloves4", "equip_shoes4", "hand_r2" })
         {
             UISprite[] sprites = new UISprite[part[part.Length - 1] - '0'];
@@ -155,7 +152,57 @@ public static class Scenes
             {
                 sprites[i] = Child<UISprite>(eq.gameObject, part.Substring(0, part.Length - 1) + i);
             }
-            Set(eq, part.Substring(0, part.Length - 1), sprites);
+            SetSerialized(eq, part.Substring(0, part.Length - 1), sprites);
+        }
+    }
+
+    // The inspector's part: a private [SerializeField] field.
+    static void SetSerialized(object target, string field, object value)
+    {
+        target.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(target, value);
+    }
+
+    // The city tab (GameManager.CityMng, closed): floors 1–12 with their states and map build
+    // progress, the bottom build progress, the effect and the create/view building lists; the
+    // skill button's home and town positions and the centre UI the tab hides.
+    static void BuildCity(GameManager gm, GameObject ui)
+    {
+        gm.SkillButtonPos = new[] { new Vector3(-300f, -560f, 0f), new Vector3(-300f, -380f, 0f) };
+        gm.ETC_GAMEOBJECT[23].transform.localPosition = gm.SkillButtonPos[0];
+        gm.swordCenterUIAllPnt = Child(ui, "swordCenterUIAllPnt").transform;
+        GameObject tab = Child(ui, "CityTap", false);
+        CityMng city = GameManager.CityMng = tab.AddComponent<CityMng>();
+        city.bottomCreateProgress = Child<UIProgressBar>(tab, "Progress_bottom");
+        city.brilator = Child<Animation>(tab, "brilator");
+        city.cState = new CityState[12];
+        city.mapCreateProgress = new UIProgressBar[12];
+        for (int i = 0; i < 12; i++)
+        {
+            CityState cs = city.cState[i] = Child<CityState>(tab, "city_floor" + (i + 1));
+            SetSerialized(cs, "cityFloorIdx", i + 1);
+            cs.lab_level = Child<UILabel>(cs.gameObject, "Label_level");
+            cs.lab_fpTime = Child<UILabel>(cs.gameObject, "Label_fpTime");
+            cs.fp_reward_obj = Child(cs.gameObject, "fp_reward", false);
+            cs.fp_reward_icon = Child<UISprite>(cs.fp_reward_obj, "Sprite_reward");
+            cs.g_ability_of = Child(cs.gameObject, "ability_of", false);
+            cs.g_ability_of_effbg = Child(cs.g_ability_of, "effbg");
+            cs.l_ability_of = Child<UILabel>(cs.g_ability_of, "Label_of");
+            cs.CreateNotice = Child(cs.gameObject, "CreateNotice", false);
+            city.mapCreateProgress[i] = Child<UIProgressBar>(tab, "Progress_map" + (i + 1));
+        }
+        foreach (string mode in new[] { "create", "view" })
+        {
+            CityBuildingListInit list = Child<CityBuildingListInit>(tab, "CityBuildingList_" + mode);
+            UIDraggablePanel2 panel = Child<UIDraggablePanel2>(list.gameObject, "Panel");
+            CityBuildingListInfo row = Child<CityBuildingListInfo>(panel.gameObject, "Row", false);
+            SetSerialized(list, "ud_panel2", panel);
+            SetSerialized(list, "buildingListType", mode);
+            SetSerialized(row, "city_iCon", Child<UISprite>(row.gameObject, "Sprite_icon"));
+            foreach (string f in new[] { "city_lvName", "city_info", "price_p", "price_s" })
+            {
+                SetSerialized(row, f, Child<UILabel>(row.gameObject, f));
+            }
+            SetSerialized(row, "cbm", Child<CityButtonMng>(row.gameObject, "Button_create"));
         }
     }
 }
