@@ -6,6 +6,8 @@ using ScottGarland;
 
 public class CostumeList
 {
-    public static CostumeList getInstance() { throw new System.NotImplementedException(); }
-    public List<object> GetCostumeList() { throw new System.NotImplementedException(); }
+    static CostumeList m_Instance = new CostumeList();
+    List<object> list = new List<object>();
+    public static CostumeList getInstance() { return m_Instance; }
+    public List<object> GetCostumeList() { return list; }
 }

@@ -251,6 +251,11 @@ public class GameDatabase
         }
         return ((string[])IntroTextData)[index];
     }
-    public string StoryChapterTextLoad(int chapter, int textIdx) { throw new System.NotImplementedException(); }
+    // Row <chapter> of story_text holds the chapter's page texts split by '|'; a missing text is "null".
+    public string StoryChapterTextLoad(int chapter, int textIdx)
+    {
+        string[] texts = gInfoValue.GetTxtFileData("story_text")[chapter].Split('|');
+        return textIdx < texts.Length && texts[textIdx] != "" ? texts[textIdx] : "null";
+    }
     public int SsSwordLvAtlasLv(int swordLevel) { throw new System.NotImplementedException(); }
 }

@@ -48,10 +48,13 @@ public partial class GameManager
         gm = this;
     }
 
-    // Starts the clock: GPGSMng.Func ticks Func and the server time each second.
+    // Starts the clock: GPGSMng.Func ticks Func and the server time each second. The options' share
+    // switch shows or hides the main share button, ETC_GAMEOBJECT[24].
     void Start()
     {
         Singleton<GPGSMng>.GetInstance.StartCoroutine(Singleton<GPGSMng>.GetInstance.Func());
+        VoidDelegate.shr_main_On = delegate { NGUITools.SetActive(ETC_GAMEOBJECT[24], true); };
+        VoidDelegate.shr_main_Off = delegate { NGUITools.SetActive(ETC_GAMEOBJECT[24], false); };
     }
 
     // An open popup pauses the game (nowPopup) until the last one closes.

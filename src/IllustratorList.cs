@@ -6,6 +6,8 @@ using ScottGarland;
 
 public class IllustratorList
 {
-    public static IllustratorList getInstance() { throw new System.NotImplementedException(); }
-    public List<object> GetIllustratorList() { throw new System.NotImplementedException(); }
+    static IllustratorList m_Instance = new IllustratorList();
+    List<object> list = new List<object>();
+    public static IllustratorList getInstance() { return m_Instance; }
+    public List<object> GetIllustratorList() { return list; }
 }

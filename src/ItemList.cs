@@ -6,6 +6,8 @@ using ScottGarland;
 
 public class ItemList
 {
-    public static ItemList getInstance() { throw new System.NotImplementedException(); }
-    public Dictionary<object, object> GetItemDic() { throw new System.NotImplementedException(); }
+    static ItemList m_Instance = new ItemList();
+    Dictionary<object, object> list = new Dictionary<object, object>();
+    public static ItemList getInstance() { return m_Instance; }
+    public Dictionary<object, object> GetItemDic() { return list; }
 }

@@ -6,6 +6,8 @@ using ScottGarland;
 
 public class MailBoxList
 {
-    public static MailBoxList getInstance() { throw new System.NotImplementedException(); }
-    public List<object> GetMailBoxList() { throw new System.NotImplementedException(); }
+    static MailBoxList m_Instance = new MailBoxList();
+    List<object> list = new List<object>();
+    public static MailBoxList getInstance() { return m_Instance; }
+    public List<object> GetMailBoxList() { return list; }
 }

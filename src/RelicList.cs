@@ -6,6 +6,8 @@ using ScottGarland;
 
 public class RelicList
 {
-    public static RelicList getInstance() { throw new System.NotImplementedException(); }
-    public List<object> GetRelicList() { throw new System.NotImplementedException(); }
+    static RelicList m_Instance = new RelicList();
+    List<object> list = new List<object>();
+    public static RelicList getInstance() { return m_Instance; }
+    public List<object> GetRelicList() { return list; }
 }

@@ -58,6 +58,7 @@ public class StoryToonMng : MonoBehaviour {
         }
 
         NextCloseButtonText.text = "NEXT>";
+        option_lastPage = false;
         // Chapter choice runs in order: current meter, then an optional jump, then OpeionOpenMeter
         // when OptionOpen is set. Later steps win.
         int mapRMN = GameDatabase.GetInstance().gInfoValue.MapRotateMapNumberAndMeter();

@@ -94,5 +94,28 @@ public static class Scenes
         gm.lab_conf_info = Child<UILabel>(GameManager.OBJ_Notic, "Label_info");
         gm.notic_ok_button = Child<ButtonMng>(GameManager.OBJ_Notic, "Button_ok");
         gm.notic_no_button = Child<ButtonMng>(GameManager.OBJ_Notic, "Button_no");
+        BuildOptions(ui);
+    }
+
+    // The options tab (closed) with its labels and switches; the cafe and language buttons sit apart.
+    public static OptionTap OptionTab;
+
+    static void BuildOptions(GameObject ui)
+    {
+        GameObject tab = Child(ui, "OptionTap", false);
+        OptionTap opt = OptionTab = tab.AddComponent<OptionTap>();
+        void Set(string field, object value) { typeof(OptionTap).GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(opt, value); }
+        Set("label_BurnIn", Child<UILabel>(tab, "Label_BurnIn"));
+        Set("label_DamageText", Child<UILabel>(tab, "Label_DamageText"));
+        Set("spr_DamageOnOff", Child<UISprite>(tab, "Sprite_DamageOnOff"));
+        Set("spr_DamageOnOff_txt1", Child<UILabel>(tab, "Label_DamageOnOff"));
+        Set("Label_Fiver_OnOff", Child<UILabel>(tab, "Label_Fiver_OnOff"));
+        Set("Sprite_Fiver_OnOff", Child<UISprite>(tab, "Sprite_Fiver_OnOff"));
+        Set("spr_ShareBg", Child<UISprite>(tab, "Sprite_ShareBg"));
+        Set("chuchun", Child(tab, "Button_chuchun"));
+        GameObject cafe = Child(tab, "Button_cafe");
+        cafe.transform.localPosition = new Vector3(-120f, 0f, 0f);
+        Set("cafe", cafe);
+        Set("language", Child(tab, "Button_language"));
     }
 }
