@@ -251,11 +251,16 @@ public class GameDatabase
         }
         return ((string[])IntroTextData)[index];
     }
-    public string StoryChapterTextLoad(int chapter, int textIdx) { throw new System.NotImplementedException(); }
     // The sword atlases hold sprites 1–130; the levels above 130 (up to DataCount.DC_SwordMax, 260)
     // show those sprites again on the larger hero.
     public int SsSwordLvAtlasLv(int swordLevel)
     {
         return swordLevel > 130 ? swordLevel - 130 : swordLevel;
+    }
+    // Row <chapter> of story_text holds the chapter's page texts split by '|'; a missing text is "null".
+    public string StoryChapterTextLoad(int chapter, int textIdx)
+    {
+        string[] texts = gInfoValue.GetTxtFileData("story_text")[chapter].Split('|');
+        return textIdx < texts.Length && texts[textIdx] != "" ? texts[textIdx] : "null";
     }
 }

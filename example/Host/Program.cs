@@ -97,6 +97,7 @@ public static class Scenes
         BuildIllust(gm, ui);
         BuildRanking(gm, ui);
         BuildCity(gm, ui);
+        BuildOptions(ui);
     }
 
     // The illustration tap (closed): the illustration shown, its reward button and the labels.
@@ -204,5 +205,26 @@ public static class Scenes
             }
             SetSerialized(row, "cbm", Child<CityButtonMng>(row.gameObject, "Button_create"));
         }
+    }
+
+    // The options tab (closed) with its labels and switches; the cafe and language buttons sit apart.
+    public static OptionTap OptionTab;
+
+    static void BuildOptions(GameObject ui)
+    {
+        GameObject tab = Child(ui, "OptionTap", false);
+        OptionTap opt = OptionTab = tab.AddComponent<OptionTap>();
+        SetSerialized(opt, "label_BurnIn", Child<UILabel>(tab, "Label_BurnIn"));
+        SetSerialized(opt, "label_DamageText", Child<UILabel>(tab, "Label_DamageText"));
+        SetSerialized(opt, "spr_DamageOnOff", Child<UISprite>(tab, "Sprite_DamageOnOff"));
+        SetSerialized(opt, "spr_DamageOnOff_txt1", Child<UILabel>(tab, "Label_DamageOnOff"));
+        SetSerialized(opt, "Label_Fiver_OnOff", Child<UILabel>(tab, "Label_Fiver_OnOff"));
+        SetSerialized(opt, "Sprite_Fiver_OnOff", Child<UISprite>(tab, "Sprite_Fiver_OnOff"));
+        SetSerialized(opt, "spr_ShareBg", Child<UISprite>(tab, "Sprite_ShareBg"));
+        SetSerialized(opt, "chuchun", Child(tab, "Button_chuchun"));
+        GameObject cafe = Child(tab, "Button_cafe");
+        cafe.transform.localPosition = new Vector3(-120f, 0f, 0f);
+        SetSerialized(opt, "cafe", cafe);
+        SetSerialized(opt, "language", Child(tab, "Button_language"));
     }
 }
