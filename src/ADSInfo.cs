@@ -4,7 +4,13 @@ using UnityEngine;
 using Boomlagoon.JSON;
 using ScottGarland;
 
+// A free-station row of the shop: its video button shows while a video ad can play.
 public class ADSInfo : MonoBehaviour
 {
-    public void SetData() { throw new System.NotImplementedException(); }
+    [SerializeField] GameObject btn_video;
+
+    public void SetData()
+    {
+        NGUITools.SetActive(btn_video, Singleton<GPGSMng>.GetInstance.uADMng.VideoAdsCheck());
+    }
 }

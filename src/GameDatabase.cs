@@ -55,7 +55,8 @@ public class GameDatabase
     public object j_InAppBuyPriceText;
     public Component noButton;
     public int chuchun;
-    public int[] RecoveryLevel;
+    // The max level each rebirth rating (juven_rt: F … MAX) starts at.
+    public int[] RecoveryLevel = { 0, 100, 200, 300, 400, 600, 800, 1000, 1300, 1600, 2000, 2500 };
 
     // A slot never written reads "0".
     public string DictionaryGetData(string table, int index)
@@ -114,8 +115,9 @@ public class GameDatabase
         return text;
     }
 
-    public void AnalyticsCustomEvent(string eventName) { throw new System.NotImplementedException(); }
-    public void AnalyticsBuySuccess(string productId, string token, string signature) { throw new System.NotImplementedException(); }
+    // Analytics events are logged.
+    public void AnalyticsCustomEvent(string eventName) { Debug.Log("Analytics: " + eventName); }
+    public void AnalyticsBuySuccess(string productId, string token, string signature) { Debug.Log("Analytics: bought " + productId); }
     // Packages of the known cheat apps.
     static readonly string[] cheatApps = { "catch_.me_.if_.you_.can_", "com.cih.game_cih", "org.sbtools.gamehack", "idv.aqua.bulldog" };
 

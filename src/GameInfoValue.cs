@@ -126,6 +126,17 @@ public class GameInfoValue
         return (rotation * 5 + map) * 20 + monster;
     }
     public void SettingSwordDamage(int type) { throw new System.NotImplementedException(); }
-    public int[] JuvenInfo(int maxLv) { throw new System.NotImplementedException(); }
+    // The rebirth rating of a max level (-1: the player's, userData0[22]): [its juven_rt row, the
+    // max level the next rating starts at (MAX's own at MAX), the reward count, one per rating].
+    public int[] JuvenInfo(int maxLv)
+    {
+        int[] lv = GameDatabase.GetInstance().RecoveryLevel;
+        if (maxLv < 0)
+            maxLv = int.Parse(GameDatabase.GetInstance().DictionaryGetData("userData0", 22));
+        int r = 0;
+        while (r + 1 < lv.Length && lv[r + 1] <= maxLv)
+            r++;
+        return new int[] { r, lv[System.Math.Min(r + 1, lv.Length - 1)], r + 1 };
+    }
     public int DayOfSundayTime() { throw new System.NotImplementedException(); }
 }

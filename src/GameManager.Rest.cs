@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Boomlagoon.JSON;
 using ScottGarland;
+using System.Text.RegularExpressions;
 
 public partial class GameManager
 {
@@ -38,7 +39,49 @@ public partial class GameManager
     public static string ConvertMoneyToString(string money) { throw new System.NotImplementedException(); }
     public static BigInteger GetAllMoney() { throw new System.NotImplementedException(); }
     public GameObject[] ETC_GAMEOBJECT;
-    public void purchaseSucceededSetData(string productId, string state) { throw new System.NotImplementedException(); }
+    // The amounts the product ids name: the currency packs, and the consumable items of userData21
+    // (0 boss-dungeon key, 1 bombs, 2 fruit, 3 mechanic finger).
+    static readonly Regex packOf = new Regex(@"sword_(potion|ston|high1ston|diamond|emergency_dia)(\d+)$");
+    static readonly Regex itemOf = new Regex(@"sword_(bossdungeonkey|10bombs|commitmentfruit|mechanicfinger)_(\d+)$");
+    static readonly string[] useItems = { "bossdungeonkey", "10bombs", "commitmentfruit", "mechanicfinger" };
+
+    // Grants a product; "check" restores an owned finger without counting a purchase.
+    public void purchaseSucceededSetData(string productId, string state)
+    {
+        GameDatabase db = GameDatabase.GetInstance();
+        Match m = packOf.Match(productId);
+        if (m.Success)
+        {
+            string k = m.Groups[1].Value;
+            int n = int.Parse(m.Groups[2].Value);
+            db.gInfoValue.PSD_Save(k == "potion" ? n : 0, k == "ston" ? n : 0, k.Contains("dia") ? n : 0, k == "high1ston" ? n : 0, false, false);
+        }
+        m = itemOf.Match(productId);
+        if (m.Success)
+        {
+            int i = System.Array.IndexOf(useItems, m.Groups[1].Value);
+            int n = int.Parse(db.DictionaryGetData("userData21", i)) + int.Parse(m.Groups[2].Value);
+            db.DictionarySetData("userData21", i, n.ToString());
+            NetworkManager.Instance.ConsumeItemUpdateSender(i, n);
+        }
+        switch (productId)
+        {
+            case "com.mobs.sword_magicfinger1": db.gInfoValue.MagicFinger = true; break;
+            case "com.mobs.sword_mindfinger": db.gInfoValue.MindFinger = true; break;
+            case "com.mobs.sword_weekblessing": NetworkManager.Instance.m_week_Speed20Item = true; break;
+            case "com.mobs.sword_mountblessing": NetworkManager.Instance.m_mounth_VideoItem = true; break;
+            case "com.mobs.sword_startpackage": db.DictionarySetData("userData0", 15, "1"); break;
+            case "com.mobs.sword_startpackage2": db.DictionarySetData("userData0", 35, "1"); break;
+        }
+        if (state == "check")
+            return;
+        // The shop counts the purchases of each product (ADSInit hides the packages bought).
+        PlayerPrefs.SetInt(productId, PlayerPrefs.GetInt(productId) + 1);
+        GPGServiceDataManager.OnlyPrefabSave(0);
+        NetworkManager.Instance.UserInfoSender();
+        if (aInit_cash != null)
+            aInit_cash.OnlyPurchasCheck();
+    }
     // The per-second work of the Game scene, ticked by GPGSMng.Func.
     public void Func()
     {
@@ -52,6 +95,9 @@ public partial class GameManager
     void Start()
     {
         Singleton<GPGSMng>.GetInstance.StartCoroutine(Singleton<GPGSMng>.GetInstance.Func());
+        // A new player (no meter reached yet on the server) gets the first-play reward.
+        if (NetworkManager.Instance.mi_meter == 0)
+            FirstUserRewardPop();
     }
 
     // An open popup pauses the game (nowPopup) until the last one closes.
@@ -100,7 +146,13 @@ public partial class GameManager
     public void PetSizeUpgrade(string type) { throw new System.NotImplementedException(); }
     public void DamagePlusUpgrade() { throw new System.NotImplementedException(); }
     public void ViewInfoRefresh() { throw new System.NotImplementedException(); }
-    public void ShowAdsFinished(string adType) { throw new System.NotImplementedException(); }
+    // A watched video pays its type's reward: "adsPotion" 20 potions (the AppLovin placement's).
+    public void ShowAdsFinished(string adType)
+    {
+        updateActionPause = false;
+        if (adType == "adsPotion")
+            GameDatabase.GetInstance().gInfoValue.PSD_Save(20, 0, 0, 0, true, true);
+    }
     public bool updateActionPause;
     public GameType gType;
     public MonsterObjMng now_MonsterObjMng;
@@ -122,8 +174,21 @@ public partial class GameManager
     public void MonsterAttackDamage(BigInteger damage, string source, bool b) { throw new System.NotImplementedException(); }
     public void PetAttackDamageAction(int throwNum) { throw new System.NotImplementedException(); }
     public IllustInit illust_init;
-    public void DiamondUseItemBuy(string productName, int x) { throw new System.NotImplementedException(); }
-    public void PotionItemBuy(string productName) { throw new System.NotImplementedException(); }
+    // A shop row paid in diamonds or potions costs 100 of them (the least the shop's diamond rows
+    // ask); too few shows the notice that leads to the shop. The rows pass x = -1.
+    public void DiamondUseItemBuy(string productName, int x) { CurrencyItemBuy(productName, 0, 100); }
+    public void PotionItemBuy(string productName) { CurrencyItemBuy(productName, 100, 0); }
+    void CurrencyItemBuy(string productName, int potion, int dia)
+    {
+        GameInfoValue v = GameDatabase.GetInstance().gInfoValue;
+        if (v.PotionAll() < potion || v.DiamondAll() < dia)
+        {
+            NotiTextPopUp(dia > 0 ? 73 : 103, null, dia > 0 ? ButtonTag.DiamondBuyTapMove : ButtonTag.PotionBuyTapMove);
+            return;
+        }
+        v.PSD_Counsume(potion, 0, dia, 0, false);
+        purchaseSucceededSetData(productName, string.Empty);
+    }
     public GameObject obj_Jewelry_Extend;
     public JewelryButtonMng inven_expend_ok;
     public UILabel lab_inven_dia_price;
@@ -137,7 +202,16 @@ public partial class GameManager
     public GameObject EFF_Inventory_expend;
     public Color[] main_eff_jry_color;
     public JewelryInit jryInit;
-    public void InAppPotionStonPopUpList(int tab) { throw new System.NotImplementedException(); }
+    // Opens the shop on a tab (3 the diamonds): that tab shown and its button white.
+    public void InAppPotionStonPopUpList(int tab)
+    {
+        POPUP_OPEN(aInit_cash.gameObject);
+        for (int i = 0; i < aInit_cash.ads_tap.Length; i++)
+        {
+            NGUITools.SetActive(aInit_cash.ads_tap[i], i == tab);
+            aInit_cash.bottomBtn[i].color = i == tab ? Color.white : Color.black;
+        }
+    }
     public DungeonSwordMng dungeon_SwordMng;
     public Vector3[] SkillButtonPos;
     public Transform swordCenterUIAllPnt;

@@ -4,10 +4,19 @@ using UnityEngine;
 using Boomlagoon.JSON;
 using ScottGarland;
 
+// What the rebirth shop's diamonds buy at a rating: more with each rating.
 public class InAppData
 {
-    public static InAppData GetInstance() { throw new System.NotImplementedException(); }
-    public int RebirthRatingPotionCount(int rating) { throw new System.NotImplementedException(); }
-    public int RebirthRatingStonCount(int rating) { throw new System.NotImplementedException(); }
-    public int RebirthRatingHStonCount(int rating) { throw new System.NotImplementedException(); }
+    static InAppData m_Instance;
+    public static InAppData GetInstance()
+    {
+        if (m_Instance == null)
+        {
+            m_Instance = new InAppData();
+        }
+        return m_Instance;
+    }
+    public int RebirthRatingPotionCount(int rating) { return 100 * (rating + 1); }
+    public int RebirthRatingStonCount(int rating) { return 50 * (rating + 1); }
+    public int RebirthRatingHStonCount(int rating) { return 5 * (rating + 1); }
 }

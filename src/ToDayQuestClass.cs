@@ -8,5 +8,9 @@ public static class ToDayQuestClass
 {
     public static JSONArray j_ToDayQuest;
     public static JSONArray json_today_quest;
-    public static void DayQuestFBShareReward() { throw new System.NotImplementedException(); }
+    // The daily quest's Facebook share pays 20 potions.
+    public static void DayQuestFBShareReward()
+    {
+        GameDatabase.GetInstance().gInfoValue.PSD_Save(20, 0, 0, 0, true, true);
+    }
 }

@@ -14,7 +14,12 @@ public class FB
 
 public class ConsoleBase : MonoBehaviour
 {
-    protected void Callback(FBResult result) { Debug.Log("FB result: " + result.Text); }
+    // The answer goes on to the dialog's FeedShareResult, by name as the SDK's native side sends it.
+    protected void Callback(FBResult result)
+    {
+        Debug.Log("FB result: " + result.Text);
+        EngineLoop.Send(this, "FeedShareResult", result.Text);
+    }
 }
 
 public delegate void FacebookDelegate(FBResult result);

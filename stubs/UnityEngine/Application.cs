@@ -62,7 +62,8 @@ namespace UnityEngine
                 return path;
             }
         }
-        public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
+        // The setter is stand-in only: tests take the device offline with it.
+        public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
         public static string loadedLevelName { get { return SceneManagement.SceneManager.GetActiveScene().name; } }
         public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
         public static void Quit() { EngineLoop.quit = true; }

@@ -102,6 +102,7 @@ public class StartTests
         using (GameServer.Server server = TestGame.Server())
         {
             Assert.True(TestGame.Start("s4"));
+            GameManager.gm.POPUP_CLOSE(GameManager.gm.popup_fur); // the new player's first-play reward
             GameObject loading = GameManager.gm.ETC_GAMEOBJECT[2];
             Assert.Contains("leaderboard UI for s4", TestGame.Log(() => Mng.ClickShowLeaderBoard()));
             Mng.LogoutGPGS();
@@ -212,6 +213,7 @@ public class StartTests
         using (GameServer.Server server = TestGame.Server())
         {
             Assert.True(TestGame.Start("s9"));
+            GameManager.gm.POPUP_CLOSE(GameManager.gm.popup_fur); // the new player's first-play reward
             GameManager gm = GameManager.gm;
             gm.NotiTextPopUp(388, new[] { "S", "100" }, ButtonTag.None, false);
             Assert.Equal(GameDatabase.GetInstance().StringChangeInput(GameDatabase.EtcStringLoad("etc_string", 388), new[] { "S", "100" }), gm.lab_conf_info.text);
