@@ -89,12 +89,36 @@ public class GameInfoValue
     public JSONObject BigMonsterHp300;
     public JSONObject BigMonsterHp500;
     public JSONObject BigMonsterHp600;
-    public void SettingFamilyDamage() { throw new System.NotImplementedException(); }
+    // Each owned family member's damage by f_idx (0 for the rest): 10 × (rating + 1) × ever level,
+    // 10% more a money level.
+    public void SettingFamilyDamage()
+    {
+        mFamilyDmg = new long[FamilyClass.json_family_info.Length];
+        for (int i = 0; i < FamilyClass.json_sv_data_family.Length; i++)
+        {
+            JSONObject obj = FamilyClass.json_sv_data_family[i].Obj;
+            int f_idx = int.Parse(obj["f_idx"].Str);
+            int rating = int.Parse(FamilyClass.FamilyInfo(f_idx)["f_rating"].Str);
+            mFamilyDmg[f_idx] = (long)(10 * (rating + 1) * int.Parse(obj["f_p_level"].Str) * System.Math.Pow(1.1, int.Parse(obj["f_level"].Str) - 1));
+        }
+    }
     public int PotionAll() { return Currency(SlotPotion); }
     public int StonAll() { return Currency(SlotSton); }
     public int DiamondAll() { return Currency(SlotDiamond); }
     public int HighStonAll() { return Currency(SlotHighSton); }
-    public void SetQuestCountAdd(int questIdx) { throw new System.NotImplementedException(); }
+    // One more toward today's quest questIdx: its entry in ToDayQuestClass.json_today_quest
+    // ({"q_idx", "q_count"}) counts up.
+    public void SetQuestCountAdd(int questIdx)
+    {
+        JSONArray quests = ToDayQuestClass.json_today_quest;
+        for (int i = 0; quests != null && i < quests.Length; i++)
+        {
+            if (quests[i].Obj["q_idx"].Str == questIdx.ToString())
+            {
+                quests[i].Obj["q_count"] = (int.Parse(quests[i].Obj["q_count"].Str) + 1).ToString();
+            }
+        }
+    }
     public void Equip() { throw new System.NotImplementedException(); }
     public int EquipmentCount;
     public void DecoCounsume(long amount) { throw new System.NotImplementedException(); }

@@ -35,8 +35,23 @@ public partial class GameManager
     public static GameObject JryTap;
     public static GameObject equipTapObject;
     public static ADSInit aInit_cash;
-    public static string ConvertMoneyToString(string money) { throw new System.NotImplementedException(); }
-    public static BigInteger GetAllMoney() { throw new System.NotImplementedException(); }
+    // Below 1000 as it is; else three figures and the unit letter of its thousands, e.g. "1234567"
+    // gives "1.23B" (A = 10^3, B = 10^6, …).
+    public static string ConvertMoneyToString(string money)
+    {
+        int unit = (money.Length - 1) / 3;
+        if (unit == 0)
+        {
+            return money;
+        }
+        int lead = money.Length - unit * 3;
+        return money.Substring(0, lead) + "." + money.Substring(lead, 2) + (char)('A' + unit - 1);
+    }
+    // The player's money, userData0[5].
+    public static BigInteger GetAllMoney()
+    {
+        return new BigInteger(GameDatabase.GetInstance().DictionaryGetData("userData0", 5));
+    }
     public GameObject[] ETC_GAMEOBJECT;
     public void purchaseSucceededSetData(string productId, string state) { throw new System.NotImplementedException(); }
     // The per-second work of the Game scene, ticked by GPGSMng.Func.
@@ -86,7 +101,20 @@ public partial class GameManager
         NGUITools.SetActive(tap, false);
         popup_Tap_LIST.Remove(tap);
     }
-    public void CalculationMoneySave(string money, int sign, bool b1 = true, bool b2 = true) { throw new System.NotImplementedException(); }
+    // Adds money × sign (1 or -1) to the player's money; save keeps the save, send also sends the
+    // user info to the server (as PSD_Save).
+    public void CalculationMoneySave(string money, int sign, bool save = true, bool send = true)
+    {
+        GameDatabase.GetInstance().DictionarySetData("userData0", 5, (GetAllMoney() + new BigInteger(money) * sign).ToString());
+        if (save)
+        {
+            GPGServiceDataManager.OnlyPrefabSave(0);
+        }
+        if (send)
+        {
+            NetworkManager.Instance.UserInfoSender();
+        }
+    }
     public void IllustType(string key, bool b = false) { throw new System.NotImplementedException(); }
     public void IllustTapOpen(int illustKey, bool b1, bool ill_etc) { throw new System.NotImplementedException(); }
     public float EquipSenderTime;

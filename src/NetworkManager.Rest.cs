@@ -355,9 +355,57 @@ public partial class NetworkManager
 
         if ((int)obj["result"].Number == 1)
         {
+            if (FamilyClass.json_family_info.Length == 0)
+            {
+                FamilyDataLoad();
+            }
             FamilyClass.json_sv_data_family = obj["FamilyList"].Array;
+            // The money level is kept on the device (aFamily_money_lv<f_idx>), not on the server.
+            for (int i = 0; i < FamilyClass.json_sv_data_family.Length; i++)
+            {
+                JSONObject f = FamilyClass.json_sv_data_family[i].Obj;
+                int f_level = EncryptedPlayerPrefs.GetInt("aFamily_money_lv" + f["f_idx"].Str);
+                if (f_level > 0)
+                {
+                    f["f_level"] = f_level.ToString();
+                }
+            }
+            FamilyClass.SettingSlot();
+            aFamilyDatabase.AbilitySetting();
+            GameDatabase.GetInstance().gInfoValue.SettingFamilyDamage();
             RecvCnt(System.Reflection.MethodInfo.GetCurrentMethod().Name);
         }
+    }
+
+    // The family tables, once: members (family_info rows "rating,ability", family_name), sets
+    // (family_set rows "f_idx f_idx …,value") and the level-cost tables.
+    void FamilyDataLoad()
+    {
+        GameInfoValue info = GameDatabase.GetInstance().gInfoValue;
+        for (int i = 0; i < 37; i++)
+        {
+            string[] row = info.GetTxtFileData("family_info")[i].Split(',');
+            JSONObject f = new JSONObject();
+            f.Add("info_f_idx", i.ToString());
+            f.Add("f_rating", row[0]);
+            f.Add("f_ability", row[1]);
+            f.Add("f_name", info.GetTxtFileData("family_name")[i]);
+            FamilyClass.json_family_info.Add(f);
+        }
+        for (int i = 0; i < 9; i++)
+        {
+            string[] row = info.GetTxtFileData("family_set")[i].Split(',');
+            JSONObject set = new JSONObject();
+            set.Add("set_f_idx", row[0]);
+            set.Add("set_value", row[1]);
+            FamilyClass.json_family_set.Add(set);
+        }
+        for (int i = 0; i < 5; i++)
+        {
+            FamilyClass.ele_exp_ever_1[i] = info.GetTxtFileData("ele_exp_ever_1")[i];
+            FamilyClass.ele_exp_ever_2[i] = info.GetTxtFileData("ele_exp_ever_2")[i];
+        }
+        FamilyClass.SetEverLevelExp();
     }
 
     public void aFamilyInsertSender(int f_idx, int f_p_level)

@@ -94,5 +94,58 @@ public static class Scenes
         gm.lab_conf_info = Child<UILabel>(GameManager.OBJ_Notic, "Label_info");
         gm.notic_ok_button = Child<ButtonMng>(GameManager.OBJ_Notic, "Button_ok");
         gm.notic_no_button = Child<ButtonMng>(GameManager.OBJ_Notic, "Button_no");
+        BuildFamily(gm, ui);
+    }
+
+    // The family tab (closed until the equipment popup opens it): EquipmentTap_aFamilyInit with
+    // its list (row template), sort buttons, raffle block and free pick; the field-family manager.
+    static void BuildFamily(GameManager gm, GameObject ui)
+    {
+        GameObject tab = Child(ui, "EquipTap_family", false);
+        EquipmentTap_aFamilyInit init = tab.AddComponent<EquipmentTap_aFamilyInit>();
+        GameManager.equipInit_family = init;
+        GameManager.uipanel_equipTap_family = tab.AddComponent<UIPanel>();
+        GameManager.aFmy_chrt_mng = new aFamilyCharacterMng();
+        void Set(object o, string field, object value)
+        {
+            o.GetType().GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(o, value);
+        }
+
+        UIDraggablePanel2 list = Child<UIDraggablePanel2>(tab, "ScrollView");
+        GameObject row = Child(list.gameObject, "Item_family");
+        row.AddComponent<cUIScrollListBase>();
+        EquipmentTap_aFamilyInfo info = row.AddComponent<EquipmentTap_aFamilyInfo>();
+        info.obj_have = Child(row, "have");
+        info.obj_no_have = Child(row, "no_have");
+        info.obj_use = Child(info.obj_have, "Sprite_use");
+        info.l_name = Child<UILabel>(info.obj_have, "Label_name");
+        info.l_level = Child<UILabel>(info.obj_have, "Label_level");
+        info.l_damage = Child<UILabel>(info.obj_have, "Label_damage");
+        info.b_lvup = Child<EquipmentInfoButton>(info.obj_have, "Button_lvup");
+        info.b_lvup.equipB = EquipButtonTag.InventoryFamilyLvUp;
+        Set(init, "ud_panel2", list);
+        foreach (string name in new[] { "NoFamily", "ListSortButtonRoot", "ps_raffle", "dia_raffle", "b_ticket", "p_ticket" })
+        {
+            Set(init, name, Child(tab, name));
+        }
+        foreach (string name in new[] { "b_l_sort_rating", "b_l_sort_wear", "family_allDmg", "b_ticket_cnt", "p_ticket_cnt", "rfl_presBarCnt", "l_raffle_p", "l_raffle_s",
+            "l_raffle_x1dia", "l_raffle_d", "l_no_fmy_raffle_p", "l_no_fmy_raffle_s", "l_no_fmy_raffle_x1dia", "l_no_fmy_raffle_d", "allup_txt", "Deployed_all_txt" })
+        {
+            Set(init, name, Child<UILabel>(tab, name));
+        }
+        foreach (string name in new[] { "b_sort_rating", "b_sort_wear", "b_raffle_ps", "b_raffle_d", "allup_bm", "Deployed_all_bm" })
+        {
+            Set(init, name, Child<ButtonMng>(tab, name));
+        }
+        Set(init, "allup_bg", Child<UISprite>(tab, "allup_bg"));
+        Set(init, "Deployed_all_bg", Child<UISprite>(tab, "Deployed_all_bg"));
+        Set(init, "rfl_presBar", Child<UIProgressBar>(tab, "rfl_presBar"));
+        Set(init, "l_raffle_icon", new[] { Child<UISprite>(tab, "l_raffle_icon0"), Child<UISprite>(tab, "l_raffle_icon1") });
+
+        FreeFamilyPick pick = Child<FreeFamilyPick>(tab, "FreeFamilyPick");
+        Set(pick, "free_f_pickTime", Child<UILabel>(pick.gameObject, "Label_pickTime"));
+        Set(pick, "FreeButton", Child(pick.gameObject, "Button_free"));
+        Set(pick, "onEff", Child(pick.gameObject, "onEff"));
+        Set(pick, "refBtnTxt", Child<UILabel>(pick.gameObject, "Label_button"));
     }
 }
