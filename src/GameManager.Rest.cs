@@ -36,8 +36,23 @@ public partial class GameManager
     public static GameObject JryTap;
     public static GameObject equipTapObject;
     public static ADSInit aInit_cash;
-    public static string ConvertMoneyToString(string money) { throw new System.NotImplementedException(); }
-    public static BigInteger GetAllMoney() { throw new System.NotImplementedException(); }
+    // Below 1000 as it is; else three figures and the unit letter of its thousands, e.g. "1234567"
+    // gives "1.23B" (A = 10^3, B = 10^6, …).
+    public static string ConvertMoneyToString(string money)
+    {
+        int unit = (money.Length - 1) / 3;
+        if (unit == 0)
+        {
+            return money;
+        }
+        int lead = money.Length - unit * 3;
+        return money.Substring(0, lead) + "." + money.Substring(lead, 2) + (char)('A' + unit - 1);
+    }
+    // The player's money, userData0[5].
+    public static BigInteger GetAllMoney()
+    {
+        return new BigInteger(GameDatabase.GetInstance().DictionaryGetData("userData0", 5));
+    }
     public GameObject[] ETC_GAMEOBJECT;
     // The amounts the product ids name: the currency packs, and the consumable items of userData21
     // (0 boss-dungeon key, 1 bombs, 2 fruit, 3 mechanic finger).
@@ -136,7 +151,6 @@ public partial class GameManager
         NGUITools.SetActive(tap, false);
         popup_Tap_LIST.Remove(tap);
     }
-    public void CalculationMoneySave(string money, int sign, bool b1 = true, bool b2 = true) { throw new System.NotImplementedException(); }
     // Marks the illustration of key (its slot is its row of illust_key) as got, once: count 1,
     // sent to the server; b shows it with the get effect.
     public void IllustType(string key, bool b = false)
@@ -167,6 +181,20 @@ public partial class GameManager
             POPUP_TapList_OPEN(illust_init.gameObject);
         }
         illust_init.IllustOpen(illustKey, b1);
+    }
+    // Adds money × sign (1 or -1) to the player's money; save keeps the save, send also sends the
+    // user info to the server (as PSD_Save).
+    public void CalculationMoneySave(string money, int sign, bool save = true, bool send = true)
+    {
+        GameDatabase.GetInstance().DictionarySetData("userData0", 5, (GetAllMoney() + new BigInteger(money) * sign).ToString());
+        if (save)
+        {
+            GPGServiceDataManager.OnlyPrefabSave(0);
+        }
+        if (send)
+        {
+            NetworkManager.Instance.UserInfoSender();
+        }
     }
     public float EquipSenderTime;
     public bool EquipSender;
