@@ -1,9 +1,6 @@
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using Boomlagoon.JSON;
-using ScottGarland;
 
+// The script of the boss collection popup (prefab popup_boss_collection); nothing calls into it.
 public class BossCollectionInit : MonoBehaviour
 {
 }

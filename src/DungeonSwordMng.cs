@@ -1,9 +1,6 @@
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using Boomlagoon.JSON;
-using ScottGarland;
 
+// The script of the dungeon sword popup (prefab popup_dungeon_sword_up); nothing calls into it.
 public class DungeonSwordMng : MonoBehaviour
 {
 }

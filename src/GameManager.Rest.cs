@@ -202,14 +202,41 @@ public partial class GameManager
     public UIAtlas atlas_sword_101_130;
     public bool MapMove;
     public MakingInData making_InDt;
-    public void SetMonsterHp(BigInteger hp, BigInteger maxHp) { throw new System.NotImplementedException(); }
+    public UIProgressBar monster_hp_bar;
+    // The monster's HP bar: the share of its full HP left.
+    public void SetMonsterHp(BigInteger hp, BigInteger maxHp)
+    {
+        monster_hp_bar.value = maxHp > 0 ? float.Parse((hp * 10000 / maxHp).ToString()) / 10000f : 0f;
+    }
     public UILabel[] damage_tween_label;
     public int dmg_tweenNum;
     public AttackDamageAction[] attacoDamageAction;
     public Animation animation_Player;
     public BigInteger attack_cri_Dmg;
-    public void MonsterAttackDamage(BigInteger damage, string source, bool b) { throw new System.NotImplementedException(); }
-    public void PetAttackDamageAction(int throwNum) { throw new System.NotImplementedException(); }
+    // A hit on the current monster: its HP falls (saved in userData1[3]) and, while the damage
+    // numbers show (ETC_GAMEOBJECT[25]), the next damage label pops with it. The callers name the
+    // attacker (the clone "aurora4", false); every hit counts alike.
+    public void MonsterAttackDamage(BigInteger damage, string source, bool b)
+    {
+        now_MonsterObjMng.enemy_hp = now_MonsterObjMng.enemy_hp - damage;
+        SetMonsterHp(now_MonsterObjMng.enemy_hp, now_MonsterObjMng.defalt_hp);
+        if (ETC_GAMEOBJECT[25].activeSelf)
+        {
+            damage_tween_label[dmg_tweenNum].color = Color.white;
+            damage_tween_label[dmg_tweenNum].text = ConvertMoneyToString(damage.ToString());
+            attacoDamageAction[dmg_tweenNum].DamageTweenScale(0);
+            dmg_tweenNum = (dmg_tweenNum + 1) % damage_tween_label.Length;
+        }
+        GameDatabase.GetInstance().DictionarySetData("userData1", 3, now_MonsterObjMng.enemy_hp.ToString());
+    }
+    // A pet ball (throwNum) lands: the pet's damage, its boss damage on a boss (monster 20).
+    public void PetAttackDamageAction(int throwNum)
+    {
+        if (ActionPauseCheck())
+            return;
+        PetDataDicReturn pet = GameDatabase.GetInstance().pDataReturn;
+        MonsterAttackDamage(now_MonsterObjMng.enemy_num == 20 ? pet.mPetBossDmg : pet.mPetDefaltDmg, "pet", false);
+    }
     public IllustInit illust_init;
     // A shop row paid in diamonds or potions costs 100 of them (the least the shop's diamond rows
     // ask); too few shows the notice that leads to the shop. The rows pass x = -1.

@@ -1,10 +1,7 @@
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using Boomlagoon.JSON;
-using ScottGarland;
 
-public class MakingPopup
+// The making popup (GameManager.making_popup) and its list.
+public class MakingPopup : MonoBehaviour
 {
     public MakingInit m_init;
 }

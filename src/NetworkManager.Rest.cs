@@ -139,6 +139,7 @@ public partial class NetworkManager
         ConsumeItemListSender();
         IllustratorListSender();
         CityListSender();
+        BossListSender();
     }
 
     public void StartActivityIndicator()
@@ -248,6 +249,7 @@ public partial class NetworkManager
         {
             if (SceneManager.GetActiveScene().name == "Intro")
             {
+                CsvRowAurora.CsvLoadAurora();
                 AuroraSpecialListSender();
             }
             RecvCnt(System.Reflection.MethodInfo.GetCurrentMethod().Name);
@@ -434,6 +436,34 @@ public partial class NetworkManager
     public void BossCollectionInsert(JSONObject obj)
     {
         RecordSender("boss", "BossInsert", obj);
+    }
+
+    // The collected bosses, in group order; the groups' starts are made once.
+    public void BossListSender()
+    {
+        NetworkBase newNetWork = NetworkBase.create(BossListRecv, this);
+
+        JSONObject sendObj = new JSONObject();
+
+        sendObj.Add("CMDG", "boss");
+        sendObj.Add("CMD", "BossList");
+        InsertCount++;
+
+        newNetWork.SendData(sendObj);
+    }
+    private void BossListRecv(JSONObject obj)
+    {
+        RecvLog(System.Reflection.MethodInfo.GetCurrentMethod().Name, obj);
+
+        if ((int)obj["result"].Number == 1)
+        {
+            if (MonsterClass.bc_expMapRot.Count == 0)
+            {
+                MonsterClass.BossCollectionExp();
+            }
+            MonsterClass.jry_mnsBosClc = obj["BossList"].Array;
+            RecvCnt(System.Reflection.MethodInfo.GetCurrentMethod().Name);
+        }
     }
 
     // 도시

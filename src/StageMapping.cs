@@ -1,9 +1,4 @@
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using Boomlagoon.JSON;
-using ScottGarland;
-
+// The stage's map mover (GameManager.sMapping): STOP pauses the actions.
 public class StageMapping
 {
     public MoveState moveState;

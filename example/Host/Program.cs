@@ -101,6 +101,7 @@ public static class Scenes
         BuildOptions(ui);
         BuildShop(gm, ui);
         BuildRebirth(ui);
+        BuildCombat(gm, ui);
     }
 
     // The illustration tap (closed): the illustration shown, its reward button and the labels.
@@ -202,6 +203,68 @@ public static class Scenes
             }
             SetSerialized(row, "cbm", Child<CityButtonMng>(row.gameObject, "Button_create"));
         }
+    }
+
+    // The field's objects that start hidden, by name.
+    public static System.Collections.Generic.Dictionary<string, GameObject> CombatField;
+
+    // The field: the player and the monster (its HP bar), the damage numbers (shown, on
+    // ETC_GAMEOBJECT[25]), the auroras 0–4 with the poison effect, the special auroras 1–4, the
+    // shadow clone, the pet's ball and pocket; the making popup (closed) with its list's row.
+    static void BuildCombat(GameManager gm, GameObject ui)
+    {
+        CombatField = new System.Collections.Generic.Dictionary<string, GameObject>();
+        System.Func<string, GameObject> off = name => CombatField[name] = Child(ui, name, false);
+        gm.animation_Player = Child<Animation>(ui, "player");
+        MonsterObjMng mon = gm.now_MonsterObjMng = Child<MonsterObjMng>(ui, "monster");
+        mon.spr_monster = mon.gameObject.AddComponent<UISprite>();
+        mon.transform.localPosition = new Vector3(200f, 0f, 0f);
+        gm.now_MonsterObjList = new System.Collections.Generic.List<MonsterObjMng> { mon };
+        gm.monster_hp_bar = Child<UIProgressBar>(ui, "Progress_monster_hp");
+        gm.ETC_GAMEOBJECT[25].SetActive(true);
+        gm.damage_tween_label = new UILabel[5];
+        gm.attacoDamageAction = new AttackDamageAction[5];
+        for (int i = 0; i < 5; i++)
+        {
+            gm.damage_tween_label[i] = Child<UILabel>(gm.ETC_GAMEOBJECT[25], "Label_damage" + i, false);
+            gm.attacoDamageAction[i] = gm.damage_tween_label[i].gameObject.AddComponent<AttackDamageAction>();
+        }
+        gm.making_InDt = Child<MakingInData>(ui, "making_InDt");
+        gm.making_InDt.oora_OnEffect = new[] { Child(ui, "oora_OnEffect0", false) };
+        for (int i = 0; i < 5; i++)
+        {
+            OoraPropertyApply o = off("oora_posion" + i).AddComponent<OoraPropertyApply>();
+            o.AuraSpr = o.gameObject.AddComponent<UISprite>();
+            TweenPosition tp = o.gameObject.AddComponent<TweenPosition>();
+            tp.enabled = false;
+            SetSerialized(o, "this_trn", o.transform, "AurasNum", i, "tp_oora_posion", tp);
+        }
+        for (int i = 1; i < 5; i++)
+        {
+            OoraSpecialActive sp = off("oora_special" + i).AddComponent<OoraSpecialActive>();
+            SetSerialized(sp, "uPanel", sp.gameObject.AddComponent<UIPanel>(), "SpecialAuroraIdx", i);
+        }
+        SpAurora4Active clone = off("sp_aurora4").AddComponent<SpAurora4Active>();
+        SetSerialized(clone, "animation_Player", clone.gameObject.AddComponent<Animation>());
+        foreach (Animation a in new[] { gm.animation_Player, clone.GetComponent<Animation>() })
+        {
+            a["P_run"].wrapMode = a["P_idle"].wrapMode = WrapMode.Loop;
+        }
+        PocketBallThrow ball = Child<PocketBallThrow>(Child(ui, "pet"), "pocket_ball");
+        ball.moveEndPos = mon.transform;
+        SetSerialized(ball, "uSpr", ball.gameObject.AddComponent<UISprite>(), "thisTr", ball.transform);
+        ball.transform.parent.localPosition = new Vector3(-200f, 0f, 0f);
+        InPocket pocket = off("pocket_monster").AddComponent<InPocket>();
+        pocket.type = "userData8";
+        pocket.sprite_mon = pocket.gameObject.AddComponent<UISprite>();
+
+        GameManager.making_popup = Child<MakingPopup>(ui, "popup_making", false);
+        MakingInit init = GameManager.making_popup.m_init = Child<MakingInit>(GameManager.making_popup.gameObject, "making_list");
+        UIDraggablePanel2 panel = Child<UIDraggablePanel2>(init.gameObject, "Panel");
+        SetSerialized(init, "uiDrag_panel2", panel);
+        Pref_MaterialInfo row = Child<Pref_MaterialInfo>(panel.gameObject, "Row", false);
+        SetSerialized(row, "spr_icon", Child<UISprite>(row.gameObject, "Sprite_icon"), "lab_name", Child<UILabel>(row.gameObject, "Label_name"),
+            "lab_info", Child<UILabel>(row.gameObject, "Label_info"));
     }
 
     // The options tab (closed) with its labels and switches; the cafe and language buttons sit apart.
