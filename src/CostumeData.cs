@@ -7,7 +7,7 @@ using ScottGarland;
 public static class CostumeData
 {
     public static object cGetHeadAb;
-    public static Dictionary<int, float> choCostumeAbility;
+    public static Dictionary<int, float> choCostumeAbility = new Dictionary<int, float>();
     public static object cBuy_MkKeyValue;
     public static object temp_mValye;
     public static JSONArray JAry_Costume;
@@ -17,5 +17,10 @@ public static class CostumeData
     public static JSONObject obj_trans_oriMeter;
     public static JSONObject obj_trans_cLvCount;
     public static JSONObject obj_cho_abilityPerc;
-    public static float GetChoCostumeAbility(int idx) { throw new System.NotImplementedException(); }
+    // The chosen costumes' ability idx, 0 when none gives it.
+    public static float GetChoCostumeAbility(int idx)
+    {
+        float v;
+        return choCostumeAbility.TryGetValue(idx, out v) ? v : 0f;
+    }
 }

@@ -119,24 +119,57 @@ public class GameInfoValue
             }
         }
     }
-    public void Equip() { throw new System.NotImplementedException(); }
-    public int EquipmentCount;
-    public void DecoCounsume(long amount) { throw new System.NotImplementedException(); }
-    public void EverlastingData() { throw new System.NotImplementedException(); }
-    public int EquipmentSkillMaxLv;
-    public int EquipmentAttackMaxLv;
-    public int Equipment_KG_EvoMaxLevel;
+    // The figures the damage reads, from the save: the sword's level (userData0[0]), the upgrade
+    // levels (userData4: parts 0–3 hat, armor, gloves, shoes; skills 4–7 KangTa, x2, GRIGI, x5;
+    // their evolutions 8–11; the attack-speed skill 12), the everlasting stats (userData16 0–8),
+    // the deco points (userData0[6]), the pet's size (userData0[7]) and the damage plus
+    // (userData0[8]). Equip and EverlastingData work them out again after a change.
+    public void Equip()
+    {
+        SettingSwordDamage(0);
+        SettingSwordDamage(1);
+    }
+    public int EquipmentCount = 4;
+    public void DecoCounsume(long amount)
+    {
+        GameDatabase.GetInstance().DictionarySetData("userData0", 6, (Level("userData0", 6) - amount).ToString());
+    }
+    // Critical chance 10% + 0.1% a level of stat 1, critical damage ×(1 + 1% a level of stat 2), an
+    // auto attack each 1 / (1 + 1% a level of stat 3) seconds, the family's share of the attack
+    // items 1% a level of stat 4; each skill 1% a level (mSkillPercent: KangTa, x2, GRIGI, x5,
+    // attack speed). Then the swords.
+    public void EverlastingData()
+    {
+        mCritical = 10f + 0.1f * Level("userData16", 1);
+        mCriticalDmg = 1f + 0.01f * Level("userData16", 2);
+        mAutoAttackSpd = 1f / (1f + 0.01f * Level("userData16", 3));
+        xSkl_family_x = 0.01f * Level("userData16", 4);
+        int[] skill = { 4, 5, 6, 7, 12 };
+        for (int i = 0; i < skill.Length; i++)
+        {
+            mSkillPercent[i] = 0.01f * Level("userData4", skill[i]);
+        }
+        Equip();
+    }
+    public int EquipmentSkillMaxLv = (int)DataCount.DC_EquipmentMax;
+    public int EquipmentAttackMaxLv = (int)DataCount.DC_KANGTA_DefaultMaxLv;
+    // An evolution on a skill at its max level: the two together stay within equipSkill_price.
+    public int Equipment_KG_EvoMaxLevel = 200;
     public bool MindFinger;
     public bool MagicFinger;
-    public float mAutoAttackSpd;
-    public float GetSwordMinDmg(int swordType) { throw new System.NotImplementedException(); }
-    public float GetSwordMaxDmg(int swordType) { throw new System.NotImplementedException(); }
+    public float mAutoAttackSpd = 1f;
+    float[] swordMin = new float[2];
+    float[] swordMax = new float[2];
+    public float GetSwordMinDmg(int swordType) { return swordMin[swordType]; }
+    public float GetSwordMaxDmg(int swordType) { return swordMax[swordType]; }
+    // 100 a level of the damage plus, on both rolls.
     public float mDamagePoint;
-    public float mCriticalDmg;
-    public float Jewelry4_Ability() { throw new System.NotImplementedException(); }
-    public float mCritical;
-    public int MaxOoraSelect;
-    public float[] mSkillPercent;
+    public float mCriticalDmg = 1f;
+    // No jewel of kind 4 is worn in this part: its critical share stays whole.
+    public float Jewelry4_Ability() { return 1f; }
+    public float mCritical = 10f;
+    public int MaxOoraSelect = 1;
+    public float[] mSkillPercent = new float[5];
     public float xSkl_family_x;
     public long[] mFamilyDmg;
     // The player's meter from the map progress in userData1: rotation [0], map 0–4 [1] and
@@ -149,7 +182,34 @@ public class GameInfoValue
         int monster = int.Parse(db.DictionaryGetData("userData1", 2));
         return (rotation * 5 + map) * 20 + monster;
     }
-    public void SettingSwordDamage(int type) { throw new System.NotImplementedException(); }
+    // Sword set type (0 the field's, 1 the day dungeon's): min 10 × 1.1^(level - 1), max 1.5 × min,
+    // each +1% a part level, a level of everlasting stat 0 and, on the field, a collected boss. The
+    // pet throws 0.5 a second for (10% + 1% a size level and a level of stat 5) of the field's
+    // average, three times that on the boss, one monster in 20.
+    public void SettingSwordDamage(int type)
+    {
+        int pc = Level("userData16", 0);
+        for (int i = 0; i < EquipmentCount; i++)
+        {
+            pc += Level("userData4", i);
+        }
+        for (int i = 0; type == 0 && i < MonsterClass.jry_mnsBosClc.Length; i++)
+        {
+            for (int j = 0; j < 5; j++)
+            {
+                pc += MonsterClass.jry_mnsBosClc[i].Obj["map_num" + j].Str == "1" ? 1 : 0;
+            }
+        }
+        swordMin[type] = 10f * Mathf.Pow(1.1f, System.Math.Max(1, Level("userData0", 0)) - 1) * (1f + 0.01f * pc);
+        swordMax[type] = 1.5f * swordMin[type];
+        mDamagePoint = 100 * Level("userData0", 8);
+        PetDataDicReturn pet = GameDatabase.GetInstance().pDataReturn;
+        pet.mPetDefaltDmg = (long)((swordMin[0] + swordMax[0]) / 2f * (0.1f + 0.01f * (Level("userData0", 7) + Level("userData16", 5))));
+        pet.mPetBossDmg = 3 * pet.mPetDefaltDmg;
+        pet.pocketAttackSpd = 0.5f;
+        pet.mPetBossCnt = 5f;
+    }
+    static int Level(string table, int slot) { return int.Parse(GameDatabase.GetInstance().DictionaryGetData(table, slot)); }
     // Days left to Sunday on the server's day (counted from 09:00 as CsvData.ToDayOfWeek counts
     // it); 0 on Sunday.
     public int DayOfSundayTime()

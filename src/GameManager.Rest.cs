@@ -83,6 +83,7 @@ public partial class GameManager
         {
             case "com.mobs.sword_magicfinger1": db.gInfoValue.MagicFinger = true; break;
             case "com.mobs.sword_mindfinger": db.gInfoValue.MindFinger = true; break;
+            case "com.mobs.sword_angelfinger": ia_expend3 = IAState.Buy; break;
             case "com.mobs.sword_weekblessing": NetworkManager.Instance.m_week_Speed20Item = true; break;
             case "com.mobs.sword_mountblessing": NetworkManager.Instance.m_mounth_VideoItem = true; break;
             case "com.mobs.sword_startpackage": db.DictionarySetData("userData0", 15, "1"); break;
@@ -101,6 +102,7 @@ public partial class GameManager
     public void Func()
     {
         if (CityMng != null) { CityMng.CityFunc(); }
+        SenderFunc();
     }
     void Awake()
     {
@@ -111,6 +113,7 @@ public partial class GameManager
     // switch shows or hides the main share button, ETC_GAMEOBJECT[24].
     void Start()
     {
+        GameDatabase.GetInstance().gInfoValue.EverlastingData();
         Singleton<GPGSMng>.GetInstance.StartCoroutine(Singleton<GPGSMng>.GetInstance.Func());
         VoidDelegate.shr_main_On = delegate { NGUITools.SetActive(ETC_GAMEOBJECT[24], true); };
         VoidDelegate.shr_main_Off = delegate { NGUITools.SetActive(ETC_GAMEOBJECT[24], false); };
@@ -204,8 +207,41 @@ public partial class GameManager
     public bool StatSender;
     public bool nowPopup;
     public PlayerEquipment pEquipment;
-    public void PetSizeUpgrade(string type) { throw new System.NotImplementedException(); }
-    public void DamagePlusUpgrade() { throw new System.NotImplementedException(); }
+    // The deferred saves the equipment buttons arm (Sender on, Time the seconds left) count down
+    // each second; one that runs out saves the device and sends the user info to the server.
+    void SenderFunc()
+    {
+        if (Due(ref EquipSender, ref EquipSenderTime) | Due(ref PdPSender, ref PdPSenderTime) | Due(ref StatSender, ref StatSenderTime))
+        {
+            GPGServiceDataManager.OnlyPrefabSave(0);
+            NetworkManager.Instance.UserInfoSender();
+        }
+    }
+    static bool Due(ref bool armed, ref float time)
+    {
+        if (!armed || (time -= 1f) > 0f)
+        {
+            return false;
+        }
+        armed = false;
+        return true;
+    }
+    // One level more ("one", the only kind) of the pet's size (userData0[7], up to 100) or of the
+    // damage plus (userData0[8], up to 130), for the stones equipSkill_price asks at that level.
+    public void PetSizeUpgrade(string type) { UpgradeLevel(7, 100); }
+    public void DamagePlusUpgrade() { UpgradeLevel(8, (int)DataCount.DC_MaxSwordDamagePlus); }
+    void UpgradeLevel(int slot, int max)
+    {
+        GameInfoValue v = GameDatabase.GetInstance().gInfoValue;
+        int lv = int.Parse(GameDatabase.GetInstance().DictionaryGetData("userData0", slot));
+        int price = int.Parse(v.GetTxtFileData("equipSkill_price")[lv]);
+        if (lv < max && v.StonAll() >= price)
+        {
+            v.PSD_Counsume(0, price, 0, 0, false);
+            GameDatabase.GetInstance().DictionarySetData("userData0", slot, (lv + 1).ToString());
+            v.Equip();
+        }
+    }
     // The shown totals follow the save: the illustration points.
     public void ViewInfoRefresh()
     {
@@ -222,10 +258,18 @@ public partial class GameManager
     public GameType gType;
     public MonsterObjMng now_MonsterObjMng;
     public List<MonsterObjMng> now_MonsterObjList;
-    public BigInteger BigIntBigDamage(BigInteger damage, int scaled) { throw new System.NotImplementedException(); }
-    public int IntFloat(float value) { throw new System.NotImplementedException(); }
+    // A factor in fixed point, to 1/10000 (IntFloat), and a damage times it (BigIntBigDamage).
+    public BigInteger BigIntBigDamage(BigInteger damage, int scaled) { return damage * scaled / 10000; }
+    public int IntFloat(float value) { return Mathf.RoundToInt(value * 10000f); }
     public IAState ia_expend3;
-    public BigInteger FamilyDamageSkillForBigInteger(BigInteger damage, float factor) { throw new System.NotImplementedException(); }
+    // A damage under the attack item in use: x5 (5 + its skill's percent) over x2 (2 + its), of
+    // which factor counts (1 the sword's own, GameInfoValue.xSkl_family_x the family's).
+    public BigInteger FamilyDamageSkillForBigInteger(BigInteger damage, float factor)
+    {
+        float[] sp = GameDatabase.GetInstance().gInfoValue.mSkillPercent;
+        float x = sDM.ItemAttackPowerUpX5 ? 5f + sp[3] : sDM.ItemAttackPowerUpX2 ? 2f + sp[1] : 1f;
+        return BigIntBigDamage(damage, IntFloat(1f + (x - 1f) * factor));
+    }
     public UIAtlas atlas_sword_1_100;
     public UIAtlas atlas_sword_101_130;
     public bool MapMove;

@@ -4,6 +4,7 @@ using UnityEngine;
 using Boomlagoon.JSON;
 using ScottGarland;
 
+// The pet's damage figures, worked out with the swords (GameInfoValue.SettingSwordDamage).
 public class PetDataDicReturn
 {
     public PetDataDicReturn() { }

@@ -4,7 +4,16 @@ using UnityEngine;
 using Boomlagoon.JSON;
 using ScottGarland;
 
-public class SkillEvoKangTa
+// A KangTa evolution row (userData4 8 or 9, on the KangTa skill, userData4 4).
+public class SkillEvoKangTa : MonoBehaviour
 {
-    public void KANGTA() { throw new System.NotImplementedException(); }
+    public int idx;
+    public UILabel lab_level;
+    public EquipmentInfoButton bt_up;
+    public KANGTA_State state;
+
+    public void KANGTA()
+    {
+        state = SkillEvoGrigi.EvoRow(4, idx, lab_level, bt_up) ? KANGTA_State.ON : KANGTA_State.OFF;
+    }
 }

@@ -102,6 +102,7 @@ public static class Scenes
         BuildShop(gm, ui);
         BuildRebirth(ui);
         BuildFamily(gm, ui);
+        BuildEquipment(gm, ui);
     }
 
     // The illustration tap (closed): the illustration shown, its reward button and the labels.
@@ -312,6 +313,93 @@ public static class Scenes
         SetSerialized(row, "uisprite_iCon", Child<UISprite>(go, "Sprite_icon"), "uilabel_rating", Child<UILabel>(go, "Label_rating"),
             "uilabel_count", Child<UILabel>(go, "Label_count"), "btn_buy", Child<ButtonMng>(go, "Button_buy"), "uisprite_diaBg", Child<UISprite>(go, "Sprite_diaBg"));
         return row;
+    }
+
+    // The equipment popup (GameManager.equipTapObject, closed): the five tab buttons ("Button_tab0"…)
+    // over the panels (the family's apart); the equipment panel's parts, pet size and damage plus;
+    // the skills panel's skills and its two evolution popups (closed); the everlasting panel's nine
+    // stats and dungeon sword button. The jewelry tab, the player's worn parts and the attack item.
+    static void BuildEquipment(GameManager gm, GameObject ui)
+    {
+        GameObject tap = GameManager.equipTapObject = Child(ui, "EquipTap", false);
+        GameManager.JryTap = gm.jryInit.gameObject;
+        UIPanel Panel(string name) { return Child<UIPanel>(tap, "EquipTap_" + name, false); }
+        EquipmentInfoButton Button(GameObject parent, string name, EquipButtonTag tag, int etc = 0)
+        {
+            EquipmentInfoButton b = Child<EquipmentInfoButton>(parent, name);
+            b.equipB = tag;
+            b.etcNumber = etc;
+            b.BtnSpr = b.gameObject.AddComponent<UISprite>();
+            return b;
+        }
+        UILabel[] Labels(GameObject parent, string name, int n)
+        {
+            UILabel[] l = new UILabel[n];
+            for (int i = 0; i < n; i++) { l[i] = Child<UILabel>(parent, name + i); }
+            return l;
+        }
+
+        GameManager.uipanel_equipTap_equip = Panel("equip");
+        GameManager.uipanel_equipTap_skill = Panel("skill");
+        GameManager.uipanel_equipTap_everlasting = Panel("everlasting");
+        GameManager.uipanel_equipTap_relic = Panel("relic");
+        GameObject eq = GameManager.uipanel_equipTap_equip.gameObject;
+        EquipTapEquipInit e = GameManager.equipInit_equip = eq.AddComponent<EquipTapEquipInit>();
+        EquipButtonTag[] tabs = { EquipButtonTag.InvenroryEquip, EquipButtonTag.InvenroryItem, EquipButtonTag.InvenroryFamily, EquipButtonTag.InventoryEverlasting, EquipButtonTag.InventoryRelic };
+        e.bottomBtn = new UISprite[5];
+        for (int i = 0; i < 5; i++) { e.bottomBtn[i] = Button(tap, "Button_tab" + i, tabs[i]).BtnSpr; }
+        e.lab_level = Labels(eq, "Label_level", 6);
+        e.lab_price = Labels(eq, "Label_price", 6);
+        e.bt_up = new EquipmentInfoButton[4];
+        for (int i = 0; i < 4; i++) { e.bt_up[i] = Button(eq, "Button_part" + i, EquipButtonTag.EquipLevelUp); }
+        Button(eq, "Button_petSize", EquipButtonTag.PetSizeUp);
+        Button(eq, "Button_plusDamage", EquipButtonTag.PlusDamageUp);
+
+        GameObject sk = GameManager.uipanel_equipTap_skill.gameObject;
+        EquipTapSkillInit s = GameManager.equipInit_skill = sk.AddComponent<EquipTapSkillInit>();
+        s.lab_level = Labels(sk, "Label_skill", 4);
+        s.bt_lvup = new EquipmentInfoButton[4];
+        s.SkillEvo_POPUP = new GameObject[2];
+        s.evo_kangTa = new SkillEvoKangTa[2];
+        s.evo_grigi = new SkillEvoGrigi[2];
+        for (int i = 0; i < 4; i++) { s.bt_lvup[i] = Button(sk, "Button_skill" + i, EquipButtonTag.InvenroryItemLvUp, i + 1); }
+        for (int p = 0; p < 2; p++)
+        {
+            Button(sk, "Button_evo" + p, EquipButtonTag.SkillEvolutionUp, p);
+            GameObject pop = s.SkillEvo_POPUP[p] = Child(ui, "popup_skill_evo" + p, false);
+            for (int i = 0; i < 2; i++)
+            {
+                int idx = 8 + 2 * p + i;
+                GameObject row = Child(pop, "evo" + idx);
+                EquipmentInfoButton b = Button(row, "Button_evo_up", EquipButtonTag.SkillKangTaEvoLevelUp, idx);
+                UILabel l = Child<UILabel>(row, "Label_level");
+                if (p == 0)
+                {
+                    SkillEvoKangTa k = s.evo_kangTa[i] = row.AddComponent<SkillEvoKangTa>();
+                    k.idx = idx; k.lab_level = l; k.bt_up = b;
+                }
+                else
+                {
+                    SkillEvoGrigi g = s.evo_grigi[i] = row.AddComponent<SkillEvoGrigi>();
+                    g.idx = idx; g.lab_level = l; g.bt_up = b;
+                }
+            }
+        }
+
+        GameObject ev = GameManager.uipanel_equipTap_everlasting.gameObject;
+        EquipTapEverlastingInit el = GameManager.equipInit_everl = ev.AddComponent<EquipTapEverlastingInit>();
+        el.lab_level = Labels(ev, "Label_stat", 9);
+        el.lab_price = Labels(ev, "Label_stat_price", 9);
+        el.lab_count = Child<UILabel>(ev, "Label_deco");
+        el.bt_up = new EquipmentInfoButton[9];
+        for (int i = 0; i < 9; i++) { el.bt_up[i] = Button(ev, "Button_stat" + i, EquipButtonTag.InventoryEverlastingUp, i); }
+        Button(ev, "Button_dgSword", EquipButtonTag.InventoryEverlastingDgSword);
+
+        PlayerEquipment pe = gm.pEquipment = Child<PlayerEquipment>(ui, "player");
+        pe.parts = new UISprite[4];
+        for (int i = 0; i < 4; i++) { pe.parts[i] = Child<UISprite>(pe.gameObject, "Sprite_part" + i); }
+        ItemAttackPowerUp item = Child<ItemAttackPowerUp>(ui, "ItemAttackPowerUp");
+        SetSerialized(item, "spr_AttackPowerUp", item.gameObject.AddComponent<UISprite>());
     }
 
     // The family tab (closed until the equipment popup opens it): EquipmentTap_aFamilyInit with
