@@ -4,19 +4,19 @@ using Boomlagoon.JSON;
 using UnityEngine;
 using Xunit;
 
-// The equipment popup's jobs in the Game scene: its buttons, the deferred saves, the damage
-// figures and the attack item's sprite.
+// The equipment popup's jobs in the Game scene, the deferred saves, the DPS and attack item.
 public class EquipmentTests
 {
     static GameDatabase Db => GameDatabase.GetInstance();
 
-    // A fresh world and server (before prepares it), then the Game scene unpaused (first-play popup
-    // closed) with quests 11–13 counting.
+    // A fresh world and server (before prepares it; no boss collected), then the Game scene
+    // unpaused, quests 11–13 counting.
     static GameServer.Server Play(string player, Action<GameServer.Server> before = null)
     {
         TestWorld.New();
         GameServer.Server server = TestGame.Server();
         before?.Invoke(server);
+        MonsterClass.jry_mnsBosClc = new JSONArray();
         Assert.True(TestGame.Start(player));
         GameManager.gm.POPUP_CLOSE(GameManager.gm.popup_fur);
         GameManager.sDM = new SwordDataMng();
