@@ -7,7 +7,6 @@ using Xunit;
 // collection, the making list's materials and the dungeon sword popup.
 public class CombatTests
 {
-    const string Needs12 = "needs the damage figures of issue [12/15]";
     static readonly BigInteger Hp = new BigInteger("1000000000000000");
 
     // The Game scene as the player sees it: the first-play popup closed, a monster at full HP.
@@ -63,7 +62,7 @@ public class CombatTests
         }
     }
 
-    [Fact(Skip = Needs12)]
+    [Fact]
     public void ThePoisonAuraHitsTheMonsterTenTimesThenTurnsOff()
     {
         TestWorld.New();
@@ -115,7 +114,7 @@ public class CombatTests
         }
     }
 
-    [Fact(Skip = Needs12)]
+    [Fact]
     public void TheShadowCloneRunsWithThePlayerAndOtherwiseStrikesOnItsTimer()
     {
         TestWorld.New();
@@ -144,7 +143,7 @@ public class CombatTests
         }
     }
 
-    [Fact(Skip = Needs12)]
+    [Fact]
     public void ThePetBallFliesItsArcThenHitsTheMonster()
     {
         TestWorld.New();
@@ -202,7 +201,7 @@ public class CombatTests
         }
     }
 
-    [Fact(Skip = Needs12)]
+    [Fact]
     public void CollectingABossUpdatesOrInsertsItsGroupInGroupOrder()
     {
         TestWorld.New();
