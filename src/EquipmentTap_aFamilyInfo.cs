@@ -15,6 +15,7 @@ public class EquipmentTap_aFamilyInfo : MonoBehaviour
     public UILabel l_level;             // money level and ever level
     public UILabel l_damage;
     public EquipmentInfoButton b_lvup;  // money level-up: etcNumber = row index, etcNumber2 = f_idx
+    public ButtonMng b_detail;          // the detail popup: etcNumber = row index
     int idx;
 
     public void SetData(int idx)
@@ -35,6 +36,7 @@ public class EquipmentTap_aFamilyInfo : MonoBehaviour
         NGUITools.SetActive(obj_use, obj["f_use"].Str != "0");
         b_lvup.etcNumber = idx;
         b_lvup.etcNumber2 = f_idx;
+        b_detail.etcNumber = idx;
     }
 
     public void SetDataRefresh()

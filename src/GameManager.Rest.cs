@@ -310,6 +310,12 @@ public partial class GameManager
         MonsterAttackDamage(now_MonsterObjMng.enemy_num == 20 ? pet.mPetBossDmg : pet.mPetDefaltDmg, "pet", false);
     }
     public IllustInit illust_init;
+    // The screens the buttons open that no other script holds: the options tab, the language
+    // popup, the story comic and the story choice.
+    public OptionTap optionTap;
+    public GameObject popup_language;
+    public StoryToonMng storyToonMng;
+    public GameObject popup_storyChoice;
     // A shop row paid in diamonds or potions costs 100 of them (the least the shop's diamond rows
     // ask); too few shows the notice that leads to the shop. The rows pass x = -1.
     public void DiamondUseItemBuy(string productName, int x) { CurrencyItemBuy(productName, 0, 100); }

@@ -6,4 +6,9 @@ using ScottGarland;
 
 public class JewelryButtonMng : MonoBehaviour
 {
+    // The jewelry bag's expand button (Button_InvenExpend of its popup).
+    void OnClick()
+    {
+        GameManager.gm.JewelryTapOpenExpendStart(GameManager.gm.obj_Jewelry_Extend);
+    }
 }

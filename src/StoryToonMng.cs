@@ -84,6 +84,8 @@ public class StoryToonMng : MonoBehaviour {
             GameManager.gm.POPUP_CLOSE(gameObject);
             return;
         }
+        // The story choice shows a chapter's slot open once the chapter has been shown.
+        EncryptedPlayerPrefs.SetInt("meterstory" + StoryToonData.GetInstance().StoryMeterCheck[openStoryChapter - 1], 1);
         SpriteView(openStoryChapter, 0);
     }
 

@@ -6,10 +6,12 @@ using ScottGarland;
 
 // The detail popup (prefab popup_afamily_detail) of an owned member, by index into
 // FamilyClass.json_sv_data_family: name, levels, raffle count toward the next ever level,
-// damage, ability and whether it is on the field.
+// damage, ability and whether it is on the field; its field button deploys the member and its
+// change buttons show the other members of the member's set.
 public class aFamilyDetail : MonoBehaviour
 {
     readonly Dictionary<string, UILabel> labels = new Dictionary<string, UILabel>();
+    ButtonMng[] buttons;
     GameObject use;
 
     public void SetData(int idx)
@@ -21,6 +23,7 @@ public class aFamilyDetail : MonoBehaviour
                 labels[l.name] = l;
             }
             use = GetComponentInChildren<UISprite>().gameObject;
+            buttons = gameObject.GetComponentsInChildren<ButtonMng>();
         }
         JSONObject obj = FamilyClass.json_sv_data_family[idx].Obj;
         int f_idx = int.Parse(obj["f_idx"].Str);
@@ -32,5 +35,20 @@ public class aFamilyDetail : MonoBehaviour
         labels["Label_damage"].text = GameManager.ConvertMoneyToString(GameDatabase.GetInstance().gInfoValue.mFamilyDmg[f_idx].ToString());
         labels["Label_ability"].text = "+" + ((float)aFamilyDatabase.dfl_value[f_idx][0] * 100).ToString("0.##") + "%";
         NGUITools.SetActive(use, obj["f_use"].Str != "0");
+        List<string> set = new List<string>();
+        for (int i = 0; i < FamilyClass.json_family_set.Length; i++)
+        {
+            List<string> members = new List<string>(FamilyClass.json_family_set[i].Obj["set_f_idx"].Str.Split(' '));
+            if (members.Remove(f_idx.ToString())) { set = members; }
+        }
+        foreach (ButtonMng b in buttons)
+        {
+            if (b.bt == ButtonTag.FamilyFieldSetGet) { b.etcNumber = idx; }
+            else if (b.bt == ButtonTag.FamilyDetailChangeInfo)
+            {
+                NGUITools.SetActive(b.gameObject, set.Count > 0);
+                if (set.Count > 0) { b.etcNumber = int.Parse(set[0]); set.RemoveAt(0); }
+            }
+        }
     }
 }

@@ -34,6 +34,16 @@ public static class Program
     }
 }
 
+// Scene objects held open at load, so that their scripts' first OnEnable runs with the scene, and
+// hidden before the first frame's play.
+public class HiddenAtStart : MonoBehaviour
+{
+    void Start()
+    {
+        gameObject.SetActive(false);
+    }
+}
+
 public static class Scenes
 {
     public static void Register()
@@ -53,6 +63,19 @@ public static class Scenes
     static T Child<T>(GameObject parent, string name, bool active = true) where T : Component
     {
         return Child(parent, name, active).AddComponent<T>();
+    }
+
+    // A button with its tag, and an NGUI button that calls a script's public method.
+    static ButtonMng TagButton(GameObject parent, string name, ButtonTag bt)
+    {
+        ButtonMng b = Child<ButtonMng>(parent, name);
+        b.bt = bt;
+        return b;
+    }
+
+    static void ClickTo(GameObject parent, string name, MonoBehaviour target, string method)
+    {
+        Child<UIButton>(parent, name).onClick.Add(new EventDelegate(target, method));
     }
 
     // Intro: GPGSMng (kept across scenes) with the NetworkManager, and the Intro UI.
@@ -98,12 +121,59 @@ public static class Scenes
         BuildIllust(gm, ui);
         BuildRanking(gm, ui);
         BuildCity(gm, ui);
-        BuildOptions(ui);
+        BuildOptions(gm, ui);
         BuildShop(gm, ui);
         BuildRebirth(ui);
         BuildFamily(gm, ui);
         BuildCombat(gm, ui);
         BuildEquipment(gm, ui);
+        BuildMain(gm, ui);
+    }
+
+    // The main screen's buttons, the share button (ETC_GAMEOBJECT[24], shown while sharing is on)
+    // and the story popups (closed): the comic with its pages and buttons, the story choice's slots.
+    static void BuildMain(GameManager gm, GameObject ui)
+    {
+        TagButton(ui, "Button_main_option", ButtonTag.Main_OptionTapOpen);
+        TagButton(ui, "Button_main_story", ButtonTag.MeterStoryOpen);
+        TagButton(ui, "Button_main_rank", ButtonTag.TotalRankOpen);
+        TagButton(ui, "Button_main_city", ButtonTag.CityTapOpen);
+        TagButton(ui, "Button_main_boss_collection", ButtonTag.BossCollectionOpen);
+        TagButton(ui, "Button_main_making", ButtonTag.Main_MakingTapOpen);
+        TagButton(ui, "Button_main_equip", ButtonTag.Main_EquipTapOpen);
+        TagButton(ui, "Button_main_shop", ButtonTag.Main_AdsTapOpen);
+        gm.ETC_GAMEOBJECT[24].AddComponent<ButtonMng>().bt = ButtonTag.SwordResultShare;
+        gm.ETC_GAMEOBJECT[24].SetActive(true);
+
+        StoryToonMng toon = gm.storyToonMng = Child<StoryToonMng>(ui, "popup_storyToon", false);
+        Sprite[] pages = new Sprite[9];
+        for (int i = 0; i < pages.Length; i++) { pages[i] = new Sprite(); }
+        SetSerialized(toon, "spriteRenderer", Child<SpriteRenderer>(toon.gameObject, "story_page"),
+            "story_1_1_language_kr", new Sprite(), "story_1_1_language_en", new Sprite(), "storyList", pages);
+        foreach (string label in new[] { "meterNextStoryText", "nowStoryText", "NextCloseButtonText", "text1" })
+        {
+            SetSerialized(toon, label, Child<UILabel>(toon.gameObject, label));
+        }
+        foreach (string method in new[] { "B_Back", "B_Next", "B_Skip" })
+        {
+            ClickTo(toon.gameObject, "Button_" + method, toon, method);
+        }
+
+        GameObject choice = gm.popup_storyChoice = Child(ui, "popup_storyChoice", false);
+        StoryChoiceView view = choice.AddComponent<StoryChoiceView>();
+        UISprite[] bg = new UISprite[6], img = new UISprite[6];
+        UILabel[] meter = new UILabel[6], names = new UILabel[6];
+        GameObject[] locks = new GameObject[6];
+        for (int i = 0; i < 6; i++)
+        {
+            bg[i] = Child<UISprite>(choice, "boxBg" + i);
+            img[i] = Child<UISprite>(choice, "stoty_img" + i);
+            meter[i] = Child<UILabel>(choice, "story_open_meter" + i);
+            names[i] = Child<UILabel>(choice, "story_name" + i);
+            locks[i] = Child(choice, "lockObj" + i);
+        }
+        SetSerialized(view, "boxBg", bg, "stoty_img", img, "story_open_meter", meter, "lockObj", locks, "story_name", names);
+        TagButton(choice, "Button_storyChoice_close", ButtonTag.TapClose);
     }
 
     // The illustration tap (closed): the illustration shown, its reward button and the labels.
@@ -120,6 +190,7 @@ public static class Scenes
         ill.lab_point = Child<UILabel>(ill.gameObject, "Label_illust_point");
         ill.lab_reward = Child<UILabel>(ill.gameObject, "Label_illust_reward");
         ill.lab_complete = Child<UILabel>(ill.gameObject, "Label_illust_complete");
+        TagButton(ill.gameObject, "Button_illust_close", ButtonTag.IllustTapClose);
     }
 
     // The sword atlases and the ranking panel (closed): its list's row template with the ranked
@@ -140,6 +211,7 @@ public static class Scenes
         SetSerialized(init, "text_move_labe", move.gameObject.AddComponent<UILabel>());
         RankTotalClass.RankTop100_gObj = panel;
         RankTotalClass.total_rank_init = init;
+        TagButton(panel, "Button_rank_close", ButtonTag.TapClose);
 
         Rank1_Info row = Child<Rank1_Info>(list.gameObject, "Rank1_Info", false);
         SetSerialized(row, "rank_score", Child<UILabel>(row.gameObject, "Label_score"));
@@ -163,16 +235,21 @@ public static class Scenes
         }
     }
 
-    // The city tab (GameManager.CityMng, closed): floors 1–12 with their states and map build
-    // progress, the bottom build progress, the effect and the create/view building lists; the
-    // skill button's home and town positions and the centre UI the tab hides.
+    // The city tab (GameManager.CityMng, held open at load and hidden before play): floors 1–12
+    // with their states, buttons, build times (a minute a floor) and map build progress, the bottom
+    // build progress, the effect, the create/view building lists and the close button; the skill
+    // button's home and town positions and the centre UI the tab hides.
     static void BuildCity(GameManager gm, GameObject ui)
     {
         gm.SkillButtonPos = new[] { new Vector3(-300f, -560f, 0f), new Vector3(-300f, -380f, 0f) };
         gm.ETC_GAMEOBJECT[23].transform.localPosition = gm.SkillButtonPos[0];
         gm.swordCenterUIAllPnt = Child(ui, "swordCenterUIAllPnt").transform;
-        GameObject tab = Child(ui, "CityTap", false);
+        GameObject tab = Child(ui, "CityTap");
+        tab.AddComponent<HiddenAtStart>();
         CityMng city = GameManager.CityMng = tab.AddComponent<CityMng>();
+        city.mNowCityFloor = 1;
+        CityButtonMng close = Child<CityButtonMng>(tab, "Button_city_close");
+        close.cbt = CityButtonTag.CityTapClose;
         city.bottomCreateProgress = Child<UIProgressBar>(tab, "Progress_bottom");
         city.brilator = Child<Animation>(tab, "brilator");
         city.cState = new CityState[12];
@@ -181,6 +258,10 @@ public static class Scenes
         {
             CityState cs = city.cState[i] = Child<CityState>(tab, "city_floor" + (i + 1));
             SetSerialized(cs, "cityFloorIdx", i + 1);
+            cs.def_cbTime = 60 * (i + 1);
+            CityButtonMng floor = cs.gameObject.AddComponent<CityButtonMng>();
+            floor.cbt = CityButtonTag.CityIdx;
+            floor.cIdx = i + 1;
             cs.lab_level = Child<UILabel>(cs.gameObject, "Label_level");
             cs.lab_fpTime = Child<UILabel>(cs.gameObject, "Label_fpTime");
             cs.fp_reward_obj = Child(cs.gameObject, "fp_reward", false);
@@ -203,7 +284,9 @@ public static class Scenes
             {
                 SetSerialized(row, f, Child<UILabel>(row.gameObject, f));
             }
-            SetSerialized(row, "cbm", Child<CityButtonMng>(row.gameObject, "Button_create"));
+            CityButtonMng create = Child<CityButtonMng>(row.gameObject, "Button_create");
+            create.cbt = mode == "create" ? CityButtonTag.CityBuildingCreate : CityButtonTag.None;
+            SetSerialized(row, "cbm", create);
         }
     }
 
@@ -262,6 +345,7 @@ public static class Scenes
 
         GameManager.making_popup = Child<MakingPopup>(ui, "popup_making", false);
         MakingInit init = GameManager.making_popup.m_init = Child<MakingInit>(GameManager.making_popup.gameObject, "making_list");
+        TagButton(GameManager.making_popup.gameObject, "Button_making_close", ButtonTag.TapClose);
         UIDraggablePanel2 panel = Child<UIDraggablePanel2>(init.gameObject, "Panel");
         SetSerialized(init, "uiDrag_panel2", panel);
         Pref_MaterialInfo row = Child<Pref_MaterialInfo>(panel.gameObject, "Row", false);
@@ -272,10 +356,10 @@ public static class Scenes
     // The options tab (closed) with its labels and switches; the cafe and language buttons sit apart.
     public static OptionTap OptionTab;
 
-    static void BuildOptions(GameObject ui)
+    static void BuildOptions(GameManager gm, GameObject ui)
     {
         GameObject tab = Child(ui, "OptionTap", false);
-        OptionTap opt = OptionTab = tab.AddComponent<OptionTap>();
+        OptionTap opt = OptionTab = gm.optionTap = tab.AddComponent<OptionTap>();
         SetSerialized(opt, "label_BurnIn", Child<UILabel>(tab, "Label_BurnIn"));
         SetSerialized(opt, "label_DamageText", Child<UILabel>(tab, "Label_DamageText"));
         SetSerialized(opt, "spr_DamageOnOff", Child<UISprite>(tab, "Sprite_DamageOnOff"));
@@ -287,7 +371,24 @@ public static class Scenes
         GameObject cafe = Child(tab, "Button_cafe");
         cafe.transform.localPosition = new Vector3(-120f, 0f, 0f);
         SetSerialized(opt, "cafe", cafe);
-        SetSerialized(opt, "language", Child(tab, "Button_language"));
+        SetSerialized(opt, "language", TagButton(tab, "Button_language", ButtonTag.OptionLanguage).gameObject);
+        TagButton(tab, "Button_option_close", ButtonTag.OptionTapClose);
+        TagButton(tab, "Button_fever", ButtonTag.FiverOnOff);
+        TagButton(tab, "Button_gpgs_rank", ButtonTag.GPGSRank);
+        TagButton(tab, "Button_gpgs_ach", ButtonTag.GPGPAch);
+        TagButton(tab, "Button_logout", ButtonTag.LogOut);
+        TagButton(tab, "Button_story_choice", ButtonTag.StotyChoiceView);
+        ClickTo(tab, "Button_share", opt, "button_ShareOnOffChange");
+
+        // The language popup (closed): the languages' backdrops and buttons.
+        popup_language lang = Child<popup_language>(ui, "popup_language", false);
+        gm.popup_language = lang.gameObject;
+        foreach (string code in new[] { "kr", "en", "cn" })
+        {
+            SetSerialized(lang, "bg_" + code, Child<UISprite>(lang.gameObject, "bg_" + code));
+            ClickTo(lang.gameObject, "Button_" + code, lang, "button_" + code);
+        }
+        TagButton(lang.gameObject, "Button_language_close", ButtonTag.TapClose);
     }
 
     // Sets a script's serialized fields, as the scene holds them: name, value, name, value…
@@ -310,14 +411,17 @@ public static class Scenes
         g.tnkFactory = mng.AddComponent<TnkFactoryMng>();
     }
 
-    // The shop (GameManager.aInit_cash): four tabs with their buttons; tab 0 lists the packages
-    // (ObjList, row 0 its title), tab 1 the free station's video row, tab 3 single products with
-    // their payment. The billing: InAppMng with its listener object, InappPaySender2 on
+    // The shop (GameManager.aInit_cash, held open at load and hidden before play): four tabs with
+    // their buttons (the free station's tagged) and the close button; tab 0 lists the packages
+    // (ObjList, row 0 its title), tab 1 the free station's video row, offerwalls and share, tab 3
+    // single products with their payment and the angel finger. The billing: InAppMng with its listener object, InappPaySender2 on
     // ETC_GAMEOBJECT[13]. The jewelry tab and the jewel kinds' effect colours.
     static void BuildShop(GameManager gm, GameObject ui)
     {
-        GameObject shop = Child(ui, "popup_shop", false);
+        GameObject shop = Child(ui, "popup_shop");
+        shop.AddComponent<HiddenAtStart>();
         ADSInit a = GameManager.aInit_cash = shop.AddComponent<ADSInit>();
+        TagButton(shop, "Button_shop_close", ButtonTag.TapClose);
         a.ads_tap = new GameObject[4];
         a.bottomBtn = new UISprite[4];
         for (int i = 0; i < 4; i++)
@@ -338,8 +442,13 @@ public static class Scenes
                 list[i] = b.gameObject;
             }
         }
+        a.bottomBtn[1].gameObject.AddComponent<ButtonMng>().bt = ButtonTag.InAppTapVideo;
         ADSInfo video = Child<ADSInfo>(a.ads_tap[1], "ads_video");
-        SetSerialized(video, "btn_video", Child(video.gameObject, "Button_video"));
+        SetSerialized(video, "btn_video", TagButton(video.gameObject, "Button_video", ButtonTag.ADS).gameObject);
+        TagButton(a.ads_tap[1], "Button_potion_stations", ButtonTag.Potion_Stations);
+        TagButton(a.ads_tap[1], "Button_ston_stations", ButtonTag.Ston_Stations);
+        TagButton(a.ads_tap[1], "Button_today_share", ButtonTag.ToDayRewardShare);
+        TagButton(a.ads_tap[3], "Button_angelfinger", ButtonTag.BuyAngelFinger);
         a.aInfo = new ADSInfo[] { video };
         SetSerialized(a, "main_init", 1, "ObjList", list);
 
@@ -385,6 +494,7 @@ public static class Scenes
     static void BuildEquipment(GameManager gm, GameObject ui)
     {
         GameObject tap = GameManager.equipTapObject = Child(ui, "EquipTap", false);
+        TagButton(tap, "Button_equip_close", ButtonTag.TapClose);
         GameManager.JryTap = gm.jryInit.gameObject;
         UIPanel Panel(string name) { return Child<UIPanel>(tap, "EquipTap_" + name, false); }
         EquipmentInfoButton Button(GameObject parent, string name, EquipButtonTag tag, int etc = 0)
@@ -465,11 +575,14 @@ public static class Scenes
         SetSerialized(item, "spr_AttackPowerUp", item.gameObject.AddComponent<UISprite>());
     }
 
-    // The family tab (closed until the equipment popup opens it): EquipmentTap_aFamilyInit with
-    // its list (row template), sort buttons, raffle block and free pick; the field-family manager.
+    // The family tab (held open at load and hidden before play, until the equipment popup opens it):
+    // EquipmentTap_aFamilyInit with its list (row template with its detail button), sort, raffle,
+    // ticket and level-up buttons with their tags, the raffle block and free pick; the field-family
+    // manager.
     static void BuildFamily(GameManager gm, GameObject ui)
     {
-        GameObject tab = Child(ui, "EquipTap_family", false);
+        GameObject tab = Child(ui, "EquipTap_family");
+        tab.AddComponent<HiddenAtStart>();
         EquipmentTap_aFamilyInit init = tab.AddComponent<EquipmentTap_aFamilyInit>();
         GameManager.equipInit_family = init;
         GameManager.uipanel_equipTap_family = tab.AddComponent<UIPanel>();
@@ -491,19 +604,26 @@ public static class Scenes
         info.l_damage = Child<UILabel>(info.obj_have, "Label_damage");
         info.b_lvup = Child<EquipmentInfoButton>(info.obj_have, "Button_lvup");
         info.b_lvup.equipB = EquipButtonTag.InventoryFamilyLvUp;
+        info.b_detail = TagButton(info.obj_have, "Button_detail", ButtonTag.FamilyDetail);
         Set(init, "ud_panel2", list);
-        foreach (string name in new[] { "NoFamily", "ListSortButtonRoot", "ps_raffle", "dia_raffle", "b_ticket", "p_ticket" })
+        Set(init, "before_sort", "high_rating");
+        foreach (string name in new[] { "NoFamily", "ListSortButtonRoot", "ps_raffle", "dia_raffle" })
         {
             Set(init, name, Child(tab, name));
         }
+        Set(init, "b_ticket", TagButton(tab, "b_ticket", ButtonTag.FamilyRaffle_Ticket_b).gameObject);
+        Set(init, "p_ticket", TagButton(tab, "p_ticket", ButtonTag.FamilyRaffle_Ticket_p).gameObject);
         foreach (string name in new[] { "b_l_sort_rating", "b_l_sort_wear", "family_allDmg", "b_ticket_cnt", "p_ticket_cnt", "rfl_presBarCnt", "l_raffle_p", "l_raffle_s",
             "l_raffle_x1dia", "l_raffle_d", "l_no_fmy_raffle_p", "l_no_fmy_raffle_s", "l_no_fmy_raffle_x1dia", "l_no_fmy_raffle_d", "allup_txt", "Deployed_all_txt" })
         {
             Set(init, name, Child<UILabel>(tab, name));
         }
-        foreach (string name in new[] { "b_sort_rating", "b_sort_wear", "b_raffle_ps", "b_raffle_d", "allup_bm", "Deployed_all_bm" })
+        string[] buttons = { "b_sort_rating", "b_sort_wear", "b_raffle_ps", "b_raffle_d", "allup_bm", "Deployed_all_bm" };
+        ButtonTag[] tags = { ButtonTag.FamilySortRating_Init, ButtonTag.FamilySortWear_Init, ButtonTag.FamilyRaffle1, ButtonTag.FamilyRaffle2,
+            ButtonTag.FamilyAllUp, ButtonTag.FamilyDeployedAllUp };
+        for (int i = 0; i < buttons.Length; i++)
         {
-            Set(init, name, Child<ButtonMng>(tab, name));
+            Set(init, buttons[i], TagButton(tab, buttons[i], tags[i]));
         }
         Set(init, "allup_bg", Child<UISprite>(tab, "allup_bg"));
         Set(init, "Deployed_all_bg", Child<UISprite>(tab, "Deployed_all_bg"));
@@ -512,7 +632,7 @@ public static class Scenes
 
         FreeFamilyPick pick = Child<FreeFamilyPick>(tab, "FreeFamilyPick");
         Set(pick, "free_f_pickTime", Child<UILabel>(pick.gameObject, "Label_pickTime"));
-        Set(pick, "FreeButton", Child(pick.gameObject, "Button_free"));
+        Set(pick, "FreeButton", TagButton(pick.gameObject, "Button_free", ButtonTag.FamilyRaffle_Free).gameObject);
         Set(pick, "onEff", Child(pick.gameObject, "onEff"));
         Set(pick, "refBtnTxt", Child<UILabel>(pick.gameObject, "Label_button"));
     }

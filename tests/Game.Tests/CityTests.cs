@@ -33,8 +33,8 @@ public class CityTests
         {
             Cities(server, "c1", "1,3,2,-1,", "2,7,1,-1,");
             Assert.True(TestGame.Start("c1"));
-            GameManager.CityMng.mNowCityFloor = 6;
-            GameManager.gm.CityTapIn();
+            TestGame.Tap("Button_main_city");
+            TestGame.Tap("city_floor6");
 
             CityBuildingListInit[] lists = GameManager.CityMng.gameObject.GetComponentsInChildren<CityBuildingListInit>();
             CityBuildingListInfo[] create = lists[0].gameObject.GetComponentsInChildren<CityBuildingListInfo>();
@@ -45,6 +45,20 @@ public class CityTests
                 create[2].gameObject.GetComponentsInChildren<UILabel>().Select(l => l.text));
             CityButtonMng cbm = create[2].GetComponentInChildren<CityButtonMng>();
             Assert.Equal(new[] { 4, 6, 4, 1 }, new[] { cbm.city_idx, cbm.cIdx, cbm.cCity, cbm.cLevel });
+
+            // Building it costs the listed prices; the floor builds for its time (6 minutes).
+            GameInfoValue v = GameDatabase.GetInstance().gInfoValue;
+            TestGame.Tap(cbm);
+            Assert.Equal(GameDatabase.EtcStringLoad("etc_string", 103), GameManager.gm.lab_conf_info.text);
+            v.PSD_Save(500, 100, 0, 0, false, false);
+            long now = NetworkManager.Instance.mSvTime;
+            TestGame.Tap(cbm);
+            Assert.Equal(new[] { 0, 0 }, new[] { v.PotionAll(), v.StonAll() });
+            Assert.Equal("1", GameManager.CityMng.cState[5].lab_level.text);
+            Assert.Equal(9, lists[0].gameObject.GetComponentsInChildren<CityBuildingListInfo>().Length);
+            JSONObject stored = Stored(server, "c1", 3);
+            Assert.Equal(new[] { "6", "4", "1", (now + 360).ToString(), "create" },
+                new[] { "c_idx", "c_city", "c_level", "c_build_time", "type" }.Select(k => stored[k].Str));
         }
     }
 
@@ -115,14 +129,15 @@ public class CityTests
             Assert.True(TestGame.Start("c3"));
             GameManager gm = GameManager.gm;
             Transform skill = gm.ETC_GAMEOBJECT[23].transform;
-            gm.CityTapIn();
+            TestGame.Tap("Button_main_city");
             Assert.Equal(gm.SkillButtonPos[1], skill.localPosition);
             Assert.False(gm.swordCenterUIAllPnt.gameObject.activeSelf);
             Assert.Contains(GameManager.CityMng.gameObject, GameManager.popup_Tap_LIST);
             Assert.True(GameManager.CityMng.gameObject.activeSelf);
-            gm.UI_OriginalHome();
+            TestGame.Tap("Button_city_close");
             Assert.Equal(gm.SkillButtonPos[0], skill.localPosition);
             Assert.True(gm.swordCenterUIAllPnt.gameObject.activeSelf);
+            Assert.False(GameManager.CityMng.gameObject.activeSelf);
         }
     }
 }

@@ -190,12 +190,13 @@ public class CombatTests
             Assert.Equal(12, MonsterClass.bc_expMapRot.Count);
             Assert.True(MonsterClass.BossCollectionState(50, 1) && !MonsterClass.BossCollectionState(50, 0));
 
-            gm.TapBossCollection();
+            TestGame.Tap("Button_main_boss_collection");
             GameObject popup = gm.popup_boss_collection;
             Assert.Same(popup.GetComponent<BossCollectionInit>(), gm.bClr_init);
             Assert.True(popup.activeSelf && gm.nowPopup);
-            gm.POPUP_CLOSE(popup);
-            gm.TapBossCollection();
+            TestGame.Tap("Button_boss_collection_close");
+            Assert.False(popup.activeSelf || gm.nowPopup);
+            TestGame.Tap("Button_main_boss_collection");
             Assert.Same(popup, gm.popup_boss_collection);
             Assert.True(popup.activeSelf);
         }
@@ -228,9 +229,8 @@ public class CombatTests
         using (TestGame.Server())
         {
             GameManager gm = Field("cb_mat");
-            gm.POPUP_OPEN(GameManager.making_popup.gameObject);
             Pref_MaterialInfo[] rows = null;
-            NetworkManager.Instance.AuroraSpecialListSender();
+            TestGame.Tap("Button_main_making");
             Assert.True(TestGame.RunUntil(() => (rows = GameManager.making_popup.gameObject.GetComponentsInChildren<Pref_MaterialInfo>()).Length == 52, 5f));
             string[][] seen = System.Array.ConvertAll(new[] { rows[0], rows[17], rows[26] }, r => new[] { r.GetComponentInChildren<UISprite>().spriteName,
                 r.gameObject.GetComponentsInChildren<UILabel>()[0].text, r.gameObject.GetComponentsInChildren<UILabel>()[1].text });
@@ -247,12 +247,15 @@ public class CombatTests
         using (TestGame.Server())
         {
             GameManager gm = Field("cb_dgsword");
-            gm.DungeonSwordUpgrade();
+            TestGame.Tap("Button_main_equip");
+            GameObject.Find("Button_tab3").SendMessage("OnPress", true);
+            TestGame.Tap("Button_dgSword");
             DungeonSwordMng popup = gm.dungeon_SwordMng;
             Assert.True(popup.gameObject.activeSelf && GameManager.popupLIST.Contains(popup.gameObject));
             Assert.Same(GameManager.swordUIBoxPopUpParent.transform, popup.transform.parent);
-            gm.POPUP_CLOSE(popup.gameObject);
-            gm.DungeonSwordUpgrade();
+            TestGame.Tap("Button_dgsword_close");
+            Assert.False(popup.gameObject.activeSelf || gm.nowPopup);
+            TestGame.Tap("Button_dgSword");
             Assert.Same(popup, gm.dungeon_SwordMng);
             Assert.True(popup.gameObject.activeSelf);
         }

@@ -134,6 +134,8 @@ public class EquipmentTests
     public void EachInventoryTabShowsOnlyItsPanelAndClosesTheJewelryTab()
     {
         using GameServer.Server server = Play("eq5");
+        TestGame.Tap("Button_main_equip");
+        Assert.Contains(GameManager.equipTapObject, GameManager.popup_Tap_LIST);
         UIPanel[] panels = { GameManager.uipanel_equipTap_equip, GameManager.uipanel_equipTap_skill, GameManager.uipanel_equipTap_family, GameManager.uipanel_equipTap_everlasting, GameManager.uipanel_equipTap_relic };
         for (int t = 0; t < 5; t++)
         {
@@ -143,6 +145,8 @@ public class EquipmentTests
             Assert.Equal(Enumerable.Range(0, 5).Select(i => i == t ? Color.white : Color.gray), GameManager.equipInit_equip.bottomBtn.Select(s => s.color));
             Assert.True(GameManager.equipTapObject.activeSelf && !GameManager.JryTap.activeSelf);
         }
+        TestGame.Tap("Button_equip_close");
+        Assert.False(GameManager.equipTapObject.activeSelf);
     }
 
     [Fact]

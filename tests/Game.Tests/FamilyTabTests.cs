@@ -9,7 +9,8 @@ using Xunit;
 public class FamilyTabTests
 {
     // Units {f_idx, f_p_level, f_count, f_use} on the server; the player enters the Game scene
-    // (tables reloaded) and opens the family tab.
+    // (tables reloaded), opens the equipment popup and its family tab (which lists and stops at the
+    // raffle price).
     static EquipmentTap_aFamilyInit Play(GameServer.Server server, string player, params int[][] units)
     {
         TestGame.Send(server, player, "{\"CMDG\":\"member\",\"CMD\":\"SignUp\",\"m_id\":\"" + player + "\"}");
@@ -23,7 +24,9 @@ public class FamilyTabTests
         FamilyClass.rfl_prc = new List<int>();
         FamilyClass.rfl_p_exp_1 = 3f;
         Assert.True(TestGame.Start(player));
-        NGUITools.SetActive(GameManager.equipInit_family.gameObject, true);
+        NetworkManager.Instance.mi_fmy_ticket_b = NetworkManager.Instance.mi_fmy_ticket_p = 2;
+        TestGame.Tap("Button_main_equip");
+        Assert.Contains("Raffle2_prc", TestGame.Log(() => GameObject.Find("Button_tab2").SendMessage("OnPress", true)));
         return GameManager.equipInit_family;
     }
 
@@ -34,6 +37,9 @@ public class FamilyTabTests
         return GameManager.equipInit_family.gameObject.GetComponentsInChildren<EquipmentTap_aFamilyInfo>()
             .Select(r => r.obj_no_have.activeSelf ? "+" : r.l_name.text + (r.obj_use.activeSelf ? " on" : "")).ToArray();
     }
+
+    // Taps the button; its job stops at the raffle price or pick table.
+    static string Stops(string button) { return TestGame.Log(() => TestGame.Tap(button)); }
 
     static string Etc(int row, params string[] input) { return GameDatabase.GetInstance().StringChangeInput(GameDatabase.EtcStringLoad("etc_string", row), input); }
 
@@ -64,19 +70,24 @@ public class FamilyTabTests
         TestWorld.New();
         using GameServer.Server server = TestGame.Server();
         EquipmentTap_aFamilyInit init = Play(server, "fam2", new[] { 2, 1, 1, 1 }, new[] { 14, 1, 1, 0 }, new[] { 30, 1, 1, 0 });
-        NetworkManager.Instance.mi_fmy_ticket_b = 2;
         GameObject tab = init.gameObject;
         string c = "[C] Sibling 3 on", b = "[B] Sibling 15", s = "[S] Sibling 31";
-        Dictionary<string, string[]> sorts = new Dictionary<string, string[]> {
-            { "high_rating", new[] { "+", s, b, c } }, { "low_rating", new[] { "+", c, b, s } },
-            { "ok_wear", new[] { "+", c, b, s } }, { "no_wear", new[] { "+", b, s, c } } };
-        foreach (var sort in sorts)
+        Assert.Equal(new[] { "+", s, b, c }, Rows());
+        // The rating sort turns to low, the wear sort to equipped first, then unequipped first.
+        string[][] sorts = { new[] { "+", c, b, s }, new[] { "+", c, b, s }, new[] { "+", b, s, c } };
+        string[] buttons = { "b_sort_rating", "b_sort_wear", "b_sort_wear" };
+        for (int i = 0; i < sorts.Length; i++)
         {
-            Assert.Contains("Raffle2_prc", Assert.Throws<NotSupportedException>(() => init.InitSetData(sort.Key)).StackTrace);
-            Assert.Equal(sort.Value, Rows());
+            Assert.Contains("Raffle2_prc", Stops(buttons[i]));
+            Assert.Equal(sorts[i], Rows());
         }
         Assert.Equal(new[] { Etc(500), Etc(502), "x2" }, new[] { Text(tab, "b_l_sort_rating"), Text(tab, "b_l_sort_wear"), Text(tab, "b_ticket_cnt") });
-        Assert.True(GameObject.Find("ps_raffle") == null && GameObject.Find("dia_raffle") != null);
+        Assert.True(GameObject.Find("ps_raffle") == null && GameObject.Find("dia_raffle") == null);
+
+        // The detail of a set's member whose partner is not owned names the partner.
+        TestGame.Tap(tab.GetComponentsInChildren<EquipmentTap_aFamilyInfo>()[2].b_detail);
+        TestGame.Tap("Button_set0");
+        Assert.Equal(Etc(499, "Sibling 30"), GameManager.gm.lab_conf_info.text);
         Assert.Equal(Etc(306, "10"), Text(tab, "family_allDmg"));
 
         // The all-damage label follows the damage each second.
@@ -86,7 +97,7 @@ public class FamilyTabTests
         Assert.Equal(Etc(306, "158"), Text(tab, "family_allDmg"));
 
         FamilyClass.json_sv_data_family = new JSONArray();
-        Assert.Throws<NotSupportedException>(() => init.InitSetData("high_rating"));
+        Assert.Contains("Raffle2_prc", Stops("b_sort_rating"));
         Assert.Equal(new[] { "+" }, Rows());
         Assert.True(GameObject.Find("NoFamily") != null && GameObject.Find("ListSortButtonRoot") == null);
     }
@@ -97,14 +108,16 @@ public class FamilyTabTests
         TestWorld.New();
         using GameServer.Server server = TestGame.Server();
         EquipmentTap_aFamilyInit init = Play(server, "fam3", new[] { 2, 1, 1, 1 });
+        string[] raffles = { "b_raffle_ps", "b_raffle_d", "b_ticket", "p_ticket", "Button_free" };
         init.raffle_state = true;
-        init.Raffle1("cash");
-        init.Raffle2("cash");
-        init.raffle_state = false;
-        foreach (string type in new[] { "cash", "ticket", "free" })
+        foreach (string button in raffles)
         {
-            Assert.Contains("RaffleResultList", Assert.Throws<NotSupportedException>(() => init.Raffle1(type)).StackTrace);
-            Assert.Contains("RaffleResultList", Assert.Throws<NotSupportedException>(() => init.Raffle2(type)).StackTrace);
+            Assert.DoesNotContain("Exception", Stops(button));
+        }
+        init.raffle_state = false;
+        foreach (string button in raffles)
+        {
+            Assert.Contains("RaffleResultList", Stops(button));
         }
     }
 
@@ -114,29 +127,30 @@ public class FamilyTabTests
         TestWorld.New();
         using GameServer.Server server = TestGame.Server();
         EquipmentTap_aFamilyInit init = Play(server, "fam4", Enumerable.Range(1, 7).Select(i => new[] { i, 1, 1, i == 1 ? 1 : 0 }).ToArray());
-        Assert.Throws<NotSupportedException>(() => init.InitSetData("low_rating"));
-        init.DetailInfoView(1, "");
+        Stops("b_sort_rating");
+        EquipmentTap_aFamilyInfo[] rows = init.gameObject.GetComponentsInChildren<EquipmentTap_aFamilyInfo>();
+        void Field(int idx) { TestGame.Tap(rows[idx + 1].b_detail); TestGame.Tap("Button_field"); }
+        TestGame.Tap(rows[2].b_detail);
         GameObject dtl = GameObject.Find("popup_afamily_detail(Clone)");
         Assert.Equal(new[] { "[C] Sibling 3", "1/2", "+0%" }, new[] { Text(dtl, "Label_name"), Text(dtl, "Label_count"), Text(dtl, "Label_ability") });
         Assert.Null(dtl.GetComponentInChildren<UISprite>());
 
-        init.SetFieldFamily(1, dtl);
+        TestGame.Tap("Button_field");
         Assert.Equal(new[] { "2", "+1%" }, new[] { FamilyClass.GetFamilyData(2)["f_use"].Str, Text(dtl, "Label_ability") });
         Assert.NotNull(dtl.GetComponentInChildren<UISprite>());
-        init.SetFieldFamily(2, null);
+        Field(2);
         Assert.Equal("[C] Sibling 4 on", Rows()[3]);
         Assert.Equal(new[] { 0.01f, 0.02f }, new[] { aFamilyDatabase.ability_idx_2, aFamilySetDatabase.LoadSetAbility(0) });
         Assert.Equal(3, GameManager.mFamilyMng.Count);
-        for (int i = 3; i <= 6; i++) { init.SetFieldFamily(i, null); }
+        for (int i = 3; i <= 6; i++) { Field(i); }
         Assert.Equal(Etc(494, "Sibling 8"), GameManager.gm.lab_conf_info.text);
-        init.SetFieldFamily(1, null);
+        Field(1);
         Assert.Equal(new[] { 0f, 0f }, new[] { aFamilyDatabase.ability_idx_2, aFamilySetDatabase.LoadSetAbility(0) });
         Func<int, string> sv = i => TestGame.Send(server, "fam4", "{\"CMDG\":\"family\",\"CMD\":\"aFamilyList\"}")["FamilyList"].Array[i].Obj["f_use"].Str;
         Assert.True(TestGame.RunUntil(() => sv(2) == "3" && sv(5) == "6", 5f));
-        init.DetailChangeInfo(4);
+        TestGame.Tap(rows[3].b_detail);
+        TestGame.Tap("Button_set0");
         Assert.Equal("[C] Sibling 5", Text(dtl, "Label_name"));
-        init.DetailChangeInfo(20);
-        Assert.Equal(Etc(499, "Sibling 21"), GameManager.gm.lab_conf_info.text);
 
         GameDatabase db = GameDatabase.GetInstance();
         db.DictionarySetData("userData0", 5, "5000");
@@ -149,9 +163,9 @@ public class FamilyTabTests
 
         // Deployed only, then all; each stops as it lists the tab again.
         db.DictionarySetData("userData0", 5, "1000");
-        Assert.Contains("NotSupportedException", TestGame.Log(() => { init.FamilyDeployedAll(); EngineLoop.Run(0.5f); }));
+        Assert.Contains("NotSupportedException", TestGame.Log(() => { TestGame.Tap("Deployed_all_bm"); EngineLoop.Run(0.5f); }));
         db.DictionarySetData("userData0", 5, "2000");
-        Assert.Contains("NotSupportedException", TestGame.Log(() => { init.FamilyAll(); EngineLoop.Run(0.5f); }));
+        Assert.Contains("NotSupportedException", TestGame.Log(() => { TestGame.Tap("allup_bm"); EngineLoop.Run(0.5f); }));
         Assert.Equal("0", db.DictionaryGetData("userData0", 5));
         Assert.Equal("2 1 1 1 2 2 2", string.Join(" ", Enumerable.Range(1, 7).Select(i => FamilyClass.GetFamilyData(i)["f_level"].Str)));
         init.FamilyAllLevelUpCheck();

@@ -60,6 +60,8 @@ public class IllustrationTests
             Assert.False(ill.eff_get.activeSelf);
             Assert.Equal("1", Record(server, 19)["i_receive"].Str);
             Assert.Equal("1", Record(server, 118)["i_num"].Str);
+            TestGame.Tap("Button_illust_close");
+            Assert.False(ill.gameObject.activeSelf || GameManager.popupLIST.Contains(ill.gameObject) || GameManager.popup_Tap_LIST.Contains(ill.gameObject));
         }
     }
 

@@ -4,26 +4,12 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// The options tab, the language popup and the story comics in the Game scene.
+// The options tab, the language popup and the story comics in the Game scene, as the player taps them.
 public class OptionsStoryTests
 {
-    // A closed popup's parts, its serialized fields set as the prefab would set them.
-    static T Add<T>(GameObject parent, string name) where T : Component
+    static T Get<T>(Component c, string field)
     {
-        GameObject go = new GameObject(name);
-        go.transform.parent = parent.transform;
-        return go.AddComponent<T>();
-    }
-
-    static T Set<T>(Component c, string field, T value)
-    {
-        c.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(c, value);
-        return value;
-    }
-
-    static T[] Parts<T>(Component c, params string[] fields) where T : Component
-    {
-        return fields.Select(f => Set(c, f, Add<T>(c.gameObject, f))).ToArray();
+        return (T)c.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(c);
     }
 
     static T[] Of<T>(Component c) { return c.gameObject.GetComponentsInChildren<T>(); }
@@ -45,11 +31,11 @@ public class OptionsStoryTests
         TestWorld.New();
         using GameServer.Server server = TestGame.Server();
         GameManager gm = Start("o1");
-        OptionTap tab = Scenes.OptionTab;
+        OptionTap tab = gm.optionTap;
         CsvData.GetInstance().SetEdata(new CsvData.ed());
         gm.ETC_GAMEOBJECT[20].SetActive(true);
         EncryptedPlayerPrefs.SetInt("DamateTxt_Auto_On_Off", 2);
-        gm.POPUP_TapList_OPEN(tab.gameObject);
+        TestGame.Tap("Button_main_option");
         EngineLoop.Step(0.1f);
         UILabel[] lb = Of<UILabel>(tab);
         UISprite[] sp = Of<UISprite>(tab);
@@ -58,17 +44,16 @@ public class OptionsStoryTests
         Assert.Null(Named(tab, "Button_cafe"));
         Assert.Equal(-120f, Named(tab, "Button_language").localPosition.x);
 
-        tab.FiverOnOffMode(true);
+        TestGame.Tap("Button_fever");
         Assert.Equal("Fever Time OFF", lb[3].text);
         Assert.Equal("main-copy_61", sp[1].spriteName);
 
-        gm.ETC_GAMEOBJECT[24].SetActive(true);
-        tab.button_ShareOnOffChange();
+        TestGame.Tap("Button_share");
         Assert.Equal("main-copy_61", sp[2].spriteName);
         Assert.False(gm.ETC_GAMEOBJECT[24].activeSelf);
         string file = GameDatabase.pathForDocumentsFile(NetworkManager.Instance.UserId() + "edata.json");
         Assert.Contains("\"mainShareOnOff\":1", GameDatabase.DecodeString(System.IO.File.ReadAllText(file)));
-        tab.button_ShareOnOffChange();
+        TestGame.Tap("Button_share");
         Assert.True(gm.ETC_GAMEOBJECT[24].activeSelf);
         Assert.Equal("main3_07", sp[2].spriteName);
 
@@ -78,6 +63,8 @@ public class OptionsStoryTests
         EngineLoop.Step(0.1f);
         CultureInfo.CurrentCulture = culture;
         Assert.NotNull(Named(kr, "Button_cafe"));
+        TestGame.Tap("Button_option_close");
+        Assert.False(tab.gameObject.activeSelf || GameManager.popup_Tap_LIST.Contains(tab.gameObject));
     }
 
     [Fact]
@@ -88,25 +75,23 @@ public class OptionsStoryTests
         GameManager old = Start("o2");
         GPGSMng clock = Singleton<GPGSMng>.GetInstance;
         MailBoxList.getInstance().GetMailBoxList().Add("mail");
-        GameObject p = new GameObject("popup_language");
-        p.SetActive(false);
-        popup_language lang = p.AddComponent<popup_language>();
-        UISprite[] bg = Parts<UISprite>(lang, "bg_kr", "bg_en", "bg_cn");
-        old.POPUP_OPEN(p);
+        TestGame.Tap("Button_main_option");
+        TestGame.Tap("Button_language");
+        UISprite[] bg = Of<UISprite>(old.popup_language.transform);
         Assert.Equal(new[] { Color.black, Color.white }, new[] { bg[0].color, bg[1].color });
 
-        lang.button_en();
+        TestGame.Tap("Button_en");
         EngineLoop.Step(0.1f);
         Assert.False(old.ETC_GAMEOBJECT[2].activeSelf);
 
-        lang.button_kr();
+        TestGame.Tap("Button_kr");
         Assert.Equal(new[] { Color.white, Color.black }, new[] { bg[0].color, bg[1].color });
         Assert.True(old.ETC_GAMEOBJECT[2].activeSelf);
         Assert.True(clock == null);
         Assert.True(TestGame.RunUntil(() => GameManager.gm != old && GameManager.gm.gameObject != null));
         Assert.Empty(MailBoxList.getInstance().GetMailBoxList());
-        GameManager.gm.POPUP_TapList_OPEN(Scenes.OptionTab.gameObject);
-        Assert.Equal("피버 타임 ON", Of<UILabel>(Scenes.OptionTab)[3].text);
+        TestGame.Tap("Button_main_option");
+        Assert.Equal("피버 타임 ON", Of<UILabel>(GameManager.gm.optionTap)[3].text);
     }
 
     [Fact]
@@ -115,37 +100,35 @@ public class OptionsStoryTests
         TestWorld.New();
         using GameServer.Server server = TestGame.Server();
         GameManager gm = Start("o3");
-        GameObject p = new GameObject("popup_storyToon");
-        p.SetActive(false);
-        StoryToonMng toon = p.AddComponent<StoryToonMng>();
-        SpriteRenderer shown = Parts<SpriteRenderer>(toon, "spriteRenderer")[0];
-        Sprite[] list = Set(toon, "storyList", Enumerable.Range(0, 9).Select(i => new Sprite()).ToArray());
-        Sprite first = Set(toon, "story_1_1_language_en", new Sprite());
-        UILabel[] l = Parts<UILabel>(toon, "meterNextStoryText", "nowStoryText", "NextCloseButtonText", "text1");
+        StoryToonMng toon = gm.storyToonMng;
+        SpriteRenderer shown = Get<SpriteRenderer>(toon, "spriteRenderer");
+        Sprite[] list = Get<Sprite[]>(toon, "storyList");
+        Sprite first = Get<Sprite>(toon, "story_1_1_language_en");
+        UILabel[] l = new[] { "meterNextStoryText", "nowStoryText", "NextCloseButtonText", "text1" }.Select(f => Get<UILabel>(toon, f)).ToArray();
         NetworkManager.Instance.mi_meter = 2000;
         void Open(int map, int monster, bool jump)
         {
             GameDatabase.GetInstance().DictionarySetData("userData1", 1, map.ToString());
             GameDatabase.GetInstance().DictionarySetData("userData1", 2, monster.ToString());
             toon.playOpenMeterJump = jump;
-            gm.POPUP_OPEN(p);
-            toon.StoryChapterStart();
+            TestGame.Tap("Button_main_story");
         }
 
         Open(4, 20, false);
         Assert.Equal(Etc(449), l[3].text);
         Assert.Same(list[3], shown.sprite);
         Assert.Equal(new[] { "", "Monsters gather on the road ahead.", "NEXT>" }, l.Take(3).Select(x => x.text));
-        toon.B_Next();
+        Assert.Equal(1, EncryptedPlayerPrefs.GetInt("meterstory100"));
+        TestGame.Tap("Button_B_Next");
         Assert.Same(list[4], shown.sprite);
         Assert.Equal(new[] { "The next story opens at 200m.", "CLOSE" }, new[] { l[0].text, l[2].text });
-        toon.B_Back();
+        TestGame.Tap("Button_B_Back");
         Assert.Same(list[3], shown.sprite);
-        toon.B_Skip();
-        Assert.False(p.activeSelf);
+        TestGame.Tap("Button_B_Skip");
+        Assert.False(toon.gameObject.activeSelf);
 
         Open(7, 10, false);
-        Assert.False(p.activeSelf);
+        Assert.False(toon.gameObject.activeSelf);
         Open(7, 10, true);
         Assert.Same(list[3], shown.sprite);
         Open(0, 1, false);
@@ -153,30 +136,29 @@ public class OptionsStoryTests
 
         toon.OptionOpen = true;
         toon.OpeionOpenMeter = 400;
-        toon.StoryChapterStart();
+        TestGame.Tap("Button_main_story");
         Assert.Same(list[6], shown.sprite);
-        toon.B_Next();
-        toon.B_Next();
+        TestGame.Tap("Button_B_Next");
+        TestGame.Tap("Button_B_Next");
         Assert.Same(list[8], shown.sprite);
         Assert.Equal(new[] { Etc(447), "CLOSE" }, new[] { l[0].text, l[2].text });
-        toon.B_Next();
-        Assert.False(p.activeSelf);
+        TestGame.Tap("Button_B_Next");
+        Assert.False(toon.gameObject.activeSelf);
     }
 
     [Fact]
     public void StoryChoiceShowsOpenedAndLockedSlots()
     {
         TestWorld.New();
-        CsvData.GetInstance().SetLanguage("EN");
+        using GameServer.Server server = TestGame.Server();
+        GameManager gm = Start("o4");
         EncryptedPlayerPrefs.SetInt("meterstory100", 1);
-        GameObject p = new GameObject("popup_storyChoice");
-        p.SetActive(false);
-        StoryChoiceView view = p.AddComponent<StoryChoiceView>();
-        T[] Slots<T>(string f) where T : Component { return Set(view, f, Enumerable.Range(0, 6).Select(i => Add<T>(p, f)).ToArray()); }
-        UISprite[] bg = Slots<UISprite>("boxBg"), img = Slots<UISprite>("stoty_img");
-        UILabel[] names = Slots<UILabel>("story_name");
-        GameObject[] locks = Set(view, "lockObj", bg.Select(x => Add<UISprite>(p, "lock").gameObject).ToArray());
-        p.SetActive(true);
+        TestGame.Tap("Button_main_option");
+        TestGame.Tap("Button_story_choice");
+        StoryChoiceView view = gm.popup_storyChoice.GetComponent<StoryChoiceView>();
+        UISprite[] bg = Get<UISprite[]>(view, "boxBg"), img = Get<UISprite[]>(view, "stoty_img");
+        UILabel[] names = Get<UILabel[]>(view, "story_name");
+        GameObject[] locks = Get<GameObject[]>(view, "lockObj");
         Assert.Equal(new[] { Color.black, Color.white }, new[] { bg[0].color, bg[1].color });
         Assert.Equal(new[] { 0f, 1f }, new[] { img[0].alpha, img[1].alpha });
         Assert.Equal(new[] { true, false }, new[] { locks[0].activeSelf, locks[1].activeSelf });

@@ -17,12 +17,12 @@ public class RankingTests
         return root.gameObject.GetComponentsInChildren<T>().First(c => c.name == name);
     }
 
-    // Opens the panel (once), asks the server for the list and runs until the reply has drawn it.
+    // The player taps the ranking button (the panel opens and asks the server for the list); runs
+    // until the reply has drawn it.
     static Rank1_Info[] Rows()
     {
-        GameManager.gm.POPUP_OPEN(RankTotalClass.RankTop100_gObj);
         JSONArray before = RankTotalClass.RankList;
-        NetworkManager.Instance.RankListSender();
+        TestGame.Tap("Button_main_rank");
         Assert.True(TestGame.RunUntil(() => RankTotalClass.RankList != before, 5f));
         return RankTotalClass.RankTop100_gObj.GetComponentsInChildren<Rank1_Info>();
     }

@@ -37,6 +37,9 @@ public class ShopTests
                 Assert.Equal(110, V.DiamondAll());
                 Assert.Equal(1, PlayerPrefs.GetInt("com.mobs.sword_diamond110"));
 
+                Buy(3, "Button_angelfinger");
+                Assert.True(TestGame.RunUntil(() => GameManager.gm.ia_expend3 == IAState.Buy));
+
                 Prime31.GoogleIAB.purchaseProduct("com.mobs.sword_mindfinger");
                 typeof(Prime31.InAppMng).GetField("checkEnd", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
                 SceneManager.LoadSceneAsync("Game");
@@ -54,6 +57,8 @@ public class ShopTests
             Assert.Equal(10, V.DiamondAll());
             Buy(3, "com.mobs.sword_mechanicfinger_1");
             Assert.Equal(Etc(103), gm.lab_conf_info.text);
+            TestGame.Tap(gm.notic_ok_button);
+            Assert.True(GameManager.aInit_cash.ads_tap[2].activeSelf && !GameManager.OBJ_Notic.activeSelf);
             Db.DictionarySetData("userData0", 2, "100");
             Buy(3, "com.mobs.sword_mechanicfinger_1");
             Assert.Equal("1", Db.DictionaryGetData("userData21", 3));
@@ -72,12 +77,11 @@ public class ShopTests
         {
             Assert.True(TestGame.Start("shop2"));
             ADSInit a = GameManager.aInit_cash;
-            GameManager.gm.InAppPotionStonPopUpList(0);
-            ButtonInAppBuy[] rows = a.gameObject.GetComponentsInChildren<ButtonInAppBuy>();
+            GameObject[] rows = (GameObject[])typeof(ADSInit).GetField("ObjList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(a);
             PlayerPrefs.SetInt("com.mobs.beginnerset1", 4);
             Db.DictionarySetData("userData0", 35, "1");
-            a.OnlyPurchasCheck();
-            Assert.Equal(new[] { false, true, false, true, true }, Array.ConvertAll(rows, r => r.gameObject.activeSelf));
+            TestGame.Tap("Button_main_shop");
+            Assert.Equal(new[] { false, true, false, true, true }, Array.ConvertAll(rows, r => r.activeSelf));
             Assert.Equal(65f, rows[3].transform.localPosition.y);
             Assert.Equal(-30f, rows[4].transform.localPosition.y);
             Assert.True(a.ads_tap[1].activeSelf && !a.ads_tap[0].activeSelf);
@@ -86,8 +90,9 @@ public class ShopTests
 
             PlayerPrefs.SetInt("com.mobs.beginnerset1", 5);
             Db.DictionarySetData("userData0", 16, "1");
-            a.OnlyPurchasCheck();
-            Assert.Equal(new[] { false, false, false, false, true }, Array.ConvertAll(rows, r => r.gameObject.activeSelf));
+            TestGame.Tap("Button_shop_close");
+            TestGame.Tap("Button_main_shop");
+            Assert.Equal(new[] { false, false, false, false, true }, Array.ConvertAll(rows, r => r.activeSelf));
             Assert.Equal(160f, rows[4].transform.localPosition.y);
         }
     }
@@ -114,9 +119,18 @@ public class ShopTests
             Assert.Equal(new object[] { ButtonTag.DiaUsePshs_buy_noti, "rebirth_rt_buy_potion", 300, 2 }, new object[] { buy.bt, buy.etcString2, buy.etcNumber, buy.etcNumber2 });
             buy = rows[5].GetComponentInChildren<ButtonMng>();
             Assert.Equal(new object[] { ButtonTag.DiaUseRebirthErr, "C", "A" }, new object[] { buy.bt, buy.etcString, buy.etcString2 });
+            TestGame.Tap(buy);
+            Assert.Equal(Db.StringChangeInput(Etc(411), new[] { "C", "A" }), GameManager.gm.lab_conf_info.text);
             PSDBuyDiamondCousume ston = juven.GetComponentsInChildren<PSDBuyDiamondCousume>()[1];
             Assert.Equal(Etc(15) + " x200", ston.gameObject.GetComponentsInChildren<UILabel>()[1].text);
             Assert.Equal(ButtonTag.DiaUsePshs_buy_noti, ston.GetComponentInChildren<ButtonMng>().bt);
+
+            // A row's buy asks first; OK spends 100 diamonds for the row's count of its item.
+            TestGame.Tap(rows[2].GetComponentInChildren<ButtonMng>());
+            Assert.Equal(Db.StringChangeInput(Etc(410), new[] { Etc(14), "300" }), GameManager.gm.lab_conf_info.text);
+            TestGame.Tap(GameManager.gm.notic_ok_button);
+            Assert.Equal(new[] { 50, 300 }, new[] { V.DiamondAll(), V.PotionAll() });
+            Assert.False(GameManager.OBJ_Notic.activeSelf);
 
             Db.DictionarySetData("userData0", 22, "2500");
             Db.DictionarySetData("userData0", 44, "50");
@@ -124,6 +138,10 @@ public class ShopTests
             juven.SetActive(true);
             Assert.Null(GameObject.Find("obj_reward"));
             Assert.Equal(ButtonTag.DiaUseNoDia, ston.GetComponentInChildren<ButtonMng>().bt);
+            TestGame.Tap(ston.GetComponentInChildren<ButtonMng>());
+            Assert.Equal(Etc(73), GameManager.gm.lab_conf_info.text);
+            TestGame.Tap(GameManager.gm.notic_ok_button);
+            Assert.True(GameManager.aInit_cash.ads_tap[3].activeInHierarchy && !GameManager.OBJ_Notic.activeSelf);
         }
     }
 
@@ -144,20 +162,20 @@ public class ShopTests
             Assert.Equal(gm.main_eff_jry_color[3], gm.inven_jry_effect.colorAnimation[1]);
 
             Db.DictionarySetData("userData0", 44, "100");
-            gm.JewelryTapOpenExpendStart(pop);
+            TestGame.Tap("Button_InvenExpend");
             Assert.True(GameManager.aInit_cash.ads_tap[3].activeInHierarchy);
             Db.DictionarySetData("userData0", 44, "200");
             try
             {
                 Application.internetReachability = NetworkReachability.NotReachable;
-                gm.JewelryTapOpenExpendStart(pop);
+                TestGame.Tap("Button_InvenExpend");
                 Assert.Equal(1, NetworkManager.Instance.jry_invenLv);
             }
             finally
             {
                 Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
             }
-            gm.JewelryTapOpenExpendStart(pop);
+            TestGame.Tap("Button_InvenExpend");
             Assert.Equal(50, V.DiamondAll());
             Assert.True(!pop.activeSelf && gm.jryInit.Eff_InvenExpend.activeSelf && gm.jryInit.inOutState);
             Assert.Equal("30", GameObject.Find("Label_inven_size").GetComponent<UILabel>().text);
@@ -173,8 +191,8 @@ public class ShopTests
         {
             Assert.True(TestGame.Start("shop5"));
             GPGSMng g = Singleton<GPGSMng>.GetInstance;
-            Assert.True(g.uADMng.VideoAdsCheck());
-            g.uADMng.ShowAd("adsPotion");
+            TestGame.Tap("Button_main_shop");
+            TestGame.Tap("Button_video");
             Assert.Equal(20, V.PotionAll());
             GameObject.Find("GPGSMng").SendMessage("onAppLovinEventReceived", "REWARDAPPROVEDINFO|20|potion");
             Assert.True(g.gAdMob.AdMobFullAdIsReady());
@@ -200,16 +218,20 @@ public class ShopTests
     public void TheTnkOfferwallOpensItsStationForTheHashedPlayer()
     {
         TestWorld.New();
-        TestWorld.Network();
-        Environment.SetEnvironmentVariable("GAME_PLAYER_ID", "shop6");
-        Social.localUser.Authenticate(ok => { });
-        string log = TestGame.Log(() =>
+        using (GameServer.Server server = TestGame.Server())
         {
-            TnkFactoryMng.GetInstance().TnkStart();
-            TnkFactoryMng.GetInstance().TnkAdOpenAdList("ston");
-        });
-        Assert.Contains("강화석 충전소! for " + EncryptedPlayerPrefs.Md5("mobsPlayer" + GameDatabase.EncodeString("shop6")), log);
-        Assert.Equal("ston", TnkAd.EventHandler.stationsName);
+            Assert.True(TestGame.Start("shop6"));
+            TestGame.Tap("Button_main_shop");
+            string log = TestGame.Log(() =>
+            {
+                TnkFactoryMng.GetInstance().TnkStart();
+                TestGame.Tap("Button_ston_stations");
+            });
+            Assert.Contains("강화석 충전소! for " + EncryptedPlayerPrefs.Md5("mobsPlayer" + GameDatabase.EncodeString("shop6")), log);
+            Assert.Equal("ston", TnkAd.EventHandler.stationsName);
+            TestGame.Tap("Button_potion_stations");
+            Assert.Equal("potion", TnkAd.EventHandler.stationsName);
+        }
     }
 
     [Fact]
@@ -219,7 +241,8 @@ public class ShopTests
         using (GameServer.Server server = TestGame.Server())
         {
             Assert.True(TestGame.Start("shop7"));
-            FBFeedDialog.GetInstance().CallFBFeed();
+            TestGame.Tap("Button_main_shop");
+            TestGame.Tap("Button_today_share");
             Assert.Equal(20, V.PotionAll());
             FBFeedDialog.GetInstance().FeedShareResult("{\"cancelled\":true}");
             Assert.Equal(20, V.PotionAll());
@@ -235,11 +258,13 @@ public class ShopTests
             Assert.True(TestGame.Start("shop8"));
             GameManager gm = GameManager.gm;
             Assert.True(gm.popup_fur.activeSelf && gm.popup_fur_box.activeSelf && !gm.popup_fur_reward.activeSelf && gm.nowPopup);
-            gm.FirstUserReward();
+            TestGame.Tap("Button_fur_box");
             Assert.True(!gm.popup_fur_box.activeSelf && gm.popup_fur_reward.activeSelf);
-            gm.FirstUserRewardClose();
+            TestGame.Tap("Button_fur_reward");
             Assert.False(gm.popup_fur.activeSelf);
             Assert.NotNull(GameObject.Find("tutorial_first_in_game(Clone)"));
+            TestGame.Tap("Button_tuto_close");
+            Assert.False(gm.nowPopup);
             Assert.Equal(new[] { 500, 250, 300 }, new[] { V.PotionAll(), V.StonAll(), V.DiamondAll() });
             Assert.True(TestGame.RunUntil(() => TestGame.Send(server, "f8", "{\"CMDG\":\"member\",\"CMD\":\"Login\",\"m_id\":\"shop8\"}")["MemberInfo"].Obj["mi_meter"].Str != "0"));
             EngineLoop.Reset();

@@ -104,10 +104,13 @@ public class StartTests
             Assert.True(TestGame.Start("s4"));
             GameManager.gm.POPUP_CLOSE(GameManager.gm.popup_fur); // the new player's first-play reward
             GameObject loading = GameManager.gm.ETC_GAMEOBJECT[2];
-            Assert.Contains("leaderboard UI for s4", TestGame.Log(() => Mng.ClickShowLeaderBoard()));
-            Mng.LogoutGPGS();
+            TestGame.Tap("Button_main_option");
+            Assert.Contains("leaderboard UI for s4", TestGame.Log(() => TestGame.Tap("Button_gpgs_rank")));
+            TestGame.Tap("Button_logout");
             Assert.False(GPGServiceDataManager.CheckLogin());
-            Assert.Contains("achievements UI for s4", TestGame.Log(() => Mng.ClickShowAchievements()));
+            Assert.True(loading.activeSelf);
+            Assert.Equal(GameDatabase.EtcStringLoad("etc_string", 576), GameManager.gm.label_etc[7].text);
+            Assert.Contains("achievements UI for s4", TestGame.Log(() => TestGame.Tap("Button_gpgs_ach")));
             Assert.True(GPGServiceDataManager.CheckLogin());
             Assert.False(loading.activeSelf);
             Assert.False(GameManager.gm.nowPopup);
@@ -122,11 +125,11 @@ public class StartTests
         {
             Assert.True(TestGame.Start("s5"));
             Assert.Contains("Share: " + Application.productName + " " + GPGSMng.storeUrl, TestGame.Log(() => Mng.ShareUrl()));
-            Assert.Contains("with image", TestGame.Log(() => Mng.ShareMessage()));
+            Assert.Contains("with image", TestGame.Log(() => TestGame.Tap("ETC_GAMEOBJECT24")));
             UniAndroidPermission.testDenied = true;
             try
             {
-                Mng.ShareMessage();
+                TestGame.Tap("ETC_GAMEOBJECT24");
             }
             finally
             {

@@ -45,6 +45,18 @@ static class TestGame
         return false;
     }
 
+    // The player taps the button: the active object of that name, or the component's object.
+    public static void Tap(string name)
+    {
+        GameObject.Find(name).SendMessage("OnClick", null);
+    }
+
+    public static void Tap(Component button)
+    {
+        Xunit.Assert.True(button.gameObject.activeInHierarchy);
+        button.gameObject.SendMessage("OnClick", null);
+    }
+
     // What the code logs while act runs.
     public static string Log(Action act)
     {
