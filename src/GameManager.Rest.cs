@@ -316,10 +316,16 @@ public partial class GameManager
     public GameObject popup_language;
     public StoryToonMng storyToonMng;
     public GameObject popup_storyChoice;
-    // A shop row paid in diamonds or potions costs 100 of them (the least the shop's diamond rows
-    // ask); too few shows the notice that leads to the shop. The rows pass x = -1.
-    public void DiamondUseItemBuy(string productName, int x) { CurrencyItemBuy(productName, 0, 100); }
-    public void PotionItemBuy(string productName) { CurrencyItemBuy(productName, 100, 0); }
+    // A shop row paid in diamonds or potions costs the product's price (Resources/item_buy_price.json,
+    // plain choices); too few shows the notice that leads to the shop. The rows pass x = -1.
+    public void DiamondUseItemBuy(string productName, int x) { CurrencyItemBuy(productName, 0, ItemBuyPrice(productName)); }
+    public void PotionItemBuy(string productName) { CurrencyItemBuy(productName, ItemBuyPrice(productName), 0); }
+    static JSONObject itemBuyPrice;
+    static int ItemBuyPrice(string productName)
+    {
+        itemBuyPrice = itemBuyPrice ?? JSONObject.Parse(((TextAsset)Resources.Load("item_buy_price")).text);
+        return (int)itemBuyPrice[productName].Number;
+    }
     void CurrencyItemBuy(string productName, int potion, int dia)
     {
         GameInfoValue v = GameDatabase.GetInstance().gInfoValue;

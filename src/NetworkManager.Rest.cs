@@ -206,6 +206,8 @@ public partial class NetworkManager
         sendObj.Add("mi_fmy_ticket_b", mi_fmy_ticket_b.ToString());
         sendObj.Add("mi_fmy_ticket_p", mi_fmy_ticket_p.ToString());
         sendObj.Add("mi_f_raffle1", mi_f_raffle1.ToString());
+        sendObj.Add("week_item", m_week_Speed20Item ? "1" : "0");
+        sendObj.Add("month_item", m_mounth_VideoItem ? "1" : "0");
         for (int i = 0; i < 45; i++)
         {
             sendObj.Add("data" + i, GameDatabase.GetInstance().DictionaryGetData("userData0", i));

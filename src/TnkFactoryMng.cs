@@ -2,8 +2,8 @@ using UnityEngine;
 using TnkAd;
 
 /// <summary>
-/// Singleton reached through GetInstance; it is created with new rather than attached to a
-/// GameObject.
+/// Singleton reached through GetInstance: the scene's component once it has woken (Awake), else
+/// one created with new.
 /// </summary>
 public class TnkFactoryMng : TnkAd.EventHandler
 {
@@ -20,6 +20,7 @@ public class TnkFactoryMng : TnkAd.EventHandler
 	void Awake()
 	{
 		DontDestroyOnLoad(this);
+		m_Instance = this;
     }
 
 	public void TnkStart()

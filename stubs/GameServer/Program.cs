@@ -1,5 +1,5 @@
 // Stand-in for the game's server: the app-init JSON and POST /protocol.php (form field `data`),
-// PHPSESSID sessions, each player's records kept in memory (see /work/helpers/protocol.md).
+// PHPSESSID sessions, each player's records kept in memory.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -49,6 +49,9 @@ namespace GameServer
             new[] { "family", "aFamily", "f_idx", "FamilyList", "" },
             new[] { "boss", "Boss", "map_idx", "BossList", "" },
             new[] { "city", "City", "c_idx", "CityList", "" },
+            new[] { "aurora", "AuroraSp", "a_idx", "AuroraSpList", "" },
+            new[] { "aurora", "Aurora", "a_idx", "AuroraList", "" },
+            new[] { "skill", "Skill", "s_idx", "SkillList", "" },
         };
 
         readonly HttpListener listener = new HttpListener();
@@ -228,11 +231,6 @@ namespace GameServer
                 reply["MyRank"] = (ranked.IndexOf(me) + 1).ToString();
                 return reply;
             }
-            if ((cmdg == "aurora" && (cmd == "AuroraList" || cmd == "AuroraSpList")) || (cmdg == "skill" && cmd == "SkillList"))
-            {
-                reply[cmd] = new JsonArray();
-                return reply;
-            }
             if (cmdg == "inapp" && cmd == "InappPay")
             {
                 string idx = Str(request["idx"]), payload = Str(request["in_payload"]);
@@ -258,7 +256,7 @@ namespace GameServer
             {
                 if (cmdg != t[0] || !cmd.StartsWith(t[1])) continue;
                 string op = cmd.Substring(t[1].Length);
-                string group = cmdg + "/" + Str(request["CMDGSUB"]);
+                string group = t[1] + "/" + Str(request["CMDGSUB"]);
                 if (!me.Groups.TryGetValue(group, out var records)) me.Groups[group] = records = new();
                 if (op == "List")
                 {

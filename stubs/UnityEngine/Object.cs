@@ -382,8 +382,11 @@ namespace UnityEngine
 
         public void Rotate(float xAngle, float yAngle, float zAngle) { lr = lr * Euler(new Vector3(xAngle, yAngle, zAngle)); }
 
+        // A zero axis turns nothing, as in Unity.
         public void RotateAround(Vector3 point, Vector3 axis, float angle)
         {
+            if (N(axis) == V.Zero)
+                return;
             Q q = Q.CreateFromAxisAngle(V.Normalize(N(axis)), angle * MathF.PI / 180f);
             position = point + Turn(q, position - point);
             rot = q * rot;

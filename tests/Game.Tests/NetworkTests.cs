@@ -58,6 +58,7 @@ public class NetworkTests
             TestGame.Send(server, "t", "{\"CMDG\":\"member\",\"CMD\":\"SignUp\",\"m_id\":\"p2\"}");
             TestGame.Send(server, "t", "{\"CMDG\":\"item\",\"CMDGSUB\":\"ingredient\",\"CMD\":\"ItemInsert\",\"i_idx\":2,\"i_num\":\"5\"}");
             TestGame.Send(server, "t", "{\"CMDG\":\"item\",\"CMDGSUB\":\"use\",\"CMD\":\"ItemInsert\",\"i_idx\":1,\"i_num\":\"4\"}");
+            TestGame.Send(server, "t", "{\"CMDG\":\"aurora\",\"CMD\":\"AuroraSpInsert\",\"a_idx\":\"3\",\"a_level\":\"2\"}");
             TestGame.Send(server, "t", "{\"CMDG\":\"member\",\"CMD\":\"MapUpdate\",\"data0\":\"3\",\"data1\":\"2\",\"data2\":\"5\",\"data3\":\"0\",\"data4\":\"0\"}");
 
             Assert.True(TestGame.Start("p2"));
@@ -67,6 +68,7 @@ public class NetworkTests
             Assert.Equal(7, List(server, "item", "use", "ItemList").Length);
             Assert.Equal("3", db.DictionaryGetData("userData1", 0));
             Assert.Equal(345, db.gInfoValue.MapRotateMapNumberAndMeter());
+            Assert.Equal("2", SpecialAurora.json_special_aurora[0].Obj["a_level"].Str);
 
             NetworkManager net = NetworkManager.Instance;
             net.DayItemInsert(2, "6");

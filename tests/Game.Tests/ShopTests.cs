@@ -39,6 +39,8 @@ public class ShopTests
 
                 Buy(3, "Button_angelfinger");
                 Assert.True(TestGame.RunUntil(() => GameManager.gm.ia_expend3 == IAState.Buy));
+                Buy(0, "com.mobs.sword_weekblessing");
+                Assert.True(TestGame.RunUntil(() => TestGame.Send(server, "w1", "{\"CMDG\":\"member\",\"CMD\":\"Login\",\"m_id\":\"shop1\"}")["MemberInfo"].Obj["week_item"].Str == "1"));
 
                 Prime31.GoogleIAB.purchaseProduct("com.mobs.sword_mindfinger");
                 typeof(Prime31.InAppMng).GetField("checkEnd", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
@@ -62,10 +64,15 @@ public class ShopTests
             Db.DictionarySetData("userData0", 2, "100");
             Buy(3, "com.mobs.sword_mechanicfinger_1");
             Assert.Equal("1", Db.DictionaryGetData("userData21", 3));
-            Assert.Equal(0, V.PotionAll());
-            NetworkManager.Instance.m_week_Speed20Item = true;
+            Assert.Equal(50, V.PotionAll());
+
+            // The week pass comes back with the next login: its row, on a device that has not
+            // bought it, says it is active.
+            EngineLoop.Reset();
+            PlayerPrefs.DeleteKey("com.mobs.sword_weekblessing");
+            Assert.True(TestGame.Start("shop1"));
             Buy(0, "com.mobs.sword_weekblessing");
-            Assert.Equal(Etc(437), gm.lab_conf_info.text);
+            Assert.Equal(Etc(437), GameManager.gm.lab_conf_info.text);
         }
     }
 
@@ -229,6 +236,7 @@ public class ShopTests
             });
             Assert.Contains("강화석 충전소! for " + EncryptedPlayerPrefs.Md5("mobsPlayer" + GameDatabase.EncodeString("shop6")), log);
             Assert.Equal("ston", TnkAd.EventHandler.stationsName);
+            Assert.Same(Singleton<GPGSMng>.GetInstance.tnkFactory, TnkFactoryMng.GetInstance());
             TestGame.Tap("Button_potion_stations");
             Assert.Equal("potion", TnkAd.EventHandler.stationsName);
         }

@@ -119,6 +119,9 @@ public class StandardAssetsTests
         Near(new Vector3(2, 0, -1), planet.transform.position);
         EngineLoop.Step(1f);
         Near(new Vector3(1, 0, 0), planet.transform.position);
+        planet.rotationVector = Vector3.zero;
+        EngineLoop.Step(1f);
+        Near(new Vector3(1, 0, 0), planet.transform.position);
     }
 
     [Fact]
