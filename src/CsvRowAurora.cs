@@ -86,12 +86,17 @@ public class CsvRowAurora : MonoBehaviour
 		TextAsset textAsset = Resources.Load(path) as TextAsset;
 		string[][] table = CsvParser2.Parse(textAsset.text);
 		// Row 0 is the header. The first row whose first cell is empty ends the table, and rows
-		// after it are skipped.
+		// after it are skipped. That row holds action_lv_prc, the percent the texts show for levels
+		// 1 to 10 (shipped as 10 a level, 10 to 100: plain choices).
 		for (int i = 1; i < table.Length; i++)
 		{
 			string[] cells = table[i];
 			if (cells[0] == string.Empty)
 			{
+				for (int j = 0; j < CsvRowAurora.spAur_max_lv; j++)
+				{
+					CsvRowAurora.action_lv_prc[j] = float.Parse(cells[j + 1]);
+				}
 				break;
 			}
 			CsvRowAurora.Csv_Aurora row = default(CsvRowAurora.Csv_Aurora);

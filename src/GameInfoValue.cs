@@ -128,6 +128,7 @@ public class GameInfoValue
     {
         SettingSwordDamage(0);
         SettingSwordDamage(1);
+        GameManager.gm.attack_cri_Dmg = AttackDps.CriticalAttackDamage();
     }
     public int EquipmentCount = 4;
     public void DecoCounsume(long amount)

@@ -55,8 +55,7 @@ public class CombatTests
             Assert.Equal("그림자 분신", row.txt_name);
             Assert.Equal(new[] { 23, 16, 25, 19, -1 }, new[] { row.mat1_idx, row.mat2_idx, row.mat3_idx, row.mat4_idx, row.mat5_idx });
             Assert.Equal("30000000000000000", CsvRowAurora.GetUpgradeGold(row.upgrade_gold).ToString());
-            CsvRowAurora.action_lv_prc[0] = 50f;
-            Assert.Equal("분신이 치명타 데미지의 50%로 공격", row.txt_ability_inStr);
+            Assert.Equal("분신이 치명타 데미지의 10%로 공격", row.txt_ability_inStr);
             Assert.Equal(0, CsvRowAurora.GetRowLevelAurora(4, 2).level);
             Assert.Null(CsvRowAurora.GetRowLevelAurora(9).txt_name);
         }
@@ -122,7 +121,7 @@ public class CombatTests
         {
             GameManager gm = Field("cb_clone");
             GameDatabase.GetInstance().gInfoValue.mAutoAttackSpd = 0.5f;
-            gm.attack_cri_Dmg = 300;
+            BigInteger cri = AttackDps.CriticalAttackDamage();
             gm.animation_Player.Play("P_run");
             gm.animation_Player["P_run"].speed = 2f;
             Animation clone = Enable("sp_aurora4").GetComponent<Animation>();
@@ -133,13 +132,13 @@ public class CombatTests
             gm.animation_Player.Play("P_idle");
             EngineLoop.Run(0.55f);
             Assert.True(clone.IsPlaying("P_attack1"));
-            Assert.Equal((Hp - 300).ToString(), GameDatabase.GetInstance().DictionaryGetData("userData1", 3));
-            Assert.Equal(GameManager.ConvertMoneyToString("300"), gm.damage_tween_label[0].text);
+            Assert.Equal((Hp - cri).ToString(), GameDatabase.GetInstance().DictionaryGetData("userData1", 3));
+            Assert.Equal(GameManager.ConvertMoneyToString(cri.ToString()), gm.damage_tween_label[0].text);
 
             gm.POPUP_OPEN(GameManager.OBJ_Notic);
             EngineLoop.Run(1.5f);
             Assert.True(clone.IsPlaying("P_idle"));
-            Assert.Equal(Hp - 300, gm.now_MonsterObjMng.enemy_hp);
+            Assert.Equal(Hp - cri, gm.now_MonsterObjMng.enemy_hp);
         }
     }
 
