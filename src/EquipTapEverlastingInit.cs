@@ -5,8 +5,8 @@ using Boomlagoon.JSON;
 using ScottGarland;
 
 // The everlasting tab: the nine stats (userData16 0–8) with level and price labels and up buttons
-// (etcNumber the stat, -1 at its max level or short of its price: stat 5 in potions, the rest in
-// deco points), and the deco points left (userData0[6]).
+// (etcNumber the stat; tagged None at its max level or short of its price: stat 5 in potions, the
+// rest in deco points), and the deco points left (userData0[6]).
 public class EquipTapEverlastingInit : MonoBehaviour
 {
     public UILabel[] lab_level;
@@ -31,7 +31,7 @@ public class EquipTapEverlastingInit : MonoBehaviour
             long have = i == 5 ? db.gInfoValue.PotionAll() : long.Parse(db.DictionaryGetData("userData0", 6));
             lab_level[i].text = "Lv." + lv;
             lab_price[i].text = max ? "-" : price.ToString();
-            bt_up[i].etcNumber = !max && have >= price ? i : -1;
+            bt_up[i].equipB = !max && have >= price ? EquipButtonTag.InventoryEverlastingUp : EquipButtonTag.None;
         }
     }
 

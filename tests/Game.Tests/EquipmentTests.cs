@@ -126,8 +126,17 @@ public class EquipmentTests
         EquipmentInfoButton[] up = GameManager.equipInit_everl.bt_up;
         foreach (int i in new[] { 0, 8, 5, 5, 2 }) { Press(up[i]); EngineLoop.Run(0.2f); }
         Assert.Equal(new[] { "1", "1", "1", "1", "6", "0" }, new[] { 0, 8, 5, 2 }.Select(i => Get("userData16", i)).Concat(new[] { Get("userData0", 6), Get("userData0", 2) }));
-        Assert.Equal(new object[] { "6", -1, "Lv.1", 10.1f, 1.01f }, new object[] { GameManager.equipInit_everl.lab_count.text, up[5].etcNumber, GameManager.equipInit_everl.lab_level[0].text, Db.gInfoValue.GetSwordMinDmg(0), Db.gInfoValue.mCriticalDmg });
+        Assert.Equal(new object[] { "6", EquipButtonTag.None, "Lv.1", 10.1f, 1.01f }, new object[] { GameManager.equipInit_everl.lab_count.text, up[5].equipB, GameManager.equipInit_everl.lab_level[0].text, Db.gInfoValue.GetSwordMinDmg(0), Db.gInfoValue.mCriticalDmg });
         Assert.True(GameManager.gm.StatSender);
+
+        // Held with 6 points, stat 0 buys Lv.2 and Lv.3 (2 + 3) and stops short of Lv.4 (4).
+        Input.touchCount = 1;
+        Press(up[0]);
+        EngineLoop.Run(1f);
+        Input.touchCount = 0;
+        Func<string> sent = () => TestGame.Send(server, "eq4", "{\"CMDG\":\"member\",\"CMD\":\"Login\",\"m_id\":\"eq4\"}")["MemberInfo"].Obj["data6"]?.Str;
+        Assert.True(TestGame.RunUntil(() => sent() != null, 5f));
+        Assert.Equal(new[] { "3", "1", "0", "1" }, new[] { Get("userData16", 0), Get("userData0", 6), Get("userData16", -1), sent() });
     }
 
     [Fact]
