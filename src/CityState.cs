@@ -92,13 +92,17 @@ public class CityState : MonoBehaviour {
 
                         // c_build_time 값이 -1이면 건물 건설중이 아니다.
                         long _build = long.Parse(tempJA[i].Obj["c_build_time"].Str);
-                        // -1 means nothing is being built, and it arms createBool.
                         if (_build == -1)
                         {
                             NGUITools.SetActive(CreateNotice, false);
-                            createBool = true;
                         }
-                        else if (createBool) // 건물생성완료
+                        else if (_build > NetworkManager.Instance.mSvTime)
+                        {
+                            // 건설중: CityMng.CityFunc counts the seconds left down.
+                            createBool = true;
+                            mCity_svTim = _build - NetworkManager.Instance.mSvTime;
+                        }
+                        else if (_build > 0) // 건물생성완료
                         {
                             NGUITools.SetActive(CreateNotice, false);
 

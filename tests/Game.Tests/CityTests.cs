@@ -68,19 +68,17 @@ public class CityTests
         TestWorld.New();
         using (GameServer.Server server = TestGame.Server())
         {
-            Cities(server, "c2", "1,2,1,5,", "2,1,1,9,", "3,0,0,-1,");
+            long end = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 10;
+            Cities(server, "c2", "1,2,1,5,", "2,1,1," + end + ",", "3,0,0,-1,");
             Assert.True(TestGame.Start("c2"));
             CityMng city = GameManager.CityMng;
             CityState f1 = city.cState[0], f2 = city.cState[1], f3 = city.cState[2];
             JSONArray data = CityAbility.getInstance().CityData;
-            city.mNowCityFloor = 1;
             long now = NetworkManager.Instance.mSvTime;
 
-            // Floor 1 (potion workshop) finishes its build: c_time from city_ability_1 (60 minutes).
-            f1.CityStateInfo();
-            Assert.Equal("00:00:00", f1.lab_fpTime.text);
-            f1.createBool = true;
-            string log = TestGame.Log(() => { f1.CityStateInfo(); f1.CityStateInfo(); });
+            // The tab's open: floor 1 (potion workshop), built by now, completes; c_time from
+            // city_ability_1 (60 minutes).
+            string log = TestGame.Log(() => TestGame.Tap("Button_main_city"));
             Assert.Equal("1", f1.lab_level.text);
             Assert.Equal("01:00:00", f1.lab_fpTime.text);
             Assert.Single(log.Split('\n'), l => l.StartsWith("CityFreeProducPush"));
@@ -89,8 +87,20 @@ public class CityTests
             JSONObject stored = Stored(server, "c2", 1);
             Assert.Equal(new[] { (now + 3600).ToString(), "0", "upFinish" }, new[] { stored["c_time"].Str, stored["c_build_time"].Str, stored["type"].Str });
 
+            // Floor 2 (city 1) is still building: no toggle, which forces OFF; its countdown finishes it.
+            Assert.False(f2.g_ability_of.activeSelf);
+            Assert.Equal(end.ToString(), data[1].Obj["c_build_time"].Str);
+            Assert.True(TestGame.RunUntil(() => data[1].Obj["c_build_time"].Str == "0", 12f));
+            Assert.True(NetworkManager.Instance.mSvTime >= end - 1);
+            Assert.Equal("upFinish", Stored(server, "c2", 2)["type"].Str);
+            TestGame.Tap("Button_city_close");
+            TestGame.Tap("Button_main_city");
+            Assert.True(f2.g_ability_of.activeSelf && !f2.g_ability_of_effbg.activeSelf);
+            Assert.Equal("OFF", f2.l_ability_of.text);
+            Assert.Equal(string.Empty, f3.lab_level.text);
+
             // The clock ticks the timer, then shows the reward; collecting starts the next round.
-            Assert.True(TestGame.RunUntil(() => f1.lab_fpTime.text == "00:59:58", 5f));
+            Assert.StartsWith("00:59:", f1.lab_fpTime.text);
             NetworkManager.Instance.mSvTime = now + 3600;
             Assert.True(TestGame.RunUntil(() => f1.fp_reward_obj.activeSelf, 3f));
             Assert.Equal("city2_fp_Reward", f1.fp_reward_icon.spriteName);
@@ -98,25 +108,6 @@ public class CityTests
             CityAbility.getInstance().DataRefresh(2, 1);
             f1.FreeItemAddComple();
             Assert.True(f1.mFreeProduce && !f1.fp_reward_obj.activeSelf);
-
-            // Floor 2 (city 1) is building: no toggle, which forces OFF; the countdown finishes it.
-            f2.CityStateInfo();
-            Assert.False(f2.g_ability_of.activeSelf);
-            f2.createBool = true;
-            f2.mCity_svTim = 100;
-            f2.UpdateReady();
-            TestGame.RunUntil(() => false, 1.5f);
-            Assert.Equal("9", data[1].Obj["c_build_time"].Str);
-            f2.createBool = true;
-            f2.mCity_svTim = 2;
-            Assert.True(TestGame.RunUntil(() => data[1].Obj["c_build_time"].Str == "0", 4f));
-            Assert.Equal("upFinish", Stored(server, "c2", 2)["type"].Str);
-            f2.CityStateInfo();
-            Assert.True(f2.g_ability_of.activeSelf && !f2.g_ability_of_effbg.activeSelf);
-            Assert.Equal("OFF", f2.l_ability_of.text);
-
-            f3.CityStateInfo();
-            Assert.Equal(string.Empty, f3.lab_level.text);
         }
     }
 
