@@ -46,9 +46,9 @@ public class CsvData
     public ed GetEdata(){ return eData; }
 	public void SetEdata(ed _e)
 	{
-		if (eData.dayOfWeek == string.Empty) { EDInit(); }
 		// The whole struct is replaced and the file is rewritten on every set.
 		eData = _e; 
+		if (string.IsNullOrEmpty(eData.dayOfWeek)) { EDInit(); }
 		DataSave();
 	}
 

@@ -132,6 +132,7 @@ public class GPGSMng : Singleton<GPGSMng>
         GoogleCloudMessagingManager.registrationSucceededEvent += delegate (string regId)
         {
             _registrationId = regId;
+            GCMPush();
         };
         LoginSetTxt.text = string.Empty;
 
@@ -316,7 +317,7 @@ public class GPGSMng : Singleton<GPGSMng>
                         if (!hpBreak)
                         {
                             bicalSum = (BigInteger)(long)Mathf.Pow(monMtExp_f1, 2.35f);
-                            if ( bicalSum <= 0)
+                            if ( bicalSum <= 0 || bicalSum == long.MaxValue) // an overflowing cast saturates at long.MaxValue
                             {
                                 bicalSum = 0;
                                 hpBreak = true;
@@ -441,6 +442,7 @@ public class GPGSMng : Singleton<GPGSMng>
     public void ClaDataDelete()
     {
         EncryptedPlayerPrefs.DeleteKey("userAllData");
+        GameDatabase.GetInstance().LoadDataBase();
     }
 
     void ANDROIDLoginGPGS()// 안드로이드는 비차단

@@ -101,6 +101,7 @@ public partial class NetworkManager
         {
             // The player is stored, then the Intro load chain starts.
             EncryptedPlayerPrefs.SetString("userId", obj["m_id"].Str);
+            CsvData.GetInstance().LoadJsonEData();
             mSvTime = (long)obj["sv_time"].Number;
             Hour24Second = (long)obj["day_left"].Number;
 

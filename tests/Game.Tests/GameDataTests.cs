@@ -29,8 +29,11 @@ public class GameDataTests
         Assert.Equal("Monday", saved["dayOfWeek"].Str);
         Assert.Equal(3, saved["roll_combo"].Number);
 
+        // The game started again reads the player's file.
+        using GameServer.Server server = TestGame.Server();
+        file = Path.Combine(dir, "e1edata.json");
         File.WriteAllText(file, GameDatabase.EncodeString("{\"dayOfWeek\":\"Sunday\",\"mainShareOnOff\":0,\"roll_combo\":7,\"roll_combo_date\":\"2026-12-2\"}"));
-        data.LoadJsonEData();
+        Assert.True(TestGame.Start("e1"));
         Assert.Equal("Sunday", data.GetEdata().dayOfWeek);
         Assert.Equal(0, data.GetEdata().mainShareOnOff);
         Assert.Equal(7, data.GetEdata().roll_combo);
@@ -43,7 +46,7 @@ public class GameDataTests
         Assert.Equal(1, data.GetEdata().roll_combo);
         Assert.Equal(yesterday.Year + "-" + yesterday.Month + "-" + yesterday.Day, data.GetEdata().roll_combo_date);
 
-        net.mSvTime = 54000;
+        NetworkManager.Instance.mSvTime = 54000;
         Assert.Equal("Friday", data.ToDayOfWeek());
     }
 

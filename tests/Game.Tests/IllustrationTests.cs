@@ -94,6 +94,22 @@ public class IllustrationTests
     }
 
     [Fact]
+    public void ASecondPlayerOnTheDeviceDoesNotGetTheFirstPlayersSave()
+    {
+        TestWorld.New();
+        using (GameServer.Server server = TestGame.Server())
+        {
+            Start(server, "ilA");
+            GameManager.gm.IllustType("equipment_fur", true);
+            GameManager.gm.illust_init.bt_reward.gameObject.SendMessage("OnClick", null);
+            GPGServiceDataManager.OnlyPrefabSave(0);
+            EngineLoop.Reset();
+            Assert.True(TestGame.Start("ilB"));
+            Assert.Equal("0|0|0", db.DictionaryGetData("userData0", 1) + "|" + db.DictionaryGetData("userData6", 19) + "|" + db.DictionaryGetData("userData15", 19));
+        }
+    }
+
+    [Fact]
     public void IntroRestoresTheServersIllustrationsIntoTheSave()
     {
         TestWorld.New();

@@ -52,7 +52,7 @@ public class OptionsStoryTests
         Assert.Equal("main-copy_61", sp[2].spriteName);
         Assert.False(gm.ETC_GAMEOBJECT[24].activeSelf);
         string file = GameDatabase.pathForDocumentsFile(NetworkManager.Instance.UserId() + "edata.json");
-        Assert.Contains("\"mainShareOnOff\":1", GameDatabase.DecodeString(System.IO.File.ReadAllText(file)));
+        Assert.Contains("\"dayOfWeek\":\"" + CsvData.GetInstance().ToDayOfWeek() + "\",\"mainShareOnOff\":1", GameDatabase.DecodeString(System.IO.File.ReadAllText(file)));
         TestGame.Tap("Button_share");
         Assert.True(gm.ETC_GAMEOBJECT[24].activeSelf);
         Assert.Equal("main3_07", sp[2].spriteName);

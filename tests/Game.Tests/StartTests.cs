@@ -123,7 +123,7 @@ public class StartTests
         string dir = TestWorld.New();
         using (GameServer.Server server = TestGame.Server())
         {
-            Assert.True(TestGame.Start("s5"));
+            Assert.DoesNotContain("default", TestGame.Log(() => Assert.True(TestGame.Start("s5"))));
             Assert.Contains("Share: " + Application.productName + " " + GPGSMng.storeUrl, TestGame.Log(() => Mng.ShareUrl()));
             Assert.Contains("with image", TestGame.Log(() => TestGame.Tap("ETC_GAMEOBJECT24")));
             UniAndroidPermission.testDenied = true;
@@ -143,12 +143,12 @@ public class StartTests
             Assert.Single(shots);
             Assert.Equal(0x89, File.ReadAllBytes(shots[0])[0]);
 
-            Assert.DoesNotContain("default", TestGame.Log(() => Mng.GCMPush()));
             CultureInfo culture = CultureInfo.CurrentCulture;
             CultureInfo.CurrentCulture = new CultureInfo("ko-KR");
             try
             {
-                string log = TestGame.Log(() => Mng.GCMPush());
+                EngineLoop.Reset();
+                string log = TestGame.Log(() => TestGame.Start("s5"));
                 Assert.Contains("default smallIcon = small_icon", log);
                 Assert.Contains("default title = " + GameDatabase.EtcStringLoad("etc_string", 534), log);
             }
@@ -185,6 +185,7 @@ public class StartTests
             Assert.Equal(20, hp300["hp_monster_300_4"].Array.Length);
             Assert.Equal(20, JSONObject.Parse(PlayerPrefs.GetString("obj_MonsterHp500"))["hp_monster_500_4"].Array.Length);
             Assert.Equal(hp300.ToString(), GameDatabase.GetInstance().gInfoValue.BigMonsterHp300.ToString());
+            Assert.True(System.Numerics.BigInteger.Parse(hp300["hp_monster_300_0"].Array[0].Str) > long.MaxValue);
 
             hp300["hp_monster_0_0"] = new JSONArray();
             PlayerPrefs.SetString("obj_MonsterHp300", hp300.ToString());
