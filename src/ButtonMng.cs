@@ -48,8 +48,18 @@ public class ButtonMng : MonoBehaviour
                 Singleton<GPGSMng>.GetInstance.ClickShowAchievements();
                 return;
             case ButtonTag.LogOut:
+                // Signed out, the game restarts from the Intro in the language in use, which signs in again.
                 gm.LoadingOpen("logout");
                 Singleton<GPGSMng>.GetInstance.LogoutGPGS();
+                gm.StartCoroutine(gm.LanguageChange(CsvData.GetInstance().GetLanguage()));
+                return;
+            case ButtonTag.BurnIn:
+                NGUITools.SetActive(gm.ETC_GAMEOBJECT[20], !gm.ETC_GAMEOBJECT[20].activeSelf);
+                gm.optionTap.BurnIn();
+                return;
+            case ButtonTag.OptionDamageText:
+                EncryptedPlayerPrefs.SetInt("DamateTxt_Auto_On_Off", (EncryptedPlayerPrefs.GetInt("DamateTxt_Auto_On_Off") + 1) % 3);
+                gm.optionTap.DamageTextOnOff();
                 return;
             case ButtonTag.SwordResultShare:
                 Singleton<GPGSMng>.GetInstance.ShareMessage();
@@ -90,10 +100,19 @@ public class ButtonMng : MonoBehaviour
                 gm.POPUP_TapList_OPEN(GameManager.equipTapObject);
                 return;
 
-            // Shop: tab 1 the free station, 2 potions and stones, 3 diamonds
+            // Shop: tab 0 the packages, 1 the free station, 2 potions and stones, 3 diamonds
+            case ButtonTag.InAppTapDesign:
+                gm.InAppPotionStonPopUpList(0);
+                return;
             case ButtonTag.Main_AdsTapOpen:
             case ButtonTag.InAppTapVideo:
                 gm.InAppPotionStonPopUpList(1);
+                return;
+            case ButtonTag.InAppTapExpendables:
+                gm.InAppPotionStonPopUpList(2);
+                return;
+            case ButtonTag.InAppTapCash:
+                gm.InAppPotionStonPopUpList(3);
                 return;
             case ButtonTag.DiamondBuyTapMove:
                 gm.InAppPotionStonPopUpList(3);
@@ -119,13 +138,18 @@ public class ButtonMng : MonoBehaviour
                 NetworkManager.Instance.InappPaySender1(1, 1, "com.mobs.sword_angelfinger");
                 return;
 
-            // Rebirth shop rows: 100 diamonds for the row's item (etcString2 its key, etcNumber its count)
+            // Rebirth popup and its shop rows: 100 diamonds for the row's item (etcString2 its key, etcNumber its count)
+            case ButtonTag.JuvenComnfirmNoti:
+                gm.POPUP_OPEN(gm.popup_juvenescence);
+                return;
             case ButtonTag.DiaUsePshs_buy_noti:
                 gm.NotiTextPopUp(410, new[] { etcString, etcNumber.ToString() }, ButtonTag.DiaUsePshs_buy);
                 gm.notic_ok_button.etcString2 = etcString2;
                 gm.notic_ok_button.etcNumber = etcNumber;
                 return;
             case ButtonTag.DiaUsePshs_buy:
+                if (GameDatabase.GetInstance().gInfoValue.DiamondAll() < 100)
+                    goto case ButtonTag.DiaUseNoDia;
                 string item = etcString2.Replace("rebirth_rt_buy_", "");
                 GameDatabase.GetInstance().gInfoValue.PSD_Counsume(0, 0, 100, 0, false);
                 GameDatabase.GetInstance().gInfoValue.PSD_Save(item == "potion" ? etcNumber : 0, item == "ston" ? etcNumber : 0, 0, item == "h_ston" ? etcNumber : 0, true, true);

@@ -442,6 +442,8 @@ public class GPGSMng : Singleton<GPGSMng>
     public void ClaDataDelete()
     {
         EncryptedPlayerPrefs.DeleteKey("userAllData");
+        EncryptedPlayerPrefs.DeleteKey("DayDungeonItem");
+        GameDatabase.GetInstance().gInfoValue.DayDungeonItem = new GameInfoValue().DayDungeonItem;
         GameDatabase.GetInstance().LoadDataBase();
     }
 

@@ -110,13 +110,14 @@ public partial class GameManager
     }
 
     // Starts the clock: GPGSMng.Func ticks Func and the server time each second. The options' share
-    // switch shows or hides the main share button, ETC_GAMEOBJECT[24].
+    // switch shows or hides the main share button, ETC_GAMEOBJECT[24], from the start.
     void Start()
     {
         GameDatabase.GetInstance().gInfoValue.EverlastingData();
         Singleton<GPGSMng>.GetInstance.StartCoroutine(Singleton<GPGSMng>.GetInstance.Func());
         VoidDelegate.shr_main_On = delegate { NGUITools.SetActive(ETC_GAMEOBJECT[24], true); };
         VoidDelegate.shr_main_Off = delegate { NGUITools.SetActive(ETC_GAMEOBJECT[24], false); };
+        NGUITools.SetActive(ETC_GAMEOBJECT[24], CsvData.GetInstance().GetEdata().mainShareOnOff == 0);
         // A new player (no meter reached yet on the server) gets the first-play reward.
         if (NetworkManager.Instance.mi_meter == 0)
             FirstUserRewardPop();
@@ -311,9 +312,10 @@ public partial class GameManager
     }
     public IllustInit illust_init;
     // The screens the buttons open that no other script holds: the options tab, the language
-    // popup, the story comic and the story choice.
+    // popup, the rebirth popup, the story comic and the story choice.
     public OptionTap optionTap;
     public GameObject popup_language;
+    public GameObject popup_juvenescence;
     public StoryToonMng storyToonMng;
     public GameObject popup_storyChoice;
     // A shop row paid in diamonds or potions costs the product's price (Resources/item_buy_price.json,

@@ -99,8 +99,9 @@ public partial class NetworkManager
 
         if (m_iResult == 1)
         {
-            // The player is stored, then the Intro load chain starts.
+            // The player is stored and Tnk started for them, then the Intro load chain starts.
             EncryptedPlayerPrefs.SetString("userId", obj["m_id"].Str);
+            TnkFactoryMng.GetInstance().TnkStart();
             CsvData.GetInstance().LoadJsonEData();
             mSvTime = (long)obj["sv_time"].Number;
             Hour24Second = (long)obj["day_left"].Number;

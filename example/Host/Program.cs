@@ -123,7 +123,7 @@ public static class Scenes
         BuildCity(gm, ui);
         BuildOptions(gm, ui);
         BuildShop(gm, ui);
-        BuildRebirth(ui);
+        BuildRebirth(gm, ui);
         BuildFamily(gm, ui);
         BuildCombat(gm, ui);
         BuildEquipment(gm, ui);
@@ -142,8 +142,8 @@ public static class Scenes
         TagButton(ui, "Button_main_making", ButtonTag.Main_MakingTapOpen);
         TagButton(ui, "Button_main_equip", ButtonTag.Main_EquipTapOpen);
         TagButton(ui, "Button_main_shop", ButtonTag.Main_AdsTapOpen);
+        TagButton(ui, "Button_main_rebirth", ButtonTag.JuvenComnfirmNoti);
         gm.ETC_GAMEOBJECT[24].AddComponent<ButtonMng>().bt = ButtonTag.SwordResultShare;
-        gm.ETC_GAMEOBJECT[24].SetActive(true);
 
         StoryToonMng toon = gm.storyToonMng = Child<StoryToonMng>(ui, "popup_storyToon", false);
         Sprite[] pages = new Sprite[9];
@@ -377,6 +377,8 @@ public static class Scenes
         TagButton(tab, "Button_gpgs_rank", ButtonTag.GPGSRank);
         TagButton(tab, "Button_gpgs_ach", ButtonTag.GPGPAch);
         TagButton(tab, "Button_logout", ButtonTag.LogOut);
+        TagButton(tab, "Button_burn_in", ButtonTag.BurnIn);
+        TagButton(tab, "Button_damage_text", ButtonTag.OptionDamageText);
         TagButton(tab, "Button_story_choice", ButtonTag.StotyChoiceView);
         ClickTo(tab, "Button_share", opt, "button_ShareOnOffChange");
 
@@ -412,7 +414,7 @@ public static class Scenes
     }
 
     // The shop (GameManager.aInit_cash, held open at load and hidden before play): four tabs with
-    // their buttons (the free station's tagged) and the close button; tab 0 lists the packages
+    // their tagged buttons and the close button; tab 0 lists the packages
     // (ObjList, row 0 its title), tab 1 the free station's video row, offerwalls and share, tab 3
     // single products with their payment and the angel finger. The billing: InAppMng with its listener object, InappPaySender2 on
     // ETC_GAMEOBJECT[13]. The jewelry tab and the jewel kinds' effect colours.
@@ -442,7 +444,11 @@ public static class Scenes
                 list[i] = b.gameObject;
             }
         }
-        a.bottomBtn[1].gameObject.AddComponent<ButtonMng>().bt = ButtonTag.InAppTapVideo;
+        ButtonTag[] tabTags = { ButtonTag.InAppTapDesign, ButtonTag.InAppTapVideo, ButtonTag.InAppTapExpendables, ButtonTag.InAppTapCash };
+        for (int i = 0; i < 4; i++)
+        {
+            a.bottomBtn[i].gameObject.AddComponent<ButtonMng>().bt = tabTags[i];
+        }
         ADSInfo video = Child<ADSInfo>(a.ads_tap[1], "ads_video");
         SetSerialized(video, "btn_video", TagButton(video.gameObject, "Button_video", ButtonTag.ADS).gameObject);
         TagButton(a.ads_tap[1], "Button_potion_stations", ButtonTag.Potion_Stations);
@@ -462,11 +468,13 @@ public static class Scenes
         gm.main_eff_jry_color = new Color[] { Color.red, Color.green, new Color(0f, 0f, 1f), new Color(1f, 1f, 0f), Color.white };
     }
 
-    // The rebirth popup: the rating info, the 11 rating rows (their template row first) and the
-    // three rebirth shop items, each with icon, rating and count labels, buy button and backdrop.
-    static void BuildRebirth(GameObject ui)
+    // The rebirth popup (closed, GameManager.popup_juvenescence) with its close button: the rating
+    // info, the 11 rating rows (their template row first) and the three rebirth shop items, each
+    // with icon, rating and count labels, buy button and backdrop.
+    static void BuildRebirth(GameManager gm, GameObject ui)
     {
-        GameObject juven = Child(ui, "popup_juvenescence");
+        GameObject juven = gm.popup_juvenescence = Child(ui, "popup_juvenescence", false);
+        TagButton(juven, "Button_juven_close", ButtonTag.TapClose);
         GameObject reward = Child(juven, "obj_reward");
         SetSerialized(juven.AddComponent<JuvenescenceInfo>(), "obj_main", juven.transform, "obj_reward", reward,
             "label", new UILabel[] { Child<UILabel>(reward, "Label_rating"), Child<UILabel>(reward, "Label_next"), Child<UILabel>(reward, "Label_count") });

@@ -103,9 +103,12 @@ public class IllustrationTests
             GameManager.gm.IllustType("equipment_fur", true);
             GameManager.gm.illust_init.bt_reward.gameObject.SendMessage("OnClick", null);
             GPGServiceDataManager.OnlyPrefabSave(0);
+            db.gInfoValue.DayDungeonItem["DayDungeonItem"].Obj["Item"].Array[7].Obj["i_cnt"] = "9";
+            GPGServiceDataManager.DayDungeonItemClaSave();
             EngineLoop.Reset();
             Assert.True(TestGame.Start("ilB"));
             Assert.Equal("0|0|0", db.DictionaryGetData("userData0", 1) + "|" + db.DictionaryGetData("userData6", 19) + "|" + db.DictionaryGetData("userData15", 19));
+            Assert.Equal("0", db.gInfoValue.DayDungeonItem["DayDungeonItem"].Obj["Item"].Array[7].Obj["i_cnt"].Str);
         }
     }
 

@@ -44,6 +44,14 @@ public class OptionsStoryTests
         Assert.Null(Named(tab, "Button_cafe"));
         Assert.Equal(-120f, Named(tab, "Button_language").localPosition.x);
 
+        TestGame.Tap("Button_burn_in");
+        Assert.False(gm.ETC_GAMEOBJECT[20].activeSelf);
+        Assert.Equal(Etc(107) + "OFF", lb[0].text);
+        TestGame.Tap("Button_damage_text");
+        Assert.Equal(Etc(199) + "AUTO\n\n", lb[1].text);
+        TestGame.Tap("Button_damage_text");
+        Assert.Equal(new[] { Etc(199) + "ON", "main3_07" }, new[] { lb[1].text, sp[0].spriteName });
+
         TestGame.Tap("Button_fever");
         Assert.Equal("Fever Time OFF", lb[3].text);
         Assert.Equal("main-copy_61", sp[1].spriteName);
@@ -76,6 +84,7 @@ public class OptionsStoryTests
         GPGSMng clock = Singleton<GPGSMng>.GetInstance;
         MailBoxList.getInstance().GetMailBoxList().Add("mail");
         TestGame.Tap("Button_main_option");
+        TestGame.Tap("Button_share");
         TestGame.Tap("Button_language");
         UISprite[] bg = Of<UISprite>(old.popup_language.transform);
         Assert.Equal(new[] { Color.black, Color.white }, new[] { bg[0].color, bg[1].color });
@@ -91,6 +100,7 @@ public class OptionsStoryTests
         Assert.True(TestGame.RunUntil(() => GameManager.gm != old && GameManager.gm.gameObject != null));
         Assert.Empty(MailBoxList.getInstance().GetMailBoxList());
         TestGame.Tap("Button_main_option");
+        Assert.False(GameManager.gm.ETC_GAMEOBJECT[24].activeSelf);
         Assert.Equal("피버 타임 ON", Of<UILabel>(GameManager.gm.optionTap)[3].text);
     }
 

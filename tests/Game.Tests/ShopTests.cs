@@ -94,6 +94,11 @@ public class ShopTests
             Assert.True(a.ads_tap[1].activeSelf && !a.ads_tap[0].activeSelf);
             Assert.Equal(new[] { Color.black, Color.white }, new[] { a.bottomBtn[0].color, a.bottomBtn[1].color });
             Assert.NotNull(GameObject.Find("Button_video"));
+            foreach (int tab in new[] { 0, 2, 3 })
+            {
+                TestGame.Tap("bottomBtn" + tab);
+                Assert.True(a.ads_tap[tab].activeInHierarchy && !a.ads_tap[1].activeSelf && a.bottomBtn[tab].color == Color.white);
+            }
 
             PlayerPrefs.SetInt("com.mobs.beginnerset1", 5);
             Db.DictionarySetData("userData0", 16, "1");
@@ -111,11 +116,10 @@ public class ShopTests
         using (GameServer.Server server = TestGame.Server())
         {
             Assert.True(TestGame.Start("shop3"));
-            GameObject juven = GameObject.Find("popup_juvenescence");
             Db.DictionarySetData("userData0", 22, "350");
             Db.DictionarySetData("userData0", 44, "150");
-            juven.SetActive(false);
-            juven.SetActive(true);
+            TestGame.Tap("Button_main_rebirth");
+            GameObject juven = GameManager.gm.popup_juvenescence;
             UILabel[] info = GameObject.Find("obj_reward").GetComponentsInChildren<UILabel>();
             Assert.Equal(Etc(387) + "C", info[0].text);
             Assert.Equal(Db.StringChangeInput(Etc(388), new[] { "B", "400" }), info[1].text);
@@ -139,16 +143,22 @@ public class ShopTests
             Assert.Equal(new[] { 50, 300 }, new[] { V.DiamondAll(), V.PotionAll() });
             Assert.False(GameManager.OBJ_Notic.activeSelf);
 
-            Db.DictionarySetData("userData0", 22, "2500");
-            Db.DictionarySetData("userData0", 44, "50");
-            juven.SetActive(false);
-            juven.SetActive(true);
-            Assert.Null(GameObject.Find("obj_reward"));
-            Assert.Equal(ButtonTag.DiaUseNoDia, ston.GetComponentInChildren<ButtonMng>().bt);
-            TestGame.Tap(ston.GetComponentInChildren<ButtonMng>());
+            // Bound while 100 were held, the row's OK spends nothing now that 50 are left.
+            TestGame.Tap(rows[2].GetComponentInChildren<ButtonMng>());
+            TestGame.Tap(GameManager.gm.notic_ok_button);
             Assert.Equal(Etc(73), GameManager.gm.lab_conf_info.text);
+            Assert.Equal(new[] { 50, 300 }, new[] { V.DiamondAll(), V.PotionAll() });
             TestGame.Tap(GameManager.gm.notic_ok_button);
             Assert.True(GameManager.aInit_cash.ads_tap[3].activeInHierarchy && !GameManager.OBJ_Notic.activeSelf);
+
+            // Shown again, the rows bind to the diamonds held then.
+            TestGame.Tap("Button_shop_close");
+            Db.DictionarySetData("userData0", 22, "2500");
+            TestGame.Tap("Button_juven_close");
+            Assert.False(juven.activeSelf);
+            TestGame.Tap("Button_main_rebirth");
+            Assert.Null(GameObject.Find("obj_reward"));
+            Assert.Equal(ButtonTag.DiaUseNoDia, ston.GetComponentInChildren<ButtonMng>().bt);
         }
     }
 
@@ -229,11 +239,7 @@ public class ShopTests
         {
             Assert.True(TestGame.Start("shop6"));
             TestGame.Tap("Button_main_shop");
-            string log = TestGame.Log(() =>
-            {
-                TnkFactoryMng.GetInstance().TnkStart();
-                TestGame.Tap("Button_ston_stations");
-            });
+            string log = TestGame.Log(() => TestGame.Tap("Button_ston_stations"));
             Assert.Contains("강화석 충전소! for " + EncryptedPlayerPrefs.Md5("mobsPlayer" + GameDatabase.EncodeString("shop6")), log);
             Assert.Equal("ston", TnkAd.EventHandler.stationsName);
             Assert.Same(Singleton<GPGSMng>.GetInstance.tnkFactory, TnkFactoryMng.GetInstance());

@@ -106,14 +106,20 @@ public class StartTests
             GameObject loading = GameManager.gm.ETC_GAMEOBJECT[2];
             TestGame.Tap("Button_main_option");
             Assert.Contains("leaderboard UI for s4", TestGame.Log(() => TestGame.Tap("Button_gpgs_rank")));
-            TestGame.Tap("Button_logout");
-            Assert.False(GPGServiceDataManager.CheckLogin());
-            Assert.True(loading.activeSelf);
-            Assert.Equal(GameDatabase.EtcStringLoad("etc_string", 576), GameManager.gm.label_etc[7].text);
+            Mng.LogoutGPGS();
             Assert.Contains("achievements UI for s4", TestGame.Log(() => TestGame.Tap("Button_gpgs_ach")));
             Assert.True(GPGServiceDataManager.CheckLogin());
             Assert.False(loading.activeSelf);
             Assert.False(GameManager.gm.nowPopup);
+
+            // Logging out signs out behind the loading popup and restarts from the Intro, which signs in again.
+            GameManager old = GameManager.gm;
+            TestGame.Tap("Button_logout");
+            Assert.False(GPGServiceDataManager.CheckLogin());
+            Assert.True(loading.activeSelf);
+            Assert.Equal(GameDatabase.EtcStringLoad("etc_string", 576), old.label_etc[7].text);
+            Assert.True(TestGame.RunUntil(() => GameManager.gm != old && GameManager.gm.gameObject != null && SceneManager.GetActiveScene().name == "Game"));
+            Assert.True(GPGServiceDataManager.CheckLogin());
         }
     }
 

@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 
 // A fresh world for a test: the engine reset, a new data folder, the prefs keys as GPGSMng sets
-// them, an empty save and fresh tables.
+// them, an empty save, fresh tables and local data.
 static class TestWorld
 {
     public static string New()
@@ -20,6 +20,7 @@ static class TestWorld
         GameManager.popup_Tap_LIST.Clear();
         GameDatabase.GetInstance().gInfoValue = new GameInfoValue();
         GameDatabase.GetInstance().LoadDataBase();
+        typeof(CsvData).GetField("eData", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, new CsvData.ed());
         return dir;
     }
 
