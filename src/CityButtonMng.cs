@@ -33,10 +33,16 @@ public class CityButtonMng : MonoBehaviour
         }
     }
 
-    // Pays the list's prices and builds cCity on floor cIdx: its record ends building after the
+    // On a floor without a building, pays the list's prices and builds cCity on floor cIdx: its record ends building after the
     // floor's build time (CityState.def_cbTime), is sent to the server, and the floor and lists redraw.
     void BuildingCreate()
     {
+        CityState floor = GameManager.CityMng.cState[cIdx - 1];
+        // A floor that holds a building is not built over.
+        if (floor.nowCity)
+        {
+            return;
+        }
         GameInfoValue v = GameDatabase.GetInstance().gInfoValue;
         int p_Gold = int.Parse(GameDatabase.DecodeString(v.GetTxtFileData("city_up_price_p")[0]));
         int s_Gold = int.Parse(GameDatabase.DecodeString(v.GetTxtFileData("city_up_price_s")[0]));
@@ -52,7 +58,6 @@ public class CityButtonMng : MonoBehaviour
         }
         v.PSD_Counsume(p_Gold, s_Gold, 0, 0, true);
 
-        CityState floor = GameManager.CityMng.cState[cIdx - 1];
         JSONArray data = CityAbility.getInstance().CityData;
         JSONObject city = null;
         for (int i = 0; i < data.Length; i++)

@@ -108,22 +108,7 @@ public class CityState : MonoBehaviour {
 
                             CityAbility.getInstance().CityData[i].Obj["c_build_time"] = (Boomlagoon.JSON.JSONValue)"0";
 
-                            // 레벨 1
-                            if (clevel == 1)
-                            {
-                                // c_time 도시의 시간 체크
-                                GameDatabase.sb.Remove(0, GameDatabase.sb.Length);
-                                // The ability table key uses c_city - 1. For example, city 3 with
-                                // "30" minutes at server time 1000 reads city_ability_2 and gets
-                                // c_time 1000 + 1800 = 2800.
-                                string key = GameDatabase.sb.Append("city_ability_").Append(ccity - 1).ToString();
-                                string effTime = GameDatabase.GetInstance().gInfoValue.GetTxtFileData(key)[clevel - 1];
-                                // c_time is written before CreateBoolSuccess, so the refresh and
-                                // the server update both see it.
-                                long timeLong = NetworkManager.Instance.mSvTime + long.Parse(effTime) * 60;
-                                CityAbility.getInstance().CityData[i].Obj["c_time"] = (Boomlagoon.JSON.JSONValue)timeLong.ToString();
-                            }
-
+                            ProductionStart(i, ccity, clevel);
                             CreateBoolSuccess(cidx, ccity, clevel);
                         }
 
@@ -399,9 +384,30 @@ public class CityState : MonoBehaviour {
                 int clevel = int.Parse(tempJA[i].Obj["c_level"].Str);
                 CityAbility.getInstance().CityData[i].Obj["c_build_time"] = (Boomlagoon.JSON.JSONValue)"0";
 
+                ProductionStart(i, ccity, clevel);
                 CreateBoolSuccess(cidx, ccity, clevel);
                 break;
             }
+        }
+    }
+
+    // A completed building at level 1 starts its free production: c_time, the round's end.
+    void ProductionStart(int i, int ccity, int clevel)
+    {
+        // 레벨 1
+        if (clevel == 1)
+        {
+            // c_time 도시의 시간 체크
+            GameDatabase.sb.Remove(0, GameDatabase.sb.Length);
+            // The ability table key uses c_city - 1. For example, city 3 with
+            // "30" minutes at server time 1000 reads city_ability_2 and gets
+            // c_time 1000 + 1800 = 2800.
+            string key = GameDatabase.sb.Append("city_ability_").Append(ccity - 1).ToString();
+            string effTime = GameDatabase.GetInstance().gInfoValue.GetTxtFileData(key)[clevel - 1];
+            // c_time is written before CreateBoolSuccess, so the refresh and
+            // the server update both see it.
+            long timeLong = NetworkManager.Instance.mSvTime + long.Parse(effTime) * 60;
+            CityAbility.getInstance().CityData[i].Obj["c_time"] = (Boomlagoon.JSON.JSONValue)timeLong.ToString();
         }
     }
 

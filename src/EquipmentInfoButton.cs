@@ -230,11 +230,12 @@ public class EquipmentInfoButton : MonoBehaviour
             EquipFamilyRef();
             GameDatabase.GetInstance().gInfoValue.SetQuestCountAdd(13);
 
+            // oPress stays set, so the release that follows the stop ends the press instead of
+            // buying the next level.
             if(stop == true)
             {
                 inputCnt = 0;
                 nextSecond = 0.1f;
-                oPress = false;
                 yield break;
             }
         }

@@ -497,7 +497,7 @@ public static class Scenes
 
     // The equipment popup (GameManager.equipTapObject, closed): the five tab buttons ("Button_tab0"…)
     // over the panels (the family's apart); the equipment panel's parts, pet size and damage plus;
-    // the skills panel's skills and its two evolution popups (closed); the everlasting panel's nine
+    // the skills panel's skills and its two evolution popups (closed, each with its close button); the everlasting panel's nine
     // stats and dungeon sword button. The jewelry tab, the player's worn parts and the attack item.
     static void BuildEquipment(GameManager gm, GameObject ui)
     {
@@ -548,6 +548,7 @@ public static class Scenes
         {
             Button(sk, "Button_evo" + p, EquipButtonTag.SkillEvolutionUp, p);
             GameObject pop = s.SkillEvo_POPUP[p] = Child(ui, "popup_skill_evo" + p, false);
+            TagButton(pop, "Button_evo_close", ButtonTag.TapClose);
             for (int i = 0; i < 2; i++)
             {
                 int idx = 8 + 2 * p + i;

@@ -56,6 +56,12 @@ public class CityTests
             Assert.Equal(new[] { 0, 0 }, new[] { v.PotionAll(), v.StonAll() });
             Assert.Equal("1", GameManager.CityMng.cState[5].lab_level.text);
             Assert.Equal(9, lists[0].gameObject.GetComponentsInChildren<CityBuildingListInfo>().Length);
+            // A floor that holds a building is not built over.
+            v.PSD_Save(500, 100, 0, 0, false, false);
+            TestGame.Tap("city_floor1");
+            TestGame.Tap(lists[0].gameObject.GetComponentsInChildren<CityButtonMng>()[0]);
+            Assert.Equal(new[] { 500, 100 }, new[] { v.PotionAll(), v.StonAll() });
+            Assert.Equal(new[] { "3", "2" }, new[] { CityAbility.getInstance().CityData[0].Obj["c_city"].Str, CityAbility.getInstance().CityData[0].Obj["c_level"].Str });
             JSONObject stored = Stored(server, "c1", 3);
             Assert.Equal(new[] { "6", "4", "1", (now + 360).ToString(), "create" },
                 new[] { "c_idx", "c_city", "c_level", "c_build_time", "type" }.Select(k => stored[k].Str));
@@ -92,7 +98,10 @@ public class CityTests
             Assert.Equal(end.ToString(), data[1].Obj["c_build_time"].Str);
             Assert.True(TestGame.RunUntil(() => data[1].Obj["c_build_time"].Str == "0", 12f));
             Assert.True(NetworkManager.Instance.mSvTime >= end - 1);
-            Assert.Equal("upFinish", Stored(server, "c2", 2)["type"].Str);
+            stored = Stored(server, "c2", 2);
+            // Completed by its countdown, it starts its production from then (city_ability_0's minutes).
+            Assert.Equal("upFinish", stored["type"].Str);
+            Assert.True(long.Parse(stored["c_time"].Str) - 60 * long.Parse(GameDatabase.GetInstance().gInfoValue.GetTxtFileData("city_ability_0")[0]) >= end - 1);
             TestGame.Tap("Button_city_close");
             TestGame.Tap("Button_main_city");
             Assert.True(f2.g_ability_of.activeSelf && !f2.g_ability_of_effbg.activeSelf);

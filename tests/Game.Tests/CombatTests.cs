@@ -55,8 +55,10 @@ public class CombatTests
             Assert.Equal("그림자 분신", row.txt_name);
             Assert.Equal(new[] { 23, 16, 25, 19, -1 }, new[] { row.mat1_idx, row.mat2_idx, row.mat3_idx, row.mat4_idx, row.mat5_idx });
             Assert.Equal("30000000000000000", CsvRowAurora.GetUpgradeGold(row.upgrade_gold).ToString());
-            Assert.Equal("분신이 치명타 데미지의 10%로 공격", row.txt_ability_inStr);
-            Assert.Equal(0, CsvRowAurora.GetRowLevelAurora(4, 2).level);
+            Assert.Equal("분신이 치명타 데미지로 공격", row.txt_ability_inStr);
+            Assert.Equal("치명타 데미지 +20%", CsvRowAurora.GetRowLevelAurora(3, 2).txt_ability_inStr);
+            Assert.Equal(10, CsvRowAurora.GetRowLevelAurora(1, CsvRowAurora.spAur_max_lv).level);
+            Assert.Equal(0, CsvRowAurora.GetRowLevelAurora(4, CsvRowAurora.spAur_max_lv + 1).level);
             Assert.Null(CsvRowAurora.GetRowLevelAurora(9).txt_name);
         }
     }

@@ -113,6 +113,10 @@ public class EquipmentTests
         EngineLoop.Run(1f);
         Assert.Equal(new[] { "100", "1", "2" }, new[] { FamilyClass.GetFamilyData(2)["f_level"].Str, Slot("100Level_family_2"), Quest(2) });
         Assert.Equal("Lv.100 ★1", row.l_level.text);
+        // The release after the stop ends the press; it buys nothing.
+        Press(row.b_lvup);
+        EngineLoop.Run(0.5f);
+        Assert.Equal("100", FamilyClass.GetFamilyData(2)["f_level"].Str);
         Assert.Equal(0.02f, aFamilyDatabase.ability_idx_2);
     }
 
@@ -187,6 +191,10 @@ public class EquipmentTests
         sk.EquipTapSkillRefresh();
         Press(sk.evo_grigi[0].bt_up, "OnClick");
         Assert.Equal(new[] { "1", Etc(104) }, new[] { Get("userData4", 10), GameManager.gm.lab_conf_info.text });
+        foreach (GameObject pop in sk.SkillEvo_POPUP.Where(p => p.activeSelf))
+            TestGame.Tap(pop.GetComponentInChildren<ButtonMng>());
+        Assert.DoesNotContain(GameManager.popupLIST, p => p.name.StartsWith("popup_skill_evo"));
+        Assert.False(sk.SkillEvo_POPUP[0].activeSelf || sk.SkillEvo_POPUP[1].activeSelf);
     }
 
     [Fact]
