@@ -33,8 +33,9 @@ public class CityButtonMng : MonoBehaviour
         }
     }
 
-    // On a floor without a building, pays the list's prices and builds cCity on floor cIdx: its record ends building after the
-    // floor's build time (CityState.def_cbTime), is sent to the server, and the floor and lists redraw.
+    // On a floor without a building, pays the list's prices and builds cCity on floor cIdx: its
+    // record ends building after the floor's build time (CityState.def_cbTime), is sent to the
+    // server, and the floor and lists redraw.
     void BuildingCreate()
     {
         CityState floor = GameManager.CityMng.cState[cIdx - 1];

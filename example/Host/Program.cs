@@ -497,8 +497,8 @@ public static class Scenes
 
     // The equipment popup (GameManager.equipTapObject, closed): the five tab buttons ("Button_tab0"…)
     // over the panels (the family's apart); the equipment panel's parts, pet size and damage plus;
-    // the skills panel's skills and its two evolution popups (closed, each with its close button); the everlasting panel's nine
-    // stats and dungeon sword button. The jewelry tab, the player's worn parts and the attack item.
+    // the skills panel's skills and its two evolution popups (closed, each with its close button);
+    // the everlasting panel's nine stats and dungeon sword button. The jewelry tab, the player's worn parts and the attack item.
     static void BuildEquipment(GameManager gm, GameObject ui)
     {
         GameObject tap = GameManager.equipTapObject = Child(ui, "EquipTap", false);
