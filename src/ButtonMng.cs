@@ -24,6 +24,9 @@ public class ButtonMng : MonoBehaviour
             case ButtonTag.IOS_GuestLogin:
                 Singleton<GPGSMng>.GetInstance.Login_IosGuest();
                 break;
+            case ButtonTag.InformationAgree:
+                Singleton<GPGSMng>.GetInstance.AgreeLogin();
+                break;
             case ButtonTag.IntroNetworkError:
                 Singleton<GPGSMng>.GetInstance.AppStart();
                 break;

@@ -386,6 +386,7 @@ public class CityState : MonoBehaviour {
 
                 ProductionStart(i, ccity, clevel);
                 CreateBoolSuccess(cidx, ccity, clevel);
+                FreeProducedInfo();
                 break;
             }
         }

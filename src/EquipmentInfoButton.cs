@@ -207,7 +207,7 @@ public class EquipmentInfoButton : MonoBehaviour
         int f_level = FamilyClass.GetMoneyLevel(etcNumber2);
         BigInteger allMoney = GameManager.GetAllMoney();
         BigInteger upPri = FamilyClass.mUpPrice(f_level);
-        if (allMoney >= upPri)
+        if (allMoney >= upPri && f_level < 200)
         {
             FamilyClass.UpMoneyLevel(etcNumber, etcNumber2, "one");
             f_level += 1;

@@ -327,6 +327,7 @@ public enum ButtonTag
     MakingSpecial_Start,
     OptionRollBook,
     OptionLanguage,
+    InformationAgree,
 }
 
 /// <summary>

@@ -75,10 +75,10 @@ public class CityTests
         using (GameServer.Server server = TestGame.Server())
         {
             long end = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 10;
-            Cities(server, "c2", "1,2,1,5,", "2,1,1," + end + ",", "3,0,0,-1,");
+            Cities(server, "c2", "1,2,1,5,", "2,1,1," + end + ",", "3,0,0,-1,", "4,3,1," + end + ",");
             Assert.True(TestGame.Start("c2"));
             CityMng city = GameManager.CityMng;
-            CityState f1 = city.cState[0], f2 = city.cState[1], f3 = city.cState[2];
+            CityState f1 = city.cState[0], f2 = city.cState[1], f3 = city.cState[2], f4 = city.cState[3];
             JSONArray data = CityAbility.getInstance().CityData;
             long now = NetworkManager.Instance.mSvTime;
 
@@ -102,6 +102,9 @@ public class CityTests
             // Completed by its countdown, it starts its production from then (city_ability_0's minutes).
             Assert.Equal("upFinish", stored["type"].Str);
             Assert.True(long.Parse(stored["c_time"].Str) - 60 * long.Parse(GameDatabase.GetInstance().gInfoValue.GetTxtFileData("city_ability_0")[0]) >= end - 1);
+            // Floor 4's workshop, completed by its countdown too, shows its production running at once.
+            Assert.True(f4.mFreeProduce);
+            Assert.Matches("^[0-9]{2}:[0-9]{2}:[0-9]{2}$", f4.lab_fpTime.text);
             TestGame.Tap("Button_city_close");
             TestGame.Tap("Button_main_city");
             Assert.True(f2.g_ability_of.activeSelf && !f2.g_ability_of_effbg.activeSelf);

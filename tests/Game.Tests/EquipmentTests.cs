@@ -94,7 +94,7 @@ public class EquipmentTests
     }
 
     [Fact]
-    public void FamilyMoneyLevelHoldStopsAt100WithTheIllustration()
+    public void FamilyMoneyLevelHoldStopsAt100WithTheIllustrationAndBuysNothingAt200()
     {
         using GameServer.Server server = Play("eq3", sv =>
         {
@@ -118,6 +118,12 @@ public class EquipmentTests
         EngineLoop.Run(0.5f);
         Assert.Equal("100", FamilyClass.GetFamilyData(2)["f_level"].Str);
         Assert.Equal(0.02f, aFamilyDatabase.ability_idx_2);
+        // At the top level, 200, a hold charges nothing and buys nothing.
+        FamilyClass.GetFamilyData(2)["f_level"] = (JSONValue)"200";
+        string gold = Get("userData0", 5);
+        Press(row.b_lvup);
+        EngineLoop.Run(1f);
+        Assert.Equal(new[] { "200", gold }, new[] { FamilyClass.GetFamilyData(2)["f_level"].Str, Get("userData0", 5) });
     }
 
     [Fact]

@@ -68,9 +68,11 @@ public class StartTests
             Assert.NotNull(Mng.label_signUserNick);
 
             Mng.InformationAgreePopUp();
-            Assert.True(GameObject.Find("popup_InformationAgree(Clone)").activeSelf);
+            GameObject agree = GameObject.Find("popup_InformationAgree(Clone)");
+            Assert.True(agree.activeSelf);
             signup.SetActive(false);
-            Mng.AgreeLogin();
+            TestGame.Tap("Button_agree");
+            Assert.False(agree.activeSelf);
             Assert.False(Social.localUser.authenticated);
             Assert.True(TestGame.RunUntil(() => signup.activeSelf, 5f, false));
             Assert.True(Social.localUser.authenticated);
