@@ -317,7 +317,7 @@ public class EquipmentTap_aFamilyInit : MonoBehaviour
   //update
   void Update()
   {
-    refTime -= Time.timeScale * Time.deltaTime;
+    refTime -= Time.unscaledDeltaTime;
     if (refTime < 0f)
     {
       AllDamageLabel(); 
@@ -602,7 +602,7 @@ public class EquipmentTap_aFamilyInit : MonoBehaviour
             }
           }
 
-          if (temp_count >= n_f_count)
+          if (temp_count >= n_f_count && now_ever_lv < 10)
           {
             //찾은 인덱스를 가지고 있고 뽑기에서 해당 인덱스를 찾으면 이곳에 도달
             now_ever_lv = now_ever_lv + 1;

@@ -32,7 +32,7 @@ public class FreeFamilyPick : MonoBehaviour
 
     void Update()
 	{
-		sec1 -= Time.timeScale * Time.deltaTime;
+		sec1 -= Time.unscaledDeltaTime;
 
         if(sec1 <= 0 )
         {

@@ -178,7 +178,7 @@ public class GPGSMng : Singleton<GPGSMng>
         string Cont = GameDatabase.EtcStringLoad("etc_string", 534);
         string SubCont = GameDatabase.EtcStringLoad("etc_string", 535);
         GoogleCloudMessaging.setPushNotificationDefaultValueForKey("smallIcon", "small_icon");
-        GoogleCloudMessaging.setPushNotificationDefaultValueForKey("vibration ", "0");
+        GoogleCloudMessaging.setPushNotificationDefaultValueForKey("vibration", "0");
         GoogleCloudMessaging.setPushNotificationDefaultValueForKey("sound", "0");
         GoogleCloudMessaging.setPushNotificationDefaultValueForKey("title", Cont);
         GoogleCloudMessaging.setPushNotificationDefaultValueForKey("subtitle", SubCont);
@@ -468,8 +468,9 @@ public class GPGSMng : Singleton<GPGSMng>
             }
             else
             {
+                // The player signs in again from the notice's retry button.
                 Singleton<GPGSMng>.GetInstance.IntroLoadDataText(GameDatabase.GetInstance().IntroTextLoad(7));
-                ANDROIDLoginGPGS();
+                GameDatabase.GetInstance().IntroNotic(10, null, false, ButtonTag.AppQuit, ButtonTag.IntroNetworkError);
             }
         });
     }
@@ -492,7 +493,7 @@ public class GPGSMng : Singleton<GPGSMng>
             }
             else
             {
-                AgreeLogin();
+                GameDatabase.GetInstance().IntroNotic(10, null, false, ButtonTag.AppQuit, ButtonTag.IntroNetworkError);
             }
         });
         yield break;
@@ -591,24 +592,28 @@ public class GPGSMng : Singleton<GPGSMng>
     {
         if (UniAndroidPermission.IsPermitted(AndroidPermission.WRITE_EXTERNAL_STORAGE))
         {
-            Texture2D texture = new Texture2D(Screen.width, Screen.height, TextureFormat.RGB24, true);
-            texture.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0, true);
-            texture.Apply();
-
-            GeneralShare.GetInstance().shareImageWithText(Application.productName, GPGSMng.storeUrl, texture);
+            StartCoroutine(Shot());
         }
         // 권한 없으면 요청 한다.
         else
         {
             UniAndroidPermission.RequestPremission(AndroidPermission.WRITE_EXTERNAL_STORAGE, () => {
-                Texture2D texture = new Texture2D(Screen.width, Screen.height, TextureFormat.RGB24, true);
-                texture.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0, true);
-                texture.Apply();
-
-                GeneralShare.GetInstance().shareImageWithText(Application.productName, GPGSMng.storeUrl, texture);
+                StartCoroutine(Shot());
             }, () => {
                 GameManager.gm.NotiTextPopUp(574);
             });
+        }
+
+        // The screen is read at the end of the frame.
+        IEnumerator Shot()
+        {
+            yield return new WaitForEndOfFrame();
+            Texture2D texture = new Texture2D(Screen.width, Screen.height, TextureFormat.RGB24, true);
+            texture.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0, true);
+            texture.Apply();
+
+            GeneralShare.GetInstance().shareImageWithText(Application.productName, GPGSMng.storeUrl, texture);
+            DestroyImmediate(texture);
         }
     }
 

@@ -73,7 +73,7 @@ public partial class GameManager : MonoBehaviour
                 }
                 if (_child.name == "EFF_Inventory_expend")
                 {
-                    obj_Optimization.Add(EFF_Inventory_expend);
+                    obj_Optimization.Add(_child.gameObject);
                 }
                 if (_child.name == "SwordReinforce_explosion0")
                 {

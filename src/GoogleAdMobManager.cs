@@ -27,6 +27,7 @@ public class GoogleAdMobManager : MonoBehaviour
             AdRequest.Builder builder = new AdRequest.Builder();
             AdRequest request = builder.Build();
             interstitial.LoadAd(request);
+            bannerView.LoadAd(request);
         }
     }
 
@@ -41,7 +42,7 @@ public class GoogleAdMobManager : MonoBehaviour
             return true;
         else
         {
-            return interstitial.IsLoaded();
+            return interstitial != null && interstitial.IsLoaded();
         }
     }
 

@@ -39,19 +39,19 @@ public class ItemAttackPowerUp : MonoBehaviour {
         int x_2_lv = int.Parse(GameDatabase.GetInstance().DictionaryGetData("userData4", 5));
         int x_5_lv = int.Parse(GameDatabase.GetInstance().DictionaryGetData("userData4", 7));
 
-        if (GameManager.sDM.ItemAttackPowerUpX2 == true && x_2_lv <= 100)
+        if (GameManager.sDM.ItemAttackPowerUpX2 == true && x_2_lv < 100)
         {
             spr_AttackPowerUp.spriteName = "x2_def";
         }
-        else if (GameManager.sDM.ItemAttackPowerUpX2 == true && x_2_lv > 100)
+        else if (GameManager.sDM.ItemAttackPowerUpX2 == true && x_2_lv >= 100)
         {
             spr_AttackPowerUp.spriteName = "x2_evo";
         }
-        if (GameManager.sDM.ItemAttackPowerUpX5 == true && x_5_lv <= 100)
+        if (GameManager.sDM.ItemAttackPowerUpX5 == true && x_5_lv < 100)
         {
             spr_AttackPowerUp.spriteName = "x5_def";
         }
-        else if (GameManager.sDM.ItemAttackPowerUpX5 == true && x_5_lv > 100)
+        else if (GameManager.sDM.ItemAttackPowerUpX5 == true && x_5_lv >= 100)
         {
             spr_AttackPowerUp.spriteName = "x5_evo";
         }

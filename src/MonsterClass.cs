@@ -13,8 +13,7 @@ public static class MonsterClass
     public static int getDgNmbsClctn = 0;
     public static List<int> bc_expMapRot = new List<int>();
     /// <summary>
-    /// Matches mp_rot directly against map_idx and reads the single field "map_num", not the
-    /// map_numN flags used elsewhere.
+    /// Matches mp_rot directly against map_idx; true when that entry's flag map_num{mp_num} is "1".
     /// </summary>
     public static bool BossCollection(int mp_rot, int mp_num)
     {
@@ -23,8 +22,8 @@ public static class MonsterClass
             int map_rot = int.Parse(jry_mnsBosClc[i].Obj["map_idx"].Str);
             if (map_rot == mp_rot)
             {
-                int _state = int.Parse(jry_mnsBosClc[i].Obj["map_num"].Str);
-                if (_state == mp_num)
+                int _state = int.Parse(jry_mnsBosClc[i].Obj["map_num" + mp_num].Str);
+                if (_state == 1)
                     return true;
             }
         }

@@ -8,7 +8,7 @@ using System.Linq;
 
 public class NetworkBase : MonoBehaviour {
     public const string m_appVer = "http://203.0.113.10/appInit/180321_1appInit.json.txt";
-    public const string m_connUrl = "http://203.0.113.10/protocol.php";
+    public const string m_connUrl = "https://203.0.113.10/protocol.php";
     const int MAX_FAILCOUNT = 3;
     TReceiveJson m_jsonFunc;
     int m_failCnt;
@@ -61,7 +61,6 @@ public class NetworkBase : MonoBehaviour {
         }
 
         if ( www.responseHeaders.ContainsKey("SET-COOKIE") ) {
-            NetworkManager.Instance.ClearSessionCookie();            
             char[] splitter = { ';' };
             string[] v = www.responseHeaders["SET-COOKIE"].Split(splitter);
             foreach (string s in v) {
@@ -69,6 +68,7 @@ public class NetworkBase : MonoBehaviour {
                     continue;
                 }
                 if ( s.Length >= 9 && s.Substring(0,9).ToLower().Equals("phpsessid")) {
+                    NetworkManager.Instance.ClearSessionCookie();
                     NetworkManager.Instance.SetSessionCookie(s);
                     break;
                 }

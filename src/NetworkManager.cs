@@ -237,7 +237,7 @@ public partial class NetworkManager : MonoBehaviour
                         int itemIdx = (int)GameDatabase.GetInstance().gInfoValue.DayDungeonItem["DayDungeonItem"].Obj["Item"].Array[j].Obj["i_idx"].Number;
                         if (itemIdx == i_idx)
                         {
-                            GameDatabase.GetInstance().gInfoValue.DayDungeonItem["DayDungeonItem"].Obj["Item"].Array[i_idx].Obj["i_cnt"] = i_number;
+                            GameDatabase.GetInstance().gInfoValue.DayDungeonItem["DayDungeonItem"].Obj["Item"].Array[j].Obj["i_cnt"] = i_number;
                         }
                     }
                 }

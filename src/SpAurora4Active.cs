@@ -53,7 +53,7 @@ public class SpAurora4Active : MonoBehaviour {
             }
         } else {
 
-            auto_atk_time -= Time.deltaTime * Time.timeScale;
+            auto_atk_time -= Time.deltaTime;
             if (auto_atk_time < 0) {
 
                 if (!GameManager.gm.ActionPauseCheck()) {

@@ -21,6 +21,7 @@ namespace GoogleMobileAds.Api
     {
         readonly string unit;
         readonly AdPosition at;
+        bool loaded;
 
         public BannerView(string adUnitId, AdSize adSize, AdPosition position)
         {
@@ -28,7 +29,10 @@ namespace GoogleMobileAds.Api
             at = position;
         }
 
-        public void Show() { Debug.Log("AdMob: banner " + unit + " at " + at); }
+        public void LoadAd(AdRequest request) { loaded = true; }
+
+        // Shows the loaded banner; one with no ad loaded shows nothing.
+        public void Show() { if (loaded) Debug.Log("AdMob: banner " + unit + " at " + at); }
     }
 
     public class InterstitialAd

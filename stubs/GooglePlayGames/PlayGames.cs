@@ -53,10 +53,12 @@ namespace GooglePlayGames
     {
     }
 
-    // The player on this machine: the setting GAME_PLAYER_ID (default player1); sign-in always succeeds.
+    // The player on this machine: the setting GAME_PLAYER_ID (default player1); sign-in succeeds
+    // unless test code has the player cancel it (testCancelled).
     public class PlayGamesLocalUser : ILocalUser
     {
         internal bool signedIn;
+        public static bool testCancelled;
 
         public bool authenticated { get { return signedIn; } }
         public string id
@@ -70,9 +72,9 @@ namespace GooglePlayGames
 
         public void Authenticate(Action<bool> callback)
         {
-            signedIn = true;
-            PlayGamesPlatform.Log("signed in as " + id);
-            if (callback != null) callback(true);
+            signedIn = !testCancelled;
+            PlayGamesPlatform.Log(signedIn ? "signed in as " + id : "sign-in cancelled");
+            if (callback != null) callback(signedIn);
         }
 
         public class PlayerStats

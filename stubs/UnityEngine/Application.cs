@@ -9,6 +9,7 @@ namespace UnityEngine
         public static float deltaTime { get; internal set; }
         public static float time { get; internal set; }
         public static float timeScale { get { return 1f; } }
+        public static float unscaledDeltaTime { get { return deltaTime / timeScale; } }
     }
 
     // A phone screen in portrait until SetResolution.

@@ -92,7 +92,12 @@ namespace UnityEngine
             this.height = height;
         }
 
-        public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps) { }
+        // As in Unity, the screen can be read only at the end of a frame (after WaitForEndOfFrame).
+        public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps)
+        {
+            if (!EngineLoop.endOfFrame)
+                Debug.Log("Error: ReadPixels was called to read pixels from system frame buffer, while not inside drawing frame.");
+        }
         public void Apply() { }
 
         public byte[] EncodeToPNG()

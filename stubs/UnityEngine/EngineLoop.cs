@@ -26,6 +26,7 @@ namespace UnityEngine
         static double fixedTime;
         internal static int frame;
         internal static bool quit;
+        internal static bool endOfFrame;
         static int building;
 
         // One frame: scene loads, Start, FixedUpdate at the fixed step, Update, Invoke timers,
@@ -59,7 +60,9 @@ namespace UnityEngine
             Resume(false);
             Each("LateUpdate");
             Each("OnGUI");
+            endOfFrame = true;
             Resume(true);
+            endOfFrame = false;
         }
 
         // Steps 60 frames a second until the time has passed or Application.Quit is called;

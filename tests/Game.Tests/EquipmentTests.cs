@@ -234,7 +234,7 @@ public class EquipmentTests
         Db.DictionarySetData("userData4", 5, "100");
         Func<Action, string> shown = act => { act(); return spr.spriteName; };
         Assert.Equal("x2_evo", shown(item.ItemAttackPowerUpStart));
-        Assert.Equal("x2_def", shown(item.ItemAttackPowerUpEnd));
+        Assert.Equal("x2_evo", shown(item.ItemAttackPowerUpEnd));
         GameManager.sDM.ItemAttackPowerUpX5 = true;
         Assert.Equal("x5_def", shown(item.ItemAttackPowerUpStart));
         Db.DictionarySetData("userData4", 12, "150");

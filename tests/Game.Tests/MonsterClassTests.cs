@@ -41,6 +41,8 @@ public class MonsterClassTests
         Assert.Equal(1, MonsterClass.BossCollectionClearCheck(36, 0));
         Assert.Equal(0, MonsterClass.BossCollectionClearCheck(36, 1));
         Assert.Equal(0, MonsterClass.BossCollectionClearCheck(50, 0));
+        Assert.True(MonsterClass.BossCollection(36, 2));
+        Assert.False(MonsterClass.BossCollection(36, 1));
 
         // Positions in bc_expMapRot of the groups whose boss 2 is collected, in list order.
         Assert.Equal(new List<int> { 7, 0 }, MonsterClass.ClearCollectionRandom(0, 2));

@@ -98,6 +98,38 @@ public class StartTests
     }
 
     [Fact]
+    public void ACancelledSignInWaitsForTheRetryTap()
+    {
+        TestWorld.New();
+        using (GameServer.Server server = TestGame.Server())
+        {
+            GooglePlayGames.PlayGamesLocalUser.testCancelled = true;
+            try
+            {
+                Environment.SetEnvironmentVariable("GAME_PLAYER_ID", "s10");
+                Scenes.Register();
+                SceneManager.LoadSceneAsync("Intro");
+                Assert.True(TestGame.RunUntil(() => GameObject.Find("popup_intro_notic(Clone)") != null, 5f));
+                GameObject notice = GameObject.Find("popup_intro_notic(Clone)");
+                Assert.Equal(GameDatabase.EtcStringLoad("etc_string", 10), notice.GetComponentInChildren<UILabel>().text);
+                Assert.Equal(GameDatabase.GetInstance().IntroTextLoad(7), Mng.lab_LoadDataName.text);
+
+                // Signing in again after the agreement fails the same way.
+                notice.SetActive(false);
+                Mng.InformationAgreePopUp();
+                TestGame.Tap("Button_agree");
+                Assert.True(TestGame.RunUntil(() => notice.activeSelf, 3f));
+            }
+            finally
+            {
+                GooglePlayGames.PlayGamesLocalUser.testCancelled = false;
+            }
+            TestGame.Tap("Button_ok");
+            Assert.True(TestGame.RunUntil(() => GameManager.gm != null && SceneManager.GetActiveScene().name == "Game"));
+        }
+    }
+
+    [Fact]
     public void LeaderboardAndAchievementsSignInFirstBehindTheLoadingPopup()
     {
         TestWorld.New();
@@ -133,7 +165,9 @@ public class StartTests
         {
             Assert.DoesNotContain("default", TestGame.Log(() => Assert.True(TestGame.Start("s5"))));
             Assert.Contains("Share: " + Application.productName + " " + GPGSMng.storeUrl, TestGame.Log(() => Mng.ShareUrl()));
-            Assert.Contains("with image", TestGame.Log(() => TestGame.Tap("ETC_GAMEOBJECT24")));
+            string shared = TestGame.Log(() => { TestGame.Tap("ETC_GAMEOBJECT24"); EngineLoop.Step(0f); });
+            Assert.Contains("with image", shared);
+            Assert.DoesNotContain("ReadPixels", shared);
             UniAndroidPermission.testDenied = true;
             try
             {
