@@ -41,7 +41,7 @@ public class EquipTapEquipInit : MonoBehaviour
             lab_price[i].text = price.ToString();
             if (i < 4)
             {
-                bt_up[i].EquipmentNumber(i, parts[i], price, "userData4");
+                bt_up[i].EquipmentBtnInfo(i, parts[i], price, "userData4");
             }
         }
     }

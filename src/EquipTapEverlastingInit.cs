@@ -17,7 +17,7 @@ public class EquipTapEverlastingInit : MonoBehaviour
     void OnEnable()
     {
         EquipTapEverlastingRefresh();
-        EverlastringCount();
+        EverlastingCount();
     }
 
     public void EquipTapEverlastingRefresh()
@@ -35,7 +35,7 @@ public class EquipTapEverlastingInit : MonoBehaviour
         }
     }
 
-    public void EverlastringCount()
+    public void EverlastingCount()
     {
         lab_count.text = GameDatabase.GetInstance().DictionaryGetData("userData0", 6);
     }

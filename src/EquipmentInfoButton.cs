@@ -27,13 +27,13 @@ public class EquipmentInfoButton : MonoBehaviour
     [SerializeField]
     private bool oPress = false;
 
-    public void EquipmentNumber(int val, string val3, long val4, string val5)
+    public void EquipmentBtnInfo(int num, string partName, long price, string dataKey)
     {
         
-        EquipNum = val;
-        eqName = val3;
-        minusMoney = val4;
-        dataName = val5;
+        EquipNum = num;
+        eqName = partName;
+        minusMoney = price;
+        dataName = dataKey;
     }
 
     public void EquipSkillBtnInfo(int num)
@@ -135,7 +135,7 @@ public class EquipmentInfoButton : MonoBehaviour
                 inputCnt = 0;
                 nextSecond = 0.2f;
                 oPress = false;
-                EquipSenderStartBoolead();
+                EquipSenderStartBoolean();
             }
         }
     }
@@ -294,7 +294,7 @@ public class EquipmentInfoButton : MonoBehaviour
         GameDatabase.GetInstance().DictionarySetData("userData16", etcNumber, (lv + 1).ToString());
         GameDatabase.GetInstance().gInfoValue.EverlastingData();
         GameManager.equipInit_everl.EquipTapEverlastingRefresh();
-        GameManager.equipInit_everl.EverlastringCount();
+        GameManager.equipInit_everl.EverlastingCount();
 
         yield return new WaitForSeconds(0.1f);
         if (oPress == true && equipB != EquipButtonTag.None && !GameManager.gm.nowPopup)
@@ -304,7 +304,7 @@ public class EquipmentInfoButton : MonoBehaviour
         else
         {
             oPress = false;
-            EquipTapStatSenderStartBoolead();
+            EquipTapStatSenderStartBoolean();
         }
     }
 
@@ -347,7 +347,7 @@ public class EquipmentInfoButton : MonoBehaviour
                     if (nowSkillLv < nsMaxLv)
                     {
                         int eq_sl_pric = int.Parse(GameDatabase.GetInstance().gInfoValue.GetTxtFileData("equipSkill_price")[nowSkillLv]);
-                        int mint = int.Parse(GameDatabase.GetInstance().DictionaryGetData("userData0", 4));
+                        int have_ston = int.Parse(GameDatabase.GetInstance().DictionaryGetData("userData0", 4));
 
                         // 3 2 2배
                         if (etcNumber == 3 || etcNumber == 2)
@@ -355,7 +355,7 @@ public class EquipmentInfoButton : MonoBehaviour
                             eq_sl_pric = eq_sl_pric * 2;
                         }
 
-                        if (mint >= eq_sl_pric)
+                        if (have_ston >= eq_sl_pric)
                         {
                             GameDatabase.GetInstance().gInfoValue.PSD_Counsume(0, eq_sl_pric, 0, 0, false);
                             GameDatabase.GetInstance().DictionarySetData("userData4", EquipNum, (nowSkillLv + 1).ToString());
@@ -404,7 +404,7 @@ public class EquipmentInfoButton : MonoBehaviour
 
                     int nskLv = int.Parse(GameDatabase.GetInstance().DictionaryGetData("userData4", etcNumber));
                     int sum = lvNum + nskLv;
-                    int temp = 0;
+                    int eq_kg_pri = 0;
 
                     if (nskLv >= GameDatabase.GetInstance().gInfoValue.Equipment_KG_EvoMaxLevel)
                     {
@@ -427,27 +427,27 @@ public class EquipmentInfoButton : MonoBehaviour
                     }
                     else
                     {
-                        int eq_kg_pri = 0;
+                        int have_ston = 0;
                         // 200레벨까지
                         if (sum < 200)
                         {
-                            eq_kg_pri = GameDatabase.GetInstance().gInfoValue.StonAll();
-                            temp = int.Parse(GameDatabase.GetInstance().gInfoValue.GetTxtFileData("equipSkill_price")[sum]);
+                            have_ston = GameDatabase.GetInstance().gInfoValue.StonAll();
+                            eq_kg_pri = int.Parse(GameDatabase.GetInstance().gInfoValue.GetTxtFileData("equipSkill_price")[sum]);
                         }
                         // 300레벨까지
                         else if (sum < 300)
                         {
-                            eq_kg_pri = GameDatabase.GetInstance().gInfoValue.HighStonAll();
-                            temp = int.Parse(GameDatabase.GetInstance().gInfoValue.GetTxtFileData("equipSkill_price")[sum]);
+                            have_ston = GameDatabase.GetInstance().gInfoValue.HighStonAll();
+                            eq_kg_pri = int.Parse(GameDatabase.GetInstance().gInfoValue.GetTxtFileData("equipSkill_price")[sum]);
                         }
 
                         // 강타진화 2 > 2배
                         if (etcNumber == 10 || etcNumber == 11)
                         {
-                            temp *= 2;
+                            eq_kg_pri *= 2;
                         }
 
-                        if (eq_kg_pri < temp)
+                        if (have_ston < eq_kg_pri)
                         {
                             if (sum < 200)
                             {
@@ -462,11 +462,11 @@ public class EquipmentInfoButton : MonoBehaviour
 
                         if (sum < 200)
                         {
-                            GameDatabase.GetInstance().gInfoValue.PSD_Counsume(0, temp, 0, 0, true);
+                            GameDatabase.GetInstance().gInfoValue.PSD_Counsume(0, eq_kg_pri, 0, 0, true);
                         }
                         else if (sum < 300)
                         {
-                            GameDatabase.GetInstance().gInfoValue.PSD_Counsume(0, 0, 0, temp, true);
+                            GameDatabase.GetInstance().gInfoValue.PSD_Counsume(0, 0, 0, eq_kg_pri, true);
                         }
                     }
 
@@ -515,7 +515,7 @@ public class EquipmentInfoButton : MonoBehaviour
                     }
                     else
                     {
-                        EquipTapStatSenderStartBoolead();
+                        EquipTapStatSenderStartBoolean();
                         oPress = false;
                     }
                 }
@@ -532,7 +532,7 @@ public class EquipmentInfoButton : MonoBehaviour
                 {
                     inputCnt = 0;
                     nextSecond = 0.2f;
-                    EquipSenderStartBoolead();
+                    EquipSenderStartBoolean();
                     oPress = false;
                 }
                 break;
@@ -713,14 +713,14 @@ public class EquipmentInfoButton : MonoBehaviour
         GameManager.gm.PdPSender = true;
     }
 
-    void EquipTapStatSenderStartBoolead()
+    void EquipTapStatSenderStartBoolean()
     {
         GameManager.equipInit_everl.EquipTapEverlastingRefresh();
         GameManager.gm.StatSenderTime = 2f;
         GameManager.gm.StatSender = true;
     }
 
-    void EquipSenderStartBoolead()
+    void EquipSenderStartBoolean()
     {
         GameManager.gm.EquipSenderTime = 2f;
         GameManager.gm.EquipSender = true;

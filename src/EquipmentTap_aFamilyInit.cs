@@ -42,7 +42,7 @@ public class EquipmentTap_aFamilyInit : MonoBehaviour
   private UILabel p_ticket_cnt;     //dia 티켓
 
   //데이터 두개 따로 받아서 그룹으로 보여줘야 하니... 고르기는 힘드나...
-  private Dictionary<int, EquipmentTap_aFamilyInfo> temp_dic = new Dictionary<int, EquipmentTap_aFamilyInfo>();
+  private Dictionary<int, EquipmentTap_aFamilyInfo> row_dic = new Dictionary<int, EquipmentTap_aFamilyInfo>();
   public bool et_FamilyOpenBool = false;
   [SerializeField]
   private string before_sort = string.Empty;
@@ -114,9 +114,9 @@ public class EquipmentTap_aFamilyInit : MonoBehaviour
   //리스트 아이템 갱신
   public void RefreshInit(int key)
   {
-    if (temp_dic.ContainsKey(key) == true)
+    if (row_dic.ContainsKey(key) == true)
     {
-      temp_dic[key].SetDataRefresh();
+      row_dic[key].SetDataRefresh();
     }
   }
 
@@ -291,13 +291,13 @@ public class EquipmentTap_aFamilyInit : MonoBehaviour
       int use_idx = sort_list[index];
 
       tempEquipInfo.SetData(use_idx);
-      if (temp_dic.ContainsKey(use_idx) == true)
+      if (row_dic.ContainsKey(use_idx) == true)
       {
-        temp_dic[use_idx] = tempEquipInfo;
+        row_dic[use_idx] = tempEquipInfo;
       }
       else
       {
-        temp_dic.Add(use_idx, tempEquipInfo);
+        row_dic.Add(use_idx, tempEquipInfo);
       }
     });
 
@@ -307,7 +307,7 @@ public class EquipmentTap_aFamilyInit : MonoBehaviour
 
   public void AllDamageLabel()
   {
-    BigInteger temp_all_damage = aFamilyDatabase.FieldFamilyAllDamageStr("equip");
+    BigInteger temp_all_damage = aFamilyDatabase.FieldFamilyAllDamage("equip");
     string pop_string = GameDatabase.GetInstance().gInfoValue.GetTxtFileData("etc_string")[306].ToString().Replace("\\n", "\n");
     string[] tempStrArr = { GameManager.ConvertMoneyToString(temp_all_damage.ToString()) };
 
@@ -385,7 +385,7 @@ public class EquipmentTap_aFamilyInit : MonoBehaviour
       {
         bar_cnt = 10;
       }
-      rfl_presBar.value = (float)bar_cnt / 10f;
+      rfl_presBar.value = bar_cnt / 10f;
 
       GameManager.StringBuilderRemove();
       rfl_presBarCnt.text = GameManager.sb.Append(bar_cnt).Append("/10").ToString();
@@ -642,8 +642,8 @@ public class EquipmentTap_aFamilyInit : MonoBehaviour
         if (frl_f_idx != -100)
         {
           //새로 인서트하고 
-          JSONObject tempData1 = FamilyClass.FamilyInfo(frl_f_idx);
-          int t_f_rating = int.Parse(tempData1["f_rating"].Str);
+          JSONObject new_info = FamilyClass.FamilyInfo(frl_f_idx);
+          int t_f_rating = int.Parse(new_info["f_rating"].Str);
           int t_f_p_level = 1;
 
           o_raf_result[0] = frl_f_idx;
@@ -810,7 +810,7 @@ public class EquipmentTap_aFamilyInit : MonoBehaviour
   public void DetailChangeInfo(int get_f_idx)
   {
     //지금 가지고 있는 페밀이 맞는지 아닌지 알아보기
-    bool is_fly = false;
+    bool is_owned = false;
 
     JSONArray json_have_Family = FamilyClass.json_sv_data_family;
     for (int i = 0; i < json_have_Family.Length; i++)
@@ -821,13 +821,13 @@ public class EquipmentTap_aFamilyInit : MonoBehaviour
       {
         //바꾸라는 신호 f_idx를 가진 배열 인덱스가 i
         af_d.SetData(i);
-        is_fly = true;
+        is_owned = true;
         break;
       }
     }
 
     //없으면 f_idx가 없다는 팝업 출력하기
-    if (is_fly == false)
+    if (is_owned == false)
     {
       JSONObject t_indx_data = FamilyClass.FamilyInfo(get_f_idx);
       string t_fpl_name = t_indx_data["f_name"].Str;
@@ -1061,7 +1061,7 @@ public class EquipmentTap_aFamilyInit : MonoBehaviour
   {
     //업데이트 가능한 형제 선택 - Deployed_All버튼
     BigInteger temp_allUpPrice = new BigInteger();
-    BigInteger temp_allMoney = (BigInteger)GameManager.GetAllMoney();
+    BigInteger temp_allMoney = GameManager.GetAllMoney();
     int temp_count = 0;
 
     int fCount = FamilyClass.json_sv_data_family.Length;
@@ -1161,14 +1161,14 @@ public class EquipmentTap_aFamilyInit : MonoBehaviour
   //새로 뿌리기
   public void NowRefresh()
   {
-    //갱신 체크는 체크하자 temp_dic의 값이 있는지 확인하고 sendata
+    //갱신 체크는 체크하자 row_dic의 값이 있는지 확인하고 sendata
     for (int i = 0; i < 37; i++)
     {
-      if (temp_dic.ContainsKey(i) == true)
+      if (row_dic.ContainsKey(i) == true)
       {
-        if (temp_dic[i] != null)
+        if (row_dic[i] != null)
         {
-          temp_dic[i].SetDataRefresh();
+          row_dic[i].SetDataRefresh();
         }
       }
     }

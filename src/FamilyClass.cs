@@ -71,7 +71,7 @@ public static class FamilyClass
 		}
         return null;
 	}
-    public static int GetFIDX_ResutnIdx(int getf_idx)
+    public static int GetFIDX_ReturnIdx(int getf_idx)
 	{
 		for(int i=0;i<json_sv_data_family.Length;i++){
 			int f_idx = int.Parse(json_sv_data_family[i].Obj["f_idx"].Str);
@@ -149,7 +149,7 @@ public static class FamilyClass
         // 유물세트시 스킬쿨타임 감소
         int r_set_1st = GameDatabase.GetInstance().rDataReturn.mRelicsLevel[0] * 10;
 
-        float speed = attack_speed - ((f_level * 0.005f) + (float)(r_set_1st * 0.005f));
+        float speed = attack_speed - ((f_level * 0.005f) + (r_set_1st * 0.005f));
         return speed;
 	}
 
@@ -213,8 +213,8 @@ public static class FamilyClass
         {
             int sKey = key[i];
             int[] r = f_field_slot[sKey];
-            int dist = r[0];
-            if (dist != 0)
+            int slot_key = r[0];
+            if (slot_key != 0)
             {
                 int f_idx = r[1];
                 int f_iKey = int.Parse(json_sv_data_family[idx].Obj["f_idx"].Str);
@@ -234,9 +234,9 @@ public static class FamilyClass
 			for(int i=0;i<f_field_slot.Count;i++){
                 int sKey = key[i];
                 int[] r = f_field_slot[sKey];
-                int dist = r[0];
+                int slot_key = r[0];
                 int f_idx = r[1];
-                if (f_idx == 0 && dist == 0)
+                if (f_idx == 0 && slot_key == 0)
                 {
                     int f_iKey = int.Parse(json_sv_data_family[idx].Obj["f_idx"].Str);
                     int f_level = int.Parse(json_sv_data_family[idx].Obj["f_level"].Str);
@@ -287,8 +287,8 @@ public static class FamilyClass
         // exponent keeps growing, so a second run would add a further, higher series.
         for (int i = 0; i <= 400; i++)
         {
-            int gg = (int)Mathf.Round(Mathf.Exp(rfl_p_exp_1));
-            rfl_prc.Add(gg);
+            int price = (int)Mathf.Round(Mathf.Exp(rfl_p_exp_1));
+            rfl_prc.Add(price);
             rfl_p_exp_1 += rfl_p_exp_2;
         }
     }
@@ -311,34 +311,34 @@ public static class FamilyClass
     // 뽑기에 사용할 Shop 반환
     public static string Raffle_StonType()
     {
-        int indx = NetworkManager.Instance.mi_f_raffle1;
-        if (indx >= rfl_chng_hs_1) { return "h1_ston"; }
+        int rfl_count = NetworkManager.Instance.mi_f_raffle1;
+        if (rfl_count >= rfl_chng_hs_1) { return "h1_ston"; }
         return "ston";
     }
 
     // 뽑기 비용 반환.
     public static int[] Raffle1_prc()
     {
-        int[] _idx = new int[2];
+        int[] prices = new int[2];
 
         // Each 10 raffles move one price bracket: counts 0–10 use rfl_prc[0], 11–20 use
         // rfl_prc[1]. The cap of 4000 lands on rfl_prc[399]. Returns null if rfl_prc is still
         // empty.
-        int indx = NetworkManager.Instance.mi_f_raffle1;
-        if(indx >= rf1_max){indx = rf1_max;}
+        int rfl_count = NetworkManager.Instance.mi_f_raffle1;
+        if(rfl_count >= rf1_max){rfl_count = rf1_max;}
 
         for (int i = 1; i < rfl_prc.Count; i++)
         {
             int i_1 = i-1;
-            if (indx <= i*10)
+            if (rfl_count <= i*10)
             {
-                _idx[0] = rfl_prc[i_1];
-                if (indx < rfl_chng_hs_1)
-                    _idx[1] = (int)Mathf.Round(rfl_prc[i_1] / 2);
-                else if (indx >= rfl_chng_hs_1)
-                    _idx[1] = (int)(Mathf.Round(rfl_prc[i_1] / rfl_chng_hs_2) / 2);
+                prices[0] = rfl_prc[i_1];
+                if (rfl_count < rfl_chng_hs_1)
+                    prices[1] = (int)Mathf.Round(rfl_prc[i_1] / 2);
+                else if (rfl_count >= rfl_chng_hs_1)
+                    prices[1] = (int)(Mathf.Round(rfl_prc[i_1] / rfl_chng_hs_2) / 2);
 
-                return _idx;
+                return prices;
             }
         }
         return null;
@@ -483,18 +483,18 @@ public static class FamilyClass
         {
             int a = int.Parse(GameDatabase.DecodeShakeString("==AM"));
             int b = int.Parse(GameDatabase.DecodeShakeString("wATM"));
-            int randomFloat = UnityEngine.Random.Range(a, b);
+            int roll = UnityEngine.Random.Range(a, b);
             List<int> indxList = new List<int>();
             for (int j = raff_startRating; j < raff_startRating + 4; j++)
             {
                 indxList.Add(j);
             }
             int lidx = indxList[0];
-            if (randomFloat < (int.Parse(GameDatabase.DecodeShakeString("=UTN"))))
+            if (roll < (int.Parse(GameDatabase.DecodeShakeString("=UTN"))))
             { lidx = indxList[0]; }
-            else if (randomFloat < (int.Parse(GameDatabase.DecodeShakeString("=UDO"))))
+            else if (roll < (int.Parse(GameDatabase.DecodeShakeString("=UDO"))))
             { lidx = indxList[1]; }
-            else if (randomFloat < (int.Parse(GameDatabase.DecodeShakeString("=UTO")))) { lidx = indxList[2]; }
+            else if (roll < (int.Parse(GameDatabase.DecodeShakeString("=UTO")))) { lidx = indxList[2]; }
             else { lidx = indxList[3]; }
             
             int result = RaffleResult(lidx);
@@ -558,7 +558,7 @@ public static class FamilyClass
     /// </summary>
     static List<int> NewFamilyRaffle(List<int[]> temp_c_list, int rating)
     {
-        List<int> indx1_list = new List<int>();
+        List<int> pick_list = new List<int>();
         int[] f = null;
         switch (rating)
         {
@@ -590,9 +590,9 @@ public static class FamilyClass
                         break;
                     }
                 }
-                if (isAdd) { indx1_list.Add(f_idx); }
+                if (isAdd) { pick_list.Add(f_idx); }
             }
-            return indx1_list;
+            return pick_list;
 
         }
         else return null;

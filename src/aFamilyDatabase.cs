@@ -12,7 +12,7 @@ public static class aFamilyDatabase
     public static Dictionary<int, object[]> dfl_value = new Dictionary<int, object[]>();
 
     // The sum of mFamilyDmg over the deployed members ("equip") or over every owned member.
-    public static BigInteger FieldFamilyAllDamageStr(string type)
+    public static BigInteger FieldFamilyAllDamage(string type)
     {
         BigInteger all = 0;
         for (int i = 0; i < FamilyClass.json_sv_data_family.Length; i++)
