@@ -195,10 +195,10 @@ public class GPGSMng : Singleton<GPGSMng>
     }
    public bool PlatformCheck()
     {
-        bool retCh =false;
+        bool isAndroid =false;
         if(Application.platform == RuntimePlatform.Android)
-        { retCh = true; }
-        return retCh;
+        { isAndroid = true; }
+        return isAndroid;
     }
 
     public void InitializeGPGS()
@@ -229,7 +229,7 @@ public class GPGSMng : Singleton<GPGSMng>
         NGUITools.SetActive(infAgree, true);
     }
     GameObject obj_sign;
-    BoxCollider box_bm;
+    BoxCollider box_signup;
     public void SignUpPopUp()
     {
         Debug.Log("SignUpPOPUP");
@@ -257,11 +257,11 @@ public class GPGSMng : Singleton<GPGSMng>
                 }
                 if (t.name == "Button_signup")
                 {
-                    box_bm = t.GetComponent<BoxCollider>();
+                    box_signup = t.GetComponent<BoxCollider>();
                 }
             }
         }
-        box_bm.enabled = true;
+        box_signup.enabled = true;
         NGUITools.SetActive(obj_sign, true);
     }
     void MonsterHpSetting( int s_rotate, int end_rotate )
@@ -391,19 +391,19 @@ public class GPGSMng : Singleton<GPGSMng>
             {
                 GameDatabase.GetInstance().gInfoValue.BigMonsterHp300 = monsterHpData;
 
-                byte[] endodingByte = AesEncrypt.Instance.EncryptStringToBytes_Aes(monsterHpData.ToString() );
-                string decodingByte = AesEncrypt.Instance.DecryptStringFromBytes_Aes(endodingByte);
+                byte[] encryptedBytes = AesEncrypt.Instance.EncryptStringToBytes_Aes(monsterHpData.ToString() );
+                string decryptedText = AesEncrypt.Instance.DecryptStringFromBytes_Aes(encryptedBytes);
 
-                PlayerPrefs.SetString("obj_MonsterHp300", decodingByte.ToString());
+                PlayerPrefs.SetString("obj_MonsterHp300", decryptedText.ToString());
             }
             if (end_rotate == 500)
             {
                 GameDatabase.GetInstance().gInfoValue.BigMonsterHp500 = monsterHpData_500;
 
-                byte[] endodingByte = AesEncrypt.Instance.EncryptStringToBytes_Aes(monsterHpData_500.ToString());
-                string decodingByte = AesEncrypt.Instance.DecryptStringFromBytes_Aes(endodingByte);
+                byte[] encryptedBytes = AesEncrypt.Instance.EncryptStringToBytes_Aes(monsterHpData_500.ToString());
+                string decryptedText = AesEncrypt.Instance.DecryptStringFromBytes_Aes(encryptedBytes);
 
-                PlayerPrefs.SetString("obj_MonsterHp500", decodingByte.ToString());
+                PlayerPrefs.SetString("obj_MonsterHp500", decryptedText.ToString());
             }
         }
         #endregion
@@ -457,10 +457,10 @@ public class GPGSMng : Singleton<GPGSMng>
 
             if (success)
             {
-                string temp = EncryptedPlayerPrefs.GetString("userId");
-                Debug.Log("cla_userId : " + temp);
+                string savedUserId = EncryptedPlayerPrefs.GetString("userId");
+                Debug.Log("cla_userId : " + savedUserId);
                 Debug.Log("now_userId : " + NetworkManager.Instance.UserId());
-                if (temp != NetworkManager.Instance.UserId() || temp == string.Empty)// 클라 아이디와 구글아이디 값이 맞지 않거나, 클라값이 없을 경우
+                if (savedUserId != NetworkManager.Instance.UserId() || savedUserId == string.Empty)// 클라 아이디와 구글아이디 값이 맞지 않거나, 클라값이 없을 경우
                 {
                     ClaDataDelete();// 기본 유저 정보 삭제
                 }
@@ -478,9 +478,9 @@ public class GPGSMng : Singleton<GPGSMng>
     public void AgreeLogin()
     {
         // 동의창 확인 후 다시 로그인 되도록
-        StartCoroutine(AgreeNoReLogin());
+        StartCoroutine(AgreeReLogin());
     }
-    IEnumerator AgreeNoReLogin()
+    IEnumerator AgreeReLogin()
     {
         NetworkManager.Instance.signCount = 0;
         ((PlayGamesPlatform)Social.Active).SignOut();
@@ -642,14 +642,14 @@ public class GPGSMng : Singleton<GPGSMng>
         byte[] bytes = _myScreenShot.EncodeToPNG();
         DestroyImmediate(_myScreenShot);
 
-        var pathss = Application.persistentDataPath + "/screenshot" + sb.ToString() + ".png";
+        var path = Application.persistentDataPath + "/screenshot" + sb.ToString() + ".png";
 
 
-        File.WriteAllBytes(pathss, bytes);
+        File.WriteAllBytes(path, bytes);
 
         yield return new WaitForEndOfFrame();
 
-        SocialConnector.SocialConnector.Share(Application.productName, GPGSMng.storeUrl, pathss);
+        SocialConnector.SocialConnector.Share(Application.productName, GPGSMng.storeUrl, path);
     }
     #endregion
     public void SceneLoad()

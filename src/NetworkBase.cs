@@ -28,7 +28,7 @@ public class NetworkBase : MonoBehaviour {
     }
 
     public void SendData(string jsonData ) {
-        if ( FailOk ) {
+        if ( m_failed ) {
             return;
         }
         this.m_game.StartCoroutine(SendTo(jsonData));        
@@ -42,21 +42,21 @@ public class NetworkBase : MonoBehaviour {
     }
 
     IEnumerator SendTo(string jsonData ) {
-        if ( FailOk ) {
+        if ( m_failed ) {
             yield break;
         }
         WWWForm form = new WWWForm();
         form.AddField("data",jsonData);
 
-        Dictionary<string, string> hTable = this.HashtableToDictionary<string, string>(NetworkManager.Instance.SessionCookie);
+        Dictionary<string, string> headers = this.HashtableToDictionary<string, string>(NetworkManager.Instance.SessionCookie);
 
-        WWW www = new WWW(NetworkBase.m_connUrl, form.data, hTable);
+        WWW www = new WWW(NetworkBase.m_connUrl, form.data, headers);
 
-        if ( FailOk ) {
+        if ( m_failed ) {
             yield break;
         }
         yield return www;
-        if ( FailOk ) {
+        if ( m_failed ) {
             yield break;
         }
 
@@ -75,7 +75,7 @@ public class NetworkBase : MonoBehaviour {
             }
         }
 
-        if ( FailOk ) {
+        if ( m_failed ) {
             yield break;
         }
 
@@ -117,7 +117,7 @@ public class NetworkBase : MonoBehaviour {
         }
     }
 
-    bool FailOk = false;
+    bool m_failed = false;
 
     private void DoFail(WWW www,string data ) {
         Debug.Log("DoFail !!");
@@ -125,10 +125,10 @@ public class NetworkBase : MonoBehaviour {
 
         if(UnityEngine.SceneManagement.SceneManager.GetActiveScene().name== "Game")
         {
-            if (!FailOk)
+            if (!m_failed)
             {
                 GameManager.gm.InternetNo();
-                FailOk = true;
+                m_failed = true;
             }
         }
         else if(UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "Intro")

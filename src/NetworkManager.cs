@@ -280,15 +280,15 @@ public partial class NetworkManager : MonoBehaviour
         {
             if (SceneManager.GetActiveScene().name == "Intro")
             {
-                List<int> li = new List<int>();
+                List<int> listedIdx = new List<int>();
 
-                JSONArray newOobList = obj["ItemList"].Array;
+                JSONArray itemList = obj["ItemList"].Array;
 
-                for (int index = 0; index < newOobList.Length; index++)
+                for (int index = 0; index < itemList.Length; index++)
                 {
-                    int i_idx = int.Parse(newOobList[index].Obj["i_idx"].Str);
+                    int i_idx = int.Parse(itemList[index].Obj["i_idx"].Str);
 
-                    string i_my_number = newOobList[index].Obj["i_num"].Str;
+                    string i_my_number = itemList[index].Obj["i_num"].Str;
 
                     long data = long.Parse(GameDatabase.GetInstance().DictionaryGetData("userData13", i_idx));
 
@@ -296,22 +296,22 @@ public partial class NetworkManager : MonoBehaviour
                     {
                         GameDatabase.GetInstance().DictionarySetData("userData13", i_idx, i_my_number);
                     }
-                    li.Add(i_idx);
+                    listedIdx.Add(i_idx);
                 }
 
                 for (int i = 0; i < 26; i++)    //25까지만 있는거타
                 {
-                    bool exit = false;
-                    for (int j = 0; j < li.Count; j++)
+                    bool exists = false;
+                    for (int j = 0; j < listedIdx.Count; j++)
                     {
-                        if (i == li[j])
+                        if (i == listedIdx[j])
                         {
-                            exit = true;
+                            exists = true;
                             break;
                         }                        
                     }
 
-                    if (exit == false)
+                    if (exists == false)
                     {
                         FieldItemInsertSender(i, 0);
                     }
@@ -422,21 +422,21 @@ public partial class NetworkManager : MonoBehaviour
 
         if (m_iResult == 1)
         {
-            JSONArray newOobList = obj["ItemList"].Array;
+            JSONArray itemList = obj["ItemList"].Array;
 
             for (int i = 0; i <= 6; i++)
             {
                 bool overlap = false;
-                for (int j = 0; j < newOobList.Length; j++)
+                for (int j = 0; j < itemList.Length; j++)
                 {
-                    int i_i = int.Parse(newOobList[j].Obj["i_idx"].Str);
-                    if (i == i_i)
+                    int itemIdx = int.Parse(itemList[j].Obj["i_idx"].Str);
+                    if (i == itemIdx)
                     {
-                        string i_i_num = newOobList[j].Obj["i_num"].Str;
+                        string itemNum = itemList[j].Obj["i_num"].Str;
                         int data = int.Parse(GameDatabase.GetInstance().DictionaryGetData("userData21", i));
-                        if (data < int.Parse(i_i_num))
+                        if (data < int.Parse(itemNum))
                         {
-                            GameDatabase.GetInstance().DictionarySetData("userData21", i, i_i_num);
+                            GameDatabase.GetInstance().DictionarySetData("userData21", i, itemNum);
                         }
                         overlap = true;
                         break;
@@ -445,9 +445,9 @@ public partial class NetworkManager : MonoBehaviour
 
                 if (!overlap)
                 {
-                    int data21 = int.Parse(GameDatabase.GetInstance().DictionaryGetData("userData21", i));
-                    GameDatabase.GetInstance().DictionarySetData("userData21", i, data21.ToString());
-                    ConsumeItemInsertSender(i, data21);
+                    int storedNum = int.Parse(GameDatabase.GetInstance().DictionaryGetData("userData21", i));
+                    GameDatabase.GetInstance().DictionarySetData("userData21", i, storedNum.ToString());
+                    ConsumeItemInsertSender(i, storedNum);
                 }
             }
 

@@ -64,8 +64,8 @@ public class PSDBuyDiamondCousume : MonoBehaviour {
 
 
         GameManager.StringBuilderRemove();
-        string conut = GameManager.sb.Append(iconName).Append(" x").Append(getCount).ToString();
-        uilabel_count.text = conut;
+        string countText = GameManager.sb.Append(iconName).Append(" x").Append(getCount).ToString();
+        uilabel_count.text = countText;
 
         string title = GameDatabase.EtcStringLoad("etc_string", 408);
         string content = GameDatabase.GetInstance().gInfoValue.GetTxtFileData("juven_rt")[nowRatingIndex];

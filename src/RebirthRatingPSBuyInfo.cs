@@ -48,11 +48,11 @@ public class RebirthRatingPSBuyInfo : cUIScrollListBase
 		uilabel_count.text = itemCount;
 
 		// 획득
-		string rating = GameDatabase.EtcStringLoad ("etc_string", 408);
+		string title = GameDatabase.EtcStringLoad ("etc_string", 408);
 		string buyRating = GameDatabase.GetInstance ().gInfoValue.GetTxtFileData ("juven_rt") [idx];
 
 		GameManager.StringBuilderRemove();
-		uilabel_rating.text = GameManager.sb.Append(rating).Append(buyRating).ToString();
+		uilabel_rating.text = GameManager.sb.Append(title).Append(buyRating).ToString();
 
 		// 버튼 바인딩 체크용 다이아량
 		int diamond_check = GameDatabase.GetInstance ().gInfoValue.DiamondAll ();
