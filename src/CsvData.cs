@@ -8,7 +8,7 @@ public class CsvData
 	/// <summary>
 	/// The file name is the save id followed by this name, so each user has a separate file.
 	/// </summary>
-	const string fNm = "edata.json";
+	const string fileName = "edata.json";
 	
 	static CsvData m_Instance = null;
 	static ed eData = new ed();
@@ -75,11 +75,11 @@ public class CsvData
         // DataSave, or the file is not found.
         if (tSaveId == string.Empty) { tSaveId = NetworkManager.Instance.ClaSaveId(); }
 
-		bool exist = System.IO.File.Exists(GameDatabase.pathForDocumentsFile(tSaveId + fNm));
+		bool exist = System.IO.File.Exists(GameDatabase.pathForDocumentsFile(tSaveId + fileName));
 		// If there is no file, eData keeps its current values.
 		if(exist)
 		{
-			string _str =  System.IO.File.ReadAllText(GameDatabase.pathForDocumentsFile(tSaveId + fNm));
+			string _str =  System.IO.File.ReadAllText(GameDatabase.pathForDocumentsFile(tSaveId + fileName));
 			
 			// The text is decoded here, so it must have been written through EncodeString.
 			JsonData js = JsonMapper.ToObject(GameDatabase.DecodeString(_str));
@@ -102,8 +102,7 @@ public class CsvData
             System.DateTime yesterday = System.DateTime.Now.AddDays(-1);
             // When the date is missing it is set to yesterday in local time, written without zero
             // padding, so a fifth day appears as "5".
-            string temp_combo = yesterday.Year + "-" + yesterday.Month + "-" + yesterday.Day;
-            eData.roll_combo_date = temp_combo;
+            eData.roll_combo_date = yesterday.Year + "-" + yesterday.Month + "-" + yesterday.Day;
         }
         else
         {
@@ -116,9 +115,8 @@ public class CsvData
         string tSaveId = NetworkManager.Instance.UserId();
         if (tSaveId == string.Empty) { tSaveId = NetworkManager.Instance.ClaSaveId(); }
 
-        ed _e = eData;
-        JsonData InvenObj = (JsonData)JsonMapper.ToJson(_e);
+        JsonData json = (JsonData)JsonMapper.ToJson(eData);
 		
-		System.IO.File.WriteAllText(GameDatabase.pathForDocumentsFile(tSaveId + fNm), GameDatabase.EncodeString(InvenObj.ToString()));
+		System.IO.File.WriteAllText(GameDatabase.pathForDocumentsFile(tSaveId + fileName), GameDatabase.EncodeString(json.ToString()));
     }
 }

@@ -15,7 +15,7 @@ public class CsvRowAurora : MonoBehaviour
 	/// </summary>
 	private static Dictionary<int, List<CsvRowAurora.Csv_Aurora>> csvRow_Aurora = new Dictionary<int, List<CsvRowAurora.Csv_Aurora>>();
 
-	public static float[] action_lv_prc = new float[10];
+	public static float[] action_lv_prc = new float[spAur_max_lv];
 
 	private void Start()
 	{
@@ -87,7 +87,7 @@ public class CsvRowAurora : MonoBehaviour
 		string[][] table = CsvParser2.Parse(textAsset.text);
 		// Row 0 is the header. The first row whose first cell is empty ends the table, and rows
 		// after it are skipped. That row holds action_lv_prc, the percent the texts show for levels
-		// 1 to 10 (shipped as 10 a level, 10 to 100: plain choices).
+		// 1 to 10 (shipped as 10 a level, 10 to 100).
 		for (int i = 1; i < table.Length; i++)
 		{
 			string[] cells = table[i];

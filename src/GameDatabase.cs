@@ -31,7 +31,7 @@ public class GameDatabase
     public static string EncodeString(string s) { return Convert.ToHexString(Encoding.UTF8.GetBytes(s)); }
     public static string DecodeString(string s) { return Encoding.UTF8.GetString(Convert.FromHexString(s)); }
 
-    // Hides the code's own numbers: by the owner's rule it has no decoder here.
+    // Hides the code's own numbers; it has no decoder here.
     public static string DecodeShakeString(string s)
     {
         throw new NotSupportedException("DecodeShakeString has no decoder");

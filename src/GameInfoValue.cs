@@ -19,7 +19,7 @@ public class GameInfoValue
     {
         // The day-dungeon ingredients 0–24, none held yet.
         JSONArray items = new JSONArray();
-        for (int i = 0; i < 25; i++)
+        for (int i = 0; i < (int)DataCount.DC_DayDungeonItemCount; i++)
         {
             JSONObject item = new JSONObject();
             item.Add("i_idx", i);

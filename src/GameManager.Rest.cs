@@ -156,8 +156,8 @@ public partial class GameManager
         popup_Tap_LIST.Remove(tap);
     }
     // Marks the illustration of key (its slot is its row of illust_key) as got, once: count 1,
-    // sent to the server; b shows it with the get effect.
-    public void IllustType(string key, bool b = false)
+    // sent to the server; show opens it with the get effect.
+    public void IllustType(string key, bool show = false)
     {
         int slot = System.Array.IndexOf(GameDatabase.GetInstance().gInfoValue.GetTxtFileData("illust_key"), key);
         if (GameDatabase.GetInstance().DictionaryGetData("userData6", slot) != "0")
@@ -167,14 +167,14 @@ public partial class GameManager
         GameDatabase.GetInstance().DictionarySetData("userData6", slot, "1");
         GameDatabase.GetInstance().DictionarySetData("userData5", slot, "1");
         NetworkManager.Instance.IllustratorInsertSender(slot, 1, 0, 1, 0);
-        if (b)
+        if (show)
         {
             IllustTapOpen(slot, true, false);
         }
     }
 
     // Opens the illustration tap at the slot; from another popup (ill_etc) it opens as a popup on top.
-    public void IllustTapOpen(int illustKey, bool b1, bool ill_etc)
+    public void IllustTapOpen(int illustKey, bool getEffect, bool ill_etc)
     {
         if (ill_etc)
         {
@@ -184,7 +184,7 @@ public partial class GameManager
         {
             POPUP_TapList_OPEN(illust_init.gameObject);
         }
-        illust_init.IllustOpen(illustKey, b1);
+        illust_init.IllustOpen(illustKey, getEffect);
     }
     // Adds money × sign (1 or -1) to the player's money; save keeps the save, send also sends the
     // user info to the server (as PSD_Save).
@@ -318,8 +318,8 @@ public partial class GameManager
     public GameObject popup_juvenescence;
     public StoryToonMng storyToonMng;
     public GameObject popup_storyChoice;
-    // A shop row paid in diamonds or potions costs the product's price (Resources/item_buy_price.json,
-    // plain choices); too few shows the notice that leads to the shop. The rows pass x = -1.
+    // A shop row paid in diamonds or potions costs the product's price (Resources/item_buy_price.json);
+    // too few shows the notice that leads to the shop. The rows pass x = -1.
     public void DiamondUseItemBuy(string productName, int x) { CurrencyItemBuy(productName, 0, ItemBuyPrice(productName)); }
     public void PotionItemBuy(string productName) { CurrencyItemBuy(productName, ItemBuyPrice(productName), 0); }
     static JSONObject itemBuyPrice;

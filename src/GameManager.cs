@@ -122,7 +122,7 @@ public partial class GameManager : MonoBehaviour
         POPUP_OPEN(obj_Jewelry_Extend);
     }
 
-    public void JewelryTapOpenExpendStart(GameObject ClostObj)
+    public void JewelryTapOpenExpendStart(GameObject closeObj)
     {
         // With no connection the tap does nothing, so no diamonds are spent while offline.
         if (!NetworkManager.Instance.InternetReachability())
@@ -137,7 +137,7 @@ public partial class GameManager : MonoBehaviour
         if (user_dia >= i_cost)
         {
             NGUITools.SetActive(jryInit.Eff_InvenExpend, true);              
-            POPUP_CLOSE(ClostObj, 0);
+            POPUP_CLOSE(closeObj, 0);
 
             jryInit.inOutState = true;
             // Diamonds are taken before the level is raised.
@@ -378,10 +378,9 @@ public partial class GameManager : MonoBehaviour
     {
         StringBuilderRemove();
         string add_str = GameDatabase.GetInstance().gInfoValue.GetTxtFileData("etc_string")[etc_str_num].Replace("\\n", "\n");
-        string[] change_str = inputStr;
 
         // inputStr may be null, as InternetNo passes, when the text has nothing to fill in.
-        var return_str = GameDatabase.GetInstance().StringChangeInput(add_str, change_str);
+        var return_str = GameDatabase.GetInstance().StringChangeInput(add_str, inputStr);
         
         string po_up_title = "POP-up-copy_03";
 

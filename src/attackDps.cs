@@ -25,7 +25,7 @@ public static class AttackDps
 	/// </summary>
 	private static string StringDamageCut(string aDmg)
 	{
-		char[] array = GameManager.ConvertMoneyToString(aDmg.ToString()).ToCharArray();
+		char[] array = GameManager.ConvertMoneyToString(aDmg).ToCharArray();
 		GameManager.StringBuilderRemove();
 		string text = string.Empty;
 		int num = 0;
@@ -118,8 +118,8 @@ public static class AttackDps
 	private static BigInteger DPS3_Damage()
 	{
 		// mAutoAttackSpd is used as a divisor, so it must be non-zero.
-		float gCritical = GameDatabase.GetInstance().gInfoValue.mAutoAttackSpd;
-		return GameManager.gm.BigIntBigDamage(AttackDps.AttackDamage(), GameManager.gm.IntFloat(1f / gCritical));
+		float attackSpd = GameDatabase.GetInstance().gInfoValue.mAutoAttackSpd;
+		return GameManager.gm.BigIntBigDamage(AttackDps.AttackDamage(), GameManager.gm.IntFloat(1f / attackSpd));
 	}
 
 	public static string Dps3_AllAttackDamage()
@@ -139,63 +139,63 @@ public static class AttackDps
 	/// </summary>
 	public static BigInteger AttackDamage()
 	{
-		long num = (long)(GameDatabase.GetInstance().gInfoValue.GetSwordMinDmg(AttackDps.SwordType()) + GameDatabase.GetInstance().gInfoValue.mDamagePoint);
-		long num2 = (long)(GameDatabase.GetInstance().gInfoValue.GetSwordMaxDmg(AttackDps.SwordType()) + GameDatabase.GetInstance().gInfoValue.mDamagePoint);
-		float num3 = 0f;
-		float num4 = 0f;
-		float num5 = 0f;
+		long minDmg = (long)(GameDatabase.GetInstance().gInfoValue.GetSwordMinDmg(AttackDps.SwordType()) + GameDatabase.GetInstance().gInfoValue.mDamagePoint);
+		long maxDmg = (long)(GameDatabase.GetInstance().gInfoValue.GetSwordMaxDmg(AttackDps.SwordType()) + GameDatabase.GetInstance().gInfoValue.mDamagePoint);
+		float storyBonus = 0f;
+		float dayBossBonus = 0f;
+		float dayBonus = 0f;
 		// enemy_num 20 picks a different ability set from other values, and Story and DayDungeon
 		// each have their own pair.
 		if (GameManager.gm.gType == GameType.Story)
 		{
 			if (GameManager.gm.now_MonsterObjMng.enemy_num == 20)
 			{
-				num3 = CostumeData.GetChoCostumeAbility(11) + aFamilyDatabase.ability_idx_33 + aFamilySetDatabase.LoadSetAbility(7);
+				storyBonus = CostumeData.GetChoCostumeAbility(11) + aFamilyDatabase.ability_idx_33 + aFamilySetDatabase.LoadSetAbility(7);
 			}
 			else if (GameManager.gm.now_MonsterObjMng.enemy_num != 20)
 			{
-				num3 = CostumeData.GetChoCostumeAbility(3) + aFamilyDatabase.ability_idx_31 + aFamilySetDatabase.LoadSetAbility(5);
+				storyBonus = CostumeData.GetChoCostumeAbility(3) + aFamilyDatabase.ability_idx_31 + aFamilySetDatabase.LoadSetAbility(5);
 			}
 		}
 		else if (GameManager.gm.gType == GameType.DayDungeon)
 		{
 			if (GameManager.gm.now_MonsterObjMng.enemy_num == 20)
 			{
-				num4 = CostumeData.GetChoCostumeAbility(17) + aFamilyDatabase.ability_idx_34 + aFamilySetDatabase.LoadSetAbility(8);
+				dayBossBonus = CostumeData.GetChoCostumeAbility(17) + aFamilyDatabase.ability_idx_34 + aFamilySetDatabase.LoadSetAbility(8);
 			}
 			else
 			{
-				num5 = CostumeData.GetChoCostumeAbility(24) + aFamilyDatabase.ability_idx_32 + aFamilySetDatabase.LoadSetAbility(6);
+				dayBonus = CostumeData.GetChoCostumeAbility(24) + aFamilyDatabase.ability_idx_32 + aFamilySetDatabase.LoadSetAbility(6);
 			}
 		}
 		// Bonuses are fractions of max. The cast to long truncates, and a bonus of zero or less
 		// leaves max unchanged.
-		long num6 = num2;
+		long baseMax = maxDmg;
 		if (GameManager.gm.gType == GameType.Story)
 		{
-			if (num3 > 0f)
+			if (storyBonus > 0f)
 			{
-				num2 = num6 + (long)((float)num6 * num3);
+				maxDmg = baseMax + (long)((float)baseMax * storyBonus);
 			}
 		}
 		else if (GameManager.gm.gType == GameType.DayDungeon)
 		{
-			if (num4 > 0f)
+			if (dayBossBonus > 0f)
 			{
-				num2 = num6 + (long)((float)num6 * num4);
+				maxDmg = baseMax + (long)((float)baseMax * dayBossBonus);
 			}
-			else if (num5 > 0f)
+			else if (dayBonus > 0f)
 			{
-				num2 = num6 + (long)((float)num6 * num5);
+				maxDmg = baseMax + (long)((float)baseMax * dayBonus);
 			}
 		}
-		long num7 = (num + num2) / 2L;
-		BigInteger result = new BigInteger(num7.ToString());
+		long average = (minDmg + maxDmg) / 2L;
+		BigInteger result = new BigInteger(average.ToString());
 		// If either attack-power item is active, the average is passed through
 		// FamilyDamageSkillForBigInteger with factor 1.
 		if (GameManager.sDM.ItemAttackPowerUpX2 || GameManager.sDM.ItemAttackPowerUpX5)
 		{
-			result = GameManager.gm.FamilyDamageSkillForBigInteger(new BigInteger(num7.ToString()), 1f);
+			result = GameManager.gm.FamilyDamageSkillForBigInteger(new BigInteger(average.ToString()), 1f);
 		}
 		return result;
 	}
@@ -298,20 +298,19 @@ public static class AttackDps
 			num += CostumeData.GetChoCostumeAbility(5) + aFamilyDatabase.ability_idx_2 + aFamilyDatabase.ability_idx_12 + aFamilyDatabase.ability_idx_22;
 			if (GameManager.sDM.ItemAttackSpdUp)
 			{
-				int num2 = int.Parse(GameDatabase.GetInstance().DictionaryGetData("userData4", 12));
+				int speedSkillLv = int.Parse(GameDatabase.GetInstance().DictionaryGetData("userData4", 12));
 				// The attack-speed item adds 2 when userData4 field 12 is below 100 and 5 from 100
 				// up, plus skill and rebirth bonuses.
-				if (num2 < 100)
+				if (speedSkillLv < 100)
 				{
 					num += 2f + GameDatabase.GetInstance().gInfoValue.mSkillPercent[4] + GameDatabase.GetInstance().rDataReturn.rebrithValue[11];
 				}
-				else if (num2 >= 100)
+				else if (speedSkillLv >= 100)
 				{
 					num += 5f + GameDatabase.GetInstance().gInfoValue.mSkillPercent[4] + GameDatabase.GetInstance().rDataReturn.rebrithValue[11];
 				}
 			}
-			BigInteger result = GameManager.gm.BigIntBigDamage(AttackDps.CriticalAttackDamage(), GameManager.gm.IntFloat(num));
-			return result;
+			return GameManager.gm.BigIntBigDamage(AttackDps.CriticalAttackDamage(), GameManager.gm.IntFloat(num));
 		}
 		return 0;
 	}
@@ -336,17 +335,17 @@ public static class AttackDps
 	{
 		long mPetDefaltDmg = GameDatabase.GetInstance().pDataReturn.mPetDefaltDmg;
 		long mPetBossDmg = GameDatabase.GetInstance().pDataReturn.mPetBossDmg;
-		float num = GameDatabase.GetInstance().pDataReturn.pocketAttackSpd + GameDatabase.GetInstance().rDataReturn.rebrithValue[0];
+		float speed = GameDatabase.GetInstance().pDataReturn.pocketAttackSpd + GameDatabase.GetInstance().rDataReturn.rebrithValue[0];
 		float mPetBossCnt = GameDatabase.GetInstance().pDataReturn.mPetBossCnt;
 		// Damage is a mix weighted by mPetBossCnt as a percent. E.g. default 100, boss 300,
 		// mPetBossCnt 25 and speed 2 give (100×0.75 + 300×0.25)×2 = 300.
-		float num2 = 100f - mPetBossCnt;
+		float defaultShare = 100f - mPetBossCnt;
 		if (GameDatabase.GetInstance().pDataReturn.mPetBossCnt == 0)
 		{
-			num2 = 100f;
+			defaultShare = 100f;
 		}
 		// The cast to long truncates the fraction.
-		long aData = (long)(((float)mPetDefaltDmg * (num2 / 100f) + (float)mPetBossDmg * (mPetBossCnt / 100f)) * num);
+		long aData = (long)(((float)mPetDefaltDmg * (defaultShare / 100f) + (float)mPetBossDmg * (mPetBossCnt / 100f)) * speed);
 		return new BigInteger(aData.ToString());
 	}
 
@@ -389,19 +388,19 @@ public static class AttackDps
 
 	public static BigInteger DPS10_Damage()
 	{
-		float gCritical = GameDatabase.GetInstance().gInfoValue.mAutoAttackSpd;
-		return GameManager.gm.BigIntBigDamage(AttackDps.CriticalAttackDamage(), GameManager.gm.IntFloat(1f / gCritical));
+		float attackSpd = GameDatabase.GetInstance().gInfoValue.mAutoAttackSpd;
+		return GameManager.gm.BigIntBigDamage(AttackDps.CriticalAttackDamage(), GameManager.gm.IntFloat(1f / attackSpd));
 	}
 
 	public static string Dps10_AllAttackDamage()
 	{
 		// Same value as DPS10_Damage, shown under string 564, which Dps3 also uses.
 		string stringTable = GameDatabase.EtcStringLoad("etc_string", 564);
-		float gCritical = GameDatabase.GetInstance().gInfoValue.mAutoAttackSpd;
-		BigInteger bigInteger2 = GameManager.gm.BigIntBigDamage(AttackDps.CriticalAttackDamage(), GameManager.gm.IntFloat(1f / gCritical));
+		float attackSpd = GameDatabase.GetInstance().gInfoValue.mAutoAttackSpd;
+		BigInteger bigInteger = GameManager.gm.BigIntBigDamage(AttackDps.CriticalAttackDamage(), GameManager.gm.IntFloat(1f / attackSpd));
 		string[] contents = new string[]
 		{
-			AttackDps.StringDamageCut(bigInteger2.ToString())
+			AttackDps.StringDamageCut(bigInteger.ToString())
 		};
 		return GameDatabase.GetInstance().StringChangeInput(stringTable, contents);
 	}
@@ -459,31 +458,31 @@ public static class AttackDps
 	private static BigInteger DpsFamilyDamage()
 	{
 		List<object[]> list = new List<object[]>();
-		int num2 = FamilyClass.json_sv_data_family.Length;
-		for (int i = 0; i < num2; i++)
+		int count = FamilyClass.json_sv_data_family.Length;
+		for (int i = 0; i < count; i++)
 		{
 			JSONObject jsonobject = FamilyClass.json_sv_data_family[i].Obj;
 			int selUseFamily = int.Parse(jsonobject["f_use"].Str);
-			int num4 = int.Parse(jsonobject["f_level"].Str);
-			int num5 = int.Parse(jsonobject["f_idx"].Str);
+			int level = int.Parse(jsonobject["f_level"].Str);
+			int fIdx = int.Parse(jsonobject["f_idx"].Str);
 			if (selUseFamily != 0)
 			{
-				JSONObject jsonobject2 = FamilyClass.FamilyInfo(num5);
-				int num6 = int.Parse(jsonobject2["f_rating"].Str);
+				JSONObject info = FamilyClass.FamilyInfo(fIdx);
+				int rating = int.Parse(info["f_rating"].Str);
 				object[] array = new object[2];
-				long num7 = GameDatabase.GetInstance().gInfoValue.mFamilyDmg[num5];
-				BigInteger bigInt = GameManager.gm.FamilyDamageSkillForBigInteger(new BigInteger(num7.ToString()), GameDatabase.GetInstance().gInfoValue.xSkl_family_x);
+				long damage = GameDatabase.GetInstance().gInfoValue.mFamilyDmg[fIdx];
+				BigInteger bigInt = GameManager.gm.FamilyDamageSkillForBigInteger(new BigInteger(damage.ToString()), GameDatabase.GetInstance().gInfoValue.xSkl_family_x);
 				array[0] = bigInt;
-				array[1] = 1f / FamilyClass.FmyAttackSpeed(num6, num4);
+				array[1] = 1f / FamilyClass.FmyAttackSpeed(rating, level);
 				list.Add(array);
 			}
 		}
 		BigInteger result = 0;
 		for (int j = 0; j < list.Count; j++)
 		{
-			object[] array2 = list[j];
-			BigInteger bigInteger = (BigInteger)array2[0];
-			result += GameManager.gm.BigIntBigDamage(bigInteger, GameManager.gm.IntFloat((float)array2[1]));
+			object[] entry = list[j];
+			BigInteger bigInteger = (BigInteger)entry[0];
+			result += GameManager.gm.BigIntBigDamage(bigInteger, GameManager.gm.IntFloat((float)entry[1]));
 		}
 		return result;
 	}
