@@ -34,13 +34,13 @@ public class CityBuildingListInfo : cUIScrollListBase {
         city_lvName.text = GameManager.sb.Append("Lv1,").Append(GameDatabase.GetInstance().gInfoValue.GetTxtFileData("city_list")[idx-1]).ToString();
         city_info.text = GameDatabase.GetInstance().gInfoValue.GetTxtFileData("city_default_info")[idx - 1];
         // 포션 업그레이드 가격
-        int p_Gold = int.Parse(GameDatabase.DecodeString(GameDatabase.GetInstance().gInfoValue.GetTxtFileData("city_up_price_p")[0]));
+        int p_Price = int.Parse(GameDatabase.DecodeString(GameDatabase.GetInstance().gInfoValue.GetTxtFileData("city_up_price_p")[0]));
         GameManager.StringBuilderRemove();
-        price_p.text = GameManager.sb.Append("x").Append(string.Format("{0:n0}", p_Gold)).ToString();
+        price_p.text = GameManager.sb.Append("x").Append(string.Format("{0:n0}", p_Price)).ToString();
         // 강화석 업그레이드 가격
-        int s_Gold = int.Parse(GameDatabase.DecodeString(GameDatabase.GetInstance().gInfoValue.GetTxtFileData("city_up_price_s")[0]));
+        int s_Price = int.Parse(GameDatabase.DecodeString(GameDatabase.GetInstance().gInfoValue.GetTxtFileData("city_up_price_s")[0]));
         GameManager.StringBuilderRemove();
-        price_s.text = GameManager.sb.Append("x").Append(string.Format("{0:n0}", s_Gold)).ToString();
+        price_s.text = GameManager.sb.Append("x").Append(string.Format("{0:n0}", s_Price)).ToString();
     }
 }
 
@@ -69,18 +69,18 @@ public class CityBuildingListInit : MonoBehaviour {
             // Create mode lists only the types that have no entry with c_city > 0 in CityData.
             for (int i = 1; i <= cnt; i++)
             {
-                bool _isOk = false;
+                bool built = false;
                 for (int j = 0; j <tempJA.Length; j++ )
                 {
-                    int cIdx = int.Parse(tempJA[j].Obj["c_city"].Str);
-                    if (cIdx == i && cIdx > 0)
+                    int cCity = int.Parse(tempJA[j].Obj["c_city"].Str);
+                    if (cCity == i && cCity > 0)
                     {
-                        _isOk = true;
+                        built = true;
                         break;
                     }
                 }
 
-                if (!_isOk) { noCityList.Add(i); }
+                if (!built) { noCityList.Add(i); }
             }
 
             // cnt becomes the number of missing types. A value of 0 gives an empty list.

@@ -45,19 +45,19 @@ public class CityButtonMng : MonoBehaviour
             return;
         }
         GameInfoValue v = GameDatabase.GetInstance().gInfoValue;
-        int p_Gold = int.Parse(GameDatabase.DecodeString(v.GetTxtFileData("city_up_price_p")[0]));
-        int s_Gold = int.Parse(GameDatabase.DecodeString(v.GetTxtFileData("city_up_price_s")[0]));
-        if (v.PotionAll() < p_Gold)
+        int p_Price = int.Parse(GameDatabase.DecodeString(v.GetTxtFileData("city_up_price_p")[0]));
+        int s_Price = int.Parse(GameDatabase.DecodeString(v.GetTxtFileData("city_up_price_s")[0]));
+        if (v.PotionAll() < p_Price)
         {
             GameManager.gm.NotiTextPopUp(103, null, ButtonTag.PotionBuyTapMove);
             return;
         }
-        if (v.StonAll() < s_Gold)
+        if (v.StonAll() < s_Price)
         {
             GameManager.gm.NotiTextPopUp(104, null, ButtonTag.StonBuyTapMove);
             return;
         }
-        v.PSD_Counsume(p_Gold, s_Gold, 0, 0, true);
+        v.PSD_Counsume(p_Price, s_Price, 0, 0, true);
 
         JSONArray data = CityAbility.getInstance().CityData;
         JSONObject city = null;

@@ -69,7 +69,7 @@ public class CityState : MonoBehaviour {
     public long def_cbTime;
     public void CityStateInfo()
     {
-        bool bocityPresetNo = false;
+        bool isCity1 = false;
 
         Boomlagoon.JSON.JSONArray tempJA = CityAbility.getInstance().CityData;
         // Only the first entry whose c_idx equals this floor is used; the loop breaks after it.
@@ -106,7 +106,7 @@ public class CityState : MonoBehaviour {
                         {
                             NGUITools.SetActive(CreateNotice, false);
 
-                            CityAbility.getInstance().CityData[i].Obj["c_build_time"] = (Boomlagoon.JSON.JSONValue)"0";
+                            CityAbility.getInstance().CityData[i].Obj["c_build_time"] = "0";
 
                             ProductionStart(i, ccity, clevel);
                             CreateBoolSuccess(cidx, ccity, clevel);
@@ -115,7 +115,7 @@ public class CityState : MonoBehaviour {
                         // 도시번호가 1인경우, 도시 1번 건물 효과보기 체크
                         if (ccity == 1)
                         {
-                            bocityPresetNo = true;
+                            isCity1 = true;
                         }
 
                         lab_level.text = clevel.ToString();
@@ -136,7 +136,7 @@ public class CityState : MonoBehaviour {
         FreeProducedInfo();
 
         // 도시 1번 효과보기 체크
-        if (bocityPresetNo) { City1_AbilityOnOff(); }
+        if (isCity1) { City1_AbilityOnOff(); }
     }
 
     public void City1_AbilityOnOff()
@@ -382,7 +382,7 @@ public class CityState : MonoBehaviour {
 
                 int ccity = int.Parse(tempJA[i].Obj["c_city"].Str);
                 int clevel = int.Parse(tempJA[i].Obj["c_level"].Str);
-                CityAbility.getInstance().CityData[i].Obj["c_build_time"] = (Boomlagoon.JSON.JSONValue)"0";
+                CityAbility.getInstance().CityData[i].Obj["c_build_time"] = "0";
 
                 ProductionStart(i, ccity, clevel);
                 CreateBoolSuccess(cidx, ccity, clevel);
@@ -408,7 +408,7 @@ public class CityState : MonoBehaviour {
             // c_time is written before CreateBoolSuccess, so the refresh and
             // the server update both see it.
             long timeLong = NetworkManager.Instance.mSvTime + long.Parse(effTime) * 60;
-            CityAbility.getInstance().CityData[i].Obj["c_time"] = (Boomlagoon.JSON.JSONValue)timeLong.ToString();
+            CityAbility.getInstance().CityData[i].Obj["c_time"] = timeLong.ToString();
         }
     }
 

@@ -142,15 +142,15 @@ public static class MonsterClass
     /// below. Appends on each call, so run it once.
     /// </summary>
     public static void BossCollectionExp()
-    { float mps = 0.5f;
+    { float exponent = 0.5f;
         for (int i = 0; i < 12; i++)
         {
-            int getBc = (int)Mathf.Exp(mps);
+            int getBc = (int)Mathf.Exp(exponent);
             if (i == 0) { getBc = 0; }
             if(i>0)
             {
                 bc_expMapRot.Add(getBc);
-                mps += 0.515f;
+                exponent += 0.515f;
             }else { bc_expMapRot.Add(0); }
         }
     }

@@ -23,9 +23,9 @@ public class Rank1_Info : cUIScrollListBase
 		rank_score.text = GameManager.sb.Append("BEST : ").Append(_obj["r_score"].Str).Append("meter").ToString();
 
 		string str_miName = _obj["mi_name"].Str;
-		string etc531 = GameDatabase.EtcStringLoad("etc_string", 539);
+		string etc539 = GameDatabase.EtcStringLoad("etc_string", 539);
 		string[] st = { (idx + 1).ToString(), str_miName };
-		rank_name.text = GameDatabase.GetInstance().StringChangeInput(etc531, st);
+		rank_name.text = GameDatabase.GetInstance().StringChangeInput(etc539, st);
 
 		// Rows 0 to 4 get outlines 6 down to 2; row 4 (outline 2) is narrower. Row 5 and later get
 		// no outline.

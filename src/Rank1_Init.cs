@@ -41,8 +41,8 @@ public class Rank1_Init : MonoBehaviour
 		{
 			JSONObject obj = rankList [index].Obj;
 
-			Rank1_Info info1 = item.Target.GetComponent <Rank1_Info> ();
-			info1.SetData (index, obj);
+			Rank1_Info info = item.Target.GetComponent <Rank1_Info> ();
+			info.SetData (index, obj);
 		});
 
 		// 나의 랭킹정보

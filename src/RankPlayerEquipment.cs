@@ -43,11 +43,11 @@ public class RankPlayerEquipment : MonoBehaviour
 		int[] costumeInfo = new int[4];
 
 		//신규처리 부활스킬
-		int equipTest1 = -1;
+		int hatIdx = -1;
 		//신규처리 깜짝스킬
-		int equipTest2 = -1;
-		int equipTest3 = -1;
-		int equipTest4 = -1;
+		int armorIdx = -1;
+		int glovesIdx = -1;
+		int shoesIdx = -1;
 
 		//사용자 개인에 대한 머리 이미지 교체 처리.
 		if (_obj.ContainsKey ("data22"))
@@ -56,42 +56,42 @@ public class RankPlayerEquipment : MonoBehaviour
 			// Maps max attack to a step from 0 to 10. For example, 100 falls in 90 to 159, giving
 			// step 3 and head_8.
 			int damage = int.Parse (_obj ["data22"].Str);	//분석요소 - 최대 공격력.
-			int min = 0;
+			int step = 0;
 
 			if (damage < 30)
-				min = 0;
+				step = 0;
 			else if (damage >= 30 && damage < 50)
-				min = 1;
+				step = 1;
 			else if (damage >= 50 && damage < 90)
-				min = 2;
+				step = 2;
 			else if (damage >= 90 && damage < 160)
-				min = 3;
+				step = 3;
 			else if (damage >= 160 && damage < 280)
-				min = 4;
+				step = 4;
 			else if (damage >= 280 && damage < 490)
-				min = 5;
+				step = 5;
 			else if (damage >= 490 && damage < 860)
-				min = 6;
+				step = 6;
 			else if (damage >= 860 && damage < 1500)
-				min = 7;
+				step = 7;
 			else if (damage >= 1500 && damage < 2620)
-				min = 8;
+				step = 8;
 			else if (damage >= 2620 && damage < 4580)
-				min = 9;
+				step = 9;
 			else if (damage == 4580)
-				min = 10; // 10 단계 완료처리.
+				step = 10; // 10 단계 완료처리.
 			else if (damage > 4580)
-				min = 10; // 10 단계 완료처리.
+				step = 10; // 10 단계 완료처리.
 
 			//단계에 따른 영웅 이미지 조정.
-			if (min == 0)
+			if (step == 0)
 			{
 				if (damage < 10)	//기본영웅.
 					defaultHero = 12;
 				else
 					defaultHero = 11;	//이거 이하로 갈수없다.
 			} else
-				defaultHero = 11 - min;
+				defaultHero = 11 - step;
 
 			GameManager.StringBuilderRemove();
 			pHead.spriteName = GameManager.sb.Append("head_").Append(defaultHero).ToString(); 
@@ -116,17 +116,17 @@ public class RankPlayerEquipment : MonoBehaviour
 			{
 				// 이렇다할 장비를 안차고 있을때 - 레벨에 따라 지급해줌
 				JSONObject skill_obj = _obj ["member_skill"].Obj;
-				int test1 = int.Parse (skill_obj["data0"].Str);
+				int hatLv = int.Parse (skill_obj["data0"].Str);
 
 				// data0 of 0 leaves the hat unset. Otherwise 25 gives 25 * 0.1 + 13 - 0.1 = 15.4,
 				// truncated to 15.
-				if (test1 != 0)
-					equipTest1 = (int)(int.Parse (skill_obj["data0"].Str) * 0.1f + 13 - 0.1f);
+				if (hatLv != 0)
+					hatIdx = (int)(int.Parse (skill_obj["data0"].Str) * 0.1f + 13 - 0.1f);
 				// The cast truncates toward zero: 0 gives (int)-0.1 = 0, and 10 gives 0.9, which
 				// is 0. These three slots are therefore never -1 once member_skill exists.
-				equipTest2 = (int)(int.Parse (skill_obj["data1"].Str) * 0.1f - 0.1f);
-				equipTest3 = (int)(int.Parse (skill_obj["data2"].Str) * 0.1f - 0.1f);
-				equipTest4 = (int)(int.Parse (skill_obj["data3"].Str) * 0.1f - 0.1f);
+				armorIdx = (int)(int.Parse (skill_obj["data1"].Str) * 0.1f - 0.1f);
+				glovesIdx = (int)(int.Parse (skill_obj["data2"].Str) * 0.1f - 0.1f);
+				shoesIdx = (int)(int.Parse (skill_obj["data3"].Str) * 0.1f - 0.1f);
 			}
 		}
 
@@ -151,9 +151,9 @@ public class RankPlayerEquipment : MonoBehaviour
 			// Costume names use c_idx - 1 for the hat and main armor but c_idx for the other
 			// parts. The skill values stand in for c_idx - 1, hence + 1 on the others.
 			equip_hat[0].spriteName = GameManager.sb.Append("cost_head_").Append(costumeInfo[0] -1).ToString();
-		} else if (equipTest1 != -1) {
+		} else if (hatIdx != -1) {
 			GameManager.StringBuilderRemove();
-			equip_hat[0].spriteName = GameManager.sb.Append("cost_head_").Append(equipTest1).ToString();
+			equip_hat[0].spriteName = GameManager.sb.Append("cost_head_").Append(hatIdx).ToString();
 		}
 		else
 		{
@@ -169,13 +169,13 @@ public class RankPlayerEquipment : MonoBehaviour
 			equip_armor[1].spriteName = GameManager.sb.Append("cost_armor_l_").Append(costumeInfo[1]).ToString();
 			GameManager.StringBuilderRemove();
 			equip_armor[2].spriteName = GameManager.sb.Append("cost_armor_r_").Append(costumeInfo[1]).ToString();
-		} else if (equipTest2 != -1) {
+		} else if (armorIdx != -1) {
 			GameManager.StringBuilderRemove();
-			equip_armor[0].spriteName = GameManager.sb.Append("cost_armor_").Append(equipTest2).ToString();
+			equip_armor[0].spriteName = GameManager.sb.Append("cost_armor_").Append(armorIdx).ToString();
 			GameManager.StringBuilderRemove();
-			equip_armor[1].spriteName = GameManager.sb.Append("cost_armor_l_").Append(equipTest2+1).ToString();
+			equip_armor[1].spriteName = GameManager.sb.Append("cost_armor_l_").Append(armorIdx+1).ToString();
 			GameManager.StringBuilderRemove();
-			equip_armor[2].spriteName = GameManager.sb.Append("cost_armor_r_").Append(equipTest2+1).ToString();
+			equip_armor[2].spriteName = GameManager.sb.Append("cost_armor_r_").Append(armorIdx+1).ToString();
 		}
 		else
 		{
@@ -196,15 +196,15 @@ public class RankPlayerEquipment : MonoBehaviour
 			equip_gloves[2].spriteName = GameManager.sb.Append("cost_gloves_hr_").Append(costumeInfo[2]).ToString();
 			GameManager.StringBuilderRemove();
 			equip_gloves[3].spriteName = GameManager.sb.Append("cost_gloves_uhr_").Append(costumeInfo[2]).ToString();
-		} else if (equipTest3 != -1) {
+		} else if (glovesIdx != -1) {
 			GameManager.StringBuilderRemove();
-			equip_gloves[0].spriteName = GameManager.sb.Append("cost_gloves_hl_").Append(equipTest3 + 1).ToString();
+			equip_gloves[0].spriteName = GameManager.sb.Append("cost_gloves_hl_").Append(glovesIdx + 1).ToString();
 			GameManager.StringBuilderRemove();
-			equip_gloves[1].spriteName = GameManager.sb.Append("cost_gloves_uhl_").Append(equipTest3 + 1).ToString();
+			equip_gloves[1].spriteName = GameManager.sb.Append("cost_gloves_uhl_").Append(glovesIdx + 1).ToString();
 			GameManager.StringBuilderRemove();
-			equip_gloves[2].spriteName = GameManager.sb.Append("cost_gloves_hr_").Append(equipTest3 + 1).ToString();
+			equip_gloves[2].spriteName = GameManager.sb.Append("cost_gloves_hr_").Append(glovesIdx + 1).ToString();
 			GameManager.StringBuilderRemove();
-			equip_gloves[3].spriteName = GameManager.sb.Append("cost_gloves_uhr_").Append(equipTest3 + 1).ToString();
+			equip_gloves[3].spriteName = GameManager.sb.Append("cost_gloves_uhr_").Append(glovesIdx + 1).ToString();
 		}
 		else
 		{
@@ -225,15 +225,15 @@ public class RankPlayerEquipment : MonoBehaviour
 			equip_shoes[2].spriteName = GameManager.sb.Append("cost_shoes_f_").Append(costumeInfo[3]).ToString();
 			GameManager.StringBuilderRemove();
 			equip_shoes[3].spriteName = GameManager.sb.Append("cost_shoes_ufr_").Append(costumeInfo[3]).ToString();
-		} else if (equipTest4 != -1) {
+		} else if (shoesIdx != -1) {
 			GameManager.StringBuilderRemove();
-			equip_shoes[0].spriteName = GameManager.sb.Append("cost_shoes_f_").Append(equipTest4 + 1).ToString();
+			equip_shoes[0].spriteName = GameManager.sb.Append("cost_shoes_f_").Append(shoesIdx + 1).ToString();
 			GameManager.StringBuilderRemove();
-			equip_shoes[1].spriteName = GameManager.sb.Append("cost_shoes_ufl_").Append(equipTest4 + 1).ToString();
+			equip_shoes[1].spriteName = GameManager.sb.Append("cost_shoes_ufl_").Append(shoesIdx + 1).ToString();
 			GameManager.StringBuilderRemove();
-			equip_shoes[2].spriteName = GameManager.sb.Append("cost_shoes_f_").Append(equipTest4 + 1).ToString();
+			equip_shoes[2].spriteName = GameManager.sb.Append("cost_shoes_f_").Append(shoesIdx + 1).ToString();
 			GameManager.StringBuilderRemove();
-			equip_shoes[3].spriteName = GameManager.sb.Append("cost_shoes_ufr_").Append(equipTest4 + 1).ToString();
+			equip_shoes[3].spriteName = GameManager.sb.Append("cost_shoes_ufr_").Append(shoesIdx + 1).ToString();
 		}
 		else
 		{

@@ -20,9 +20,9 @@ public class RankingRewardPopUp : MonoBehaviour
 		lab_rank.text = GameDatabase.GetInstance ().StringChangeInput (GameDatabase.EtcStringLoad ("etc_string", 573), st);
 
 		// Casting the JSON number to int drops any fraction.
-		int eventCount = (int)obj ["battle_coin"].Number;
+		int coinCount = (int)obj ["battle_coin"].Number;
 		GameManager.StringBuilderRemove ();
-		lab_rwd_cnt.text = GameManager.sb.Append ("x").Append (eventCount).ToString ();
+		lab_rwd_cnt.text = GameManager.sb.Append ("x").Append (coinCount).ToString ();
 	}
 
 }

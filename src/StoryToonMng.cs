@@ -52,9 +52,9 @@ public class StoryToonMng : MonoBehaviour {
 
     public void StoryChapterStart() {
         if (!CheckOpen) {
-            text1.text = GameDatabase.GetInstance().gInfoValue.GetTxtFileData("etc_string")[449].Replace("\\n", "\n").ToString();
+            text1.text = GameDatabase.GetInstance().gInfoValue.GetTxtFileData("etc_string")[449].Replace("\\n", "\n");
         } else {
-            text1.text = GameDatabase.GetInstance().gInfoValue.GetTxtFileData("etc_string")[448].Replace("\\n", "\n").ToString();
+            text1.text = GameDatabase.GetInstance().gInfoValue.GetTxtFileData("etc_string")[448].Replace("\\n", "\n");
         }
 
         NextCloseButtonText.text = "NEXT>";
@@ -124,12 +124,12 @@ public class StoryToonMng : MonoBehaviour {
                         // -1 means there is no next meter, so text 447 is shown with nothing
                         // inserted; otherwise 446 gets the next meter.
                         if (nextMeter == -1) {
-                            string nextMeterBuferDestroy = GameDatabase.GetInstance().gInfoValue.GetTxtFileData("etc_string")[447];
-                            meterNextStoryText.text = GameDatabase.GetInstance().StringChangeInput(nextMeterBuferDestroy).Replace("\\n", "\n").ToString();
+                            string nextMeterText = GameDatabase.GetInstance().gInfoValue.GetTxtFileData("etc_string")[447];
+                            meterNextStoryText.text = GameDatabase.GetInstance().StringChangeInput(nextMeterText).Replace("\\n", "\n");
                         } else {
-                            string nextMeterBuferDestroy = GameDatabase.GetInstance().gInfoValue.GetTxtFileData("etc_string")[446];
+                            string nextMeterText = GameDatabase.GetInstance().gInfoValue.GetTxtFileData("etc_string")[446];
                             string[] textInsert = new string[] { nextMeter.ToString() };
-                            meterNextStoryText.text = GameDatabase.GetInstance().StringChangeInput(nextMeterBuferDestroy, textInsert).Replace("\\n", "\n").ToString();
+                            meterNextStoryText.text = GameDatabase.GetInstance().StringChangeInput(nextMeterText, textInsert).Replace("\\n", "\n");
                         }
                     } else {
                         if (OptionOpen) {
@@ -147,13 +147,13 @@ public class StoryToonMng : MonoBehaviour {
                                 }
 
                                 if (openMoreFiveStory) {
-                                    string nextMeterBuferDestroy = GameDatabase.GetInstance().gInfoValue.GetTxtFileData("etc_string")[447];
+                                    string nextMeterText = GameDatabase.GetInstance().gInfoValue.GetTxtFileData("etc_string")[447];
                                     string[] textInsert = new string[] { mapRMN.ToString() };
-                                    meterNextStoryText.text = GameDatabase.GetInstance().StringChangeInput(nextMeterBuferDestroy, textInsert).Replace("\\n", "\n").ToString();
+                                    meterNextStoryText.text = GameDatabase.GetInstance().StringChangeInput(nextMeterText, textInsert).Replace("\\n", "\n");
                                 } else {
-                                    string nextMeterBuferDestroy = GameDatabase.GetInstance().gInfoValue.GetTxtFileData("etc_string")[446];
+                                    string nextMeterText = GameDatabase.GetInstance().gInfoValue.GetTxtFileData("etc_string")[446];
                                     string[] textInsert = new string[] { mapRMN.ToString() };
-                                    meterNextStoryText.text = GameDatabase.GetInstance().StringChangeInput(nextMeterBuferDestroy, textInsert).Replace("\\n", "\n").ToString();
+                                    meterNextStoryText.text = GameDatabase.GetInstance().StringChangeInput(nextMeterText, textInsert).Replace("\\n", "\n");
                                 }
 
                             }
@@ -201,16 +201,16 @@ public class StoryToonMng : MonoBehaviour {
         NextCloseButtonText.text = "NEXT>";
         int before_storyTxtIdx = now_storyTxtIdx;
         now_storyTxtIdx--;
-        int max_story_chaoter = StoryToonData.GetInstance().StoryMeterCheck.Length;
-        int check_story_chaoter = 1;
+        int max_story_chapter = StoryToonData.GetInstance().StoryMeterCheck.Length;
+        int check_story_chapter = 1;
         if (OptionOpen) {
-            check_story_chaoter = CheckChapter;
+            check_story_chapter = CheckChapter;
         }
 
         if (now_storyChapter <= 1) {
             now_storyChapter = 1;
-        } else if (now_storyChapter == max_story_chaoter) {
-            now_storyChapter = max_story_chaoter;
+        } else if (now_storyChapter == max_story_chapter) {
+            now_storyChapter = max_story_chapter;
         }
 
         if (now_storyTxtIdx < 0) {
