@@ -24,44 +24,44 @@ public class IllustTapGetReliceReward : MonoBehaviour {
 
                 // ill_number counts from 1. Stored tables are indexed from 0, and the text tables
                 // here are read one row further on.
-                int ill_lv = ill_number - 1;
-                int nowLv = int.Parse(GameDatabase.GetInstance().DictionaryGetData("userData15", ill_lv));
-                int MaxLv = int.Parse(GameDatabase.GetInstance().gInfoValue.GetTxtFileData("illust_get_cnt")[ill_lv + 1]);
+                int ill_idx = ill_number - 1;
+                int nowLv = int.Parse(GameDatabase.GetInstance().DictionaryGetData("userData15", ill_idx));
+                int MaxLv = int.Parse(GameDatabase.GetInstance().gInfoValue.GetTxtFileData("illust_get_cnt")[ill_idx + 1]);
 
                 bool ill_grade = false;
                 // A max count of 10 with nothing stored resets userData5. A max of 1 marks
                 // userData15 as done. Every other pair leaves ill_grade false.
                 if (MaxLv == 10 && nowLv == 0)
                 {
-                    GameDatabase.GetInstance().DictionarySetData("userData5", ill_lv, "0");
+                    GameDatabase.GetInstance().DictionarySetData("userData5", ill_idx, "0");
                     ill_grade = false;
                 }
                 else if (MaxLv == 1 && nowLv == 0)
                 {
-                    GameDatabase.GetInstance().DictionarySetData("userData15", ill_lv, "1");
+                    GameDatabase.GetInstance().DictionarySetData("userData15", ill_idx, "1");
                     ill_grade = true;
                 }
 
-                GameManager.gm.illust_init.IllustReliceReward(ill_rwd_point, ill_lv + 1);
+                GameManager.gm.illust_init.IllustReliceReward(ill_rwd_point, ill_idx + 1);
                 GameManager.gm.illust_init.IllustCompleateRefresh();
 
                 // A false grade sends a delete; a true grade sends an update with the rating
                 // total.
                 if (!ill_grade)
                 {
-                    NetworkManager.Instance.IllustratorDeleteSender(ill_lv);
+                    NetworkManager.Instance.IllustratorDeleteSender(ill_idx);
                 }
                 else if (ill_grade)
                 {
-                    int lv = int.Parse(GameDatabase.GetInstance().DictionaryGetData("userData5", ill_lv));
-                    int ill = int.Parse(GameDatabase.GetInstance().DictionaryGetData("userData6", ill_lv));
-                    int ill_temp2 = int.Parse(GameDatabase.GetInstance().DictionaryGetData("userData15", ill_lv));
+                    int lv = int.Parse(GameDatabase.GetInstance().DictionaryGetData("userData5", ill_idx));
+                    int ill = int.Parse(GameDatabase.GetInstance().DictionaryGetData("userData6", ill_idx));
+                    int rewardTaken = int.Parse(GameDatabase.GetInstance().DictionaryGetData("userData15", ill_idx));
 
-                    int derp2 = int.Parse(GameDatabase.GetInstance().gInfoValue.GetTxtFileData("illust_rating")[ill_lv + 1]);
+                    int rating = int.Parse(GameDatabase.GetInstance().gInfoValue.GetTxtFileData("illust_rating")[ill_idx + 1]);
                     // For example, rating 3 at level 4 sends 12.
-                    int sum_ill2 = derp2 * lv;
+                    int ratingTotal = rating * lv;
 
-                    NetworkManager.Instance.IllustratorUpdateSender(ill_lv, lv, sum_ill2, ill, 1);
+                    NetworkManager.Instance.IllustratorUpdateSender(ill_idx, lv, ratingTotal, ill, 1);
                 }
 
                 // Sent after the point change above so the server gets the new total.

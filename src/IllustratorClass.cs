@@ -17,14 +17,14 @@ public static class IllustratorClass
 	public static void IllustState(){
         if (EncryptedPlayerPrefs.GetString("userAllData") != String.Empty)
         {
-            JSONObject obj_1 = JSONObject.Parse(EncryptedPlayerPrefs.GetString("userAllData")).GetObject("userData6").GetObject("value");
+            JSONObject obj_userData6 = JSONObject.Parse(EncryptedPlayerPrefs.GetString("userAllData")).GetObject("userData6").GetObject("value");
             // 152 covers keys 0–151; 151 is the highest key in fEver5_dKey.
             for (int i = 0; i < 152; i++)
             {
                 string key = "data" + i;
-                if (obj_1.ContainsKey(key))
+                if (obj_userData6.ContainsKey(key))
                 {
-                    int userData = int.Parse(obj_1["data" + i].Str);
+                    int userData = int.Parse(obj_userData6["data" + i].Str);
                     GameDatabase.GetInstance().DictionarySetData("userData6", i, userData.ToString());
                 }else
                 {

@@ -28,23 +28,23 @@ public class JuvenescenceInfo : MonoBehaviour {
             {
                 string str = GameDatabase.GetInstance().gInfoValue.GetTxtFileData("juven_rt")[juven[0]];
                 // Reads the row after the current one; juven_rt must have a row at juven[0] + 1.
-                string str2 = GameDatabase.GetInstance().gInfoValue.GetTxtFileData("juven_rt")[juven[0] + 1];
+                string nextStr = GameDatabase.GetInstance().gInfoValue.GetTxtFileData("juven_rt")[juven[0] + 1];
                 
                 string t_str = GameDatabase.GetInstance().gInfoValue.GetTxtFileData("etc_string")[387];                               
                 GameManager.StringBuilderRemove();
                 label[0].text = GameManager.sb.Append(t_str).Append(str).ToString();
                 
                 string t_str2 = GameDatabase.GetInstance().gInfoValue.GetTxtFileData("etc_string")[388];
-                string[] s_derp2 = { str2.ToString(), juven[1].ToString() };
+                string[] s_inputs = { nextStr.ToString(), juven[1].ToString() };
                 // Fills the next row's text and juven[1] into the placeholders of string 388.
-                label[1].text = GameDatabase.GetInstance().StringChangeInput(t_str2, s_derp2);
+                label[1].text = GameDatabase.GetInstance().StringChangeInput(t_str2, s_inputs);
                 
                 GameManager.StringBuilderRemove();
                 // For example, a count of 3 shows "x3".
                 label[2].text = GameManager.sb.Append("x").Append(juven[2]).ToString();
 
-                int lv2 = GameDatabase.GetInstance().gInfoValue.JuvenInfo(max_lv)[0];
-                int lv_fib2 = GameDatabase.GetInstance().RecoveryLevel[lv2];
+                int rating = GameDatabase.GetInstance().gInfoValue.JuvenInfo(max_lv)[0];
+                int ratingStartLv = GameDatabase.GetInstance().RecoveryLevel[rating];
             }
         }
     }	

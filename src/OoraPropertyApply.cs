@@ -20,13 +20,13 @@ public class OoraPropertyApply : MonoBehaviour {
     Vector3 tpV3_oora_posion_To = new Vector3 (3f, 0f,0f);
     [SerializeField] TweenPosition tp_oora_posion;
 
-    bool frist;
+    bool first;
 
     void OnEnable()
     {
 	    this_trn.localPosition = Vector3.zero;
 
-	    if ( frist )
+	    if ( first )
 	    {
 	        mAtnCnt = 0;
 	      switch ( AurasNum )
@@ -42,7 +42,7 @@ public class OoraPropertyApply : MonoBehaviour {
 		            break;
 	    }
 	    }
-        frist = true;
+        first = true;
 
 
     }
@@ -84,15 +84,15 @@ public class OoraPropertyApply : MonoBehaviour {
             OoraPoisonAttackTweenPos();
             yield return new WaitForSeconds(0.1f);
             
-            BigInteger _criDmg = AttackDps.DpsAuroraDamage();
-            GameManager.gm.now_MonsterObjMng.enemy_hp = GameManager.gm.now_MonsterObjMng.enemy_hp - _criDmg;
+            BigInteger auroraDmg = AttackDps.DpsAuroraDamage();
+            GameManager.gm.now_MonsterObjMng.enemy_hp = GameManager.gm.now_MonsterObjMng.enemy_hp - auroraDmg;
             GameManager.gm.SetMonsterHp(GameManager.gm.now_MonsterObjMng.enemy_hp, GameManager.gm.now_MonsterObjMng.defalt_hp);
         
             if (GameManager.gm.ETC_GAMEOBJECT[25].activeSelf)
             {
                 GameManager.gm.damage_tween_label[GameManager.gm.dmg_tweenNum].depth = 102;
                 GameManager.gm.damage_tween_label[GameManager.gm.dmg_tweenNum].color = Color.green;
-                GameManager.gm.damage_tween_label[GameManager.gm.dmg_tweenNum].text = GameManager.ConvertMoneyToString(_criDmg.ToString());
+                GameManager.gm.damage_tween_label[GameManager.gm.dmg_tweenNum].text = GameManager.ConvertMoneyToString(auroraDmg.ToString());
                 GameManager.gm.attacoDamageAction[GameManager.gm.dmg_tweenNum].DamageTweenScale(0);
                 GameManager.gm.dmg_tweenNum++;
                 if (GameManager.gm.dmg_tweenNum >= GameManager.gm.damage_tween_label.Length)

@@ -18,8 +18,7 @@ public class OoraSpecialActive : MonoBehaviour {
         if (first)
         {
             uPanel.alpha = 1.0f;
-            int SpecialIdx = SpecialAuroraIdx;
-            JSONObject _spaurora = SpecialAurora.GetSpecialAUrora(SpecialIdx);
+            JSONObject _spaurora = SpecialAurora.GetSpecialAurora(SpecialAuroraIdx);
             CsvRowAurora.Csv_Aurora _aurora = CsvRowAurora.GetRowLevelAurora(int.Parse(_spaurora["a_idx"].Str), int.Parse(_spaurora["a_level"].Str));
 
             StartCoroutine( Off() );

@@ -6,7 +6,7 @@ public static class SpecialAurora
     public static JSONArray json_special_aurora = new JSONArray();
 
     // The special aurora a_idx, null when the player has none.
-    public static JSONObject GetSpecialAUrora(int idx)
+    public static JSONObject GetSpecialAurora(int idx)
     {
         for (int i = 0; i < json_special_aurora.Length; i++)
         {
