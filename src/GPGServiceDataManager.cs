@@ -7,7 +7,7 @@ using ScottGarland;
 public static class GPGServiceDataManager
 {
     // Writes the player's save (userAllData) through EncryptedPlayerPrefs.
-    public static void OnlyPrefabSave(int type)
+    public static void OnlyPrefsSave(int type)
     {
         EncryptedPlayerPrefs.SetString("userAllData", GameDatabase.GetInstance().UserDataToJson().ToString());
     }

@@ -61,7 +61,7 @@ public class GameInfoValue
         AddCurrency(SlotHighSton, highSton);
         if (save)
         {
-            GPGServiceDataManager.OnlyPrefabSave(0);
+            GPGServiceDataManager.OnlyPrefsSave(0);
         }
         if (send)
         {
@@ -194,11 +194,11 @@ public class GameInfoValue
         {
             pc += Level("userData4", i);
         }
-        for (int i = 0; type == 0 && i < MonsterClass.jry_mnsBosClc.Length; i++)
+        for (int i = 0; type == 0 && i < MonsterClass.bossCollectionList.Length; i++)
         {
             for (int j = 0; j < 5; j++)
             {
-                pc += MonsterClass.jry_mnsBosClc[i].Obj["map_num" + j].Str == "1" ? 1 : 0;
+                pc += MonsterClass.bossCollectionList[i].Obj["map_num" + j].Str == "1" ? 1 : 0;
             }
         }
         swordMin[type] = 10f * Mathf.Pow(1.1f, System.Math.Max(1, Level("userData0", 0)) - 1) * (1f + 0.01f * pc);

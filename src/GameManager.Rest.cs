@@ -93,7 +93,7 @@ public partial class GameManager
             return;
         // The shop counts the purchases of each product (ADSInit hides the packages bought).
         PlayerPrefs.SetInt(productId, PlayerPrefs.GetInt(productId) + 1);
-        GPGServiceDataManager.OnlyPrefabSave(0);
+        GPGServiceDataManager.OnlyPrefsSave(0);
         NetworkManager.Instance.UserInfoSender();
         if (aInit_cash != null)
             aInit_cash.OnlyPurchasCheck();
@@ -193,7 +193,7 @@ public partial class GameManager
         GameDatabase.GetInstance().DictionarySetData("userData0", 5, (GetAllMoney() + new BigInteger(money) * sign).ToString());
         if (save)
         {
-            GPGServiceDataManager.OnlyPrefabSave(0);
+            GPGServiceDataManager.OnlyPrefsSave(0);
         }
         if (send)
         {
@@ -214,7 +214,7 @@ public partial class GameManager
     {
         if (Due(ref EquipSender, ref EquipSenderTime) | Due(ref PdPSender, ref PdPSenderTime) | Due(ref StatSender, ref StatSenderTime))
         {
-            GPGServiceDataManager.OnlyPrefabSave(0);
+            GPGServiceDataManager.OnlyPrefsSave(0);
             NetworkManager.Instance.UserInfoSender();
         }
     }

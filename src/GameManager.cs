@@ -202,7 +202,7 @@ public partial class GameManager : MonoBehaviour
     public void InternetNo()
     {
         // Local data is saved before the quit prompt, since the prompt's button quits the app.
-        GPGServiceDataManager.OnlyPrefabSave(0);
+        GPGServiceDataManager.OnlyPrefsSave(0);
 
         // 키튼이 존재 하지 않아도 되기에 아래와 같이 사용
         NotiTextPopUp(26, null, ButtonTag.AppQuit, false);
@@ -516,7 +516,7 @@ public partial class GameManager : MonoBehaviour
         ToDayQuestClass.j_ToDayQuest = new JSONArray();
         ToDayQuestClass.json_today_quest = new JSONArray();
         MonsterClass.bc_expMapRot = new List<int>();
-        MonsterClass.jry_mnsBosClc = new JSONArray();
+        MonsterClass.bossCollectionList = new JSONArray();
         SpecialAurora.json_special_aurora = new JSONArray();
         RankTotalClass.RankList = new JSONArray();
 

@@ -8,7 +8,7 @@ using System.Collections.Generic;
 /// </summary>
 public static class MonsterClass
 {
-	public static JSONArray jry_mnsBosClc = new JSONArray();
+	public static JSONArray bossCollectionList = new JSONArray();
     public static int getNmbsClctn = 0;
     public static int getDgNmbsClctn = 0;
     public static List<int> bc_expMapRot = new List<int>();
@@ -17,12 +17,12 @@ public static class MonsterClass
     /// </summary>
     public static bool BossCollection(int mp_rot, int mp_num)
     {
-        for (int i = 0; i < jry_mnsBosClc.Length; i++)
+        for (int i = 0; i < bossCollectionList.Length; i++)
         {
-            int map_rot = int.Parse(jry_mnsBosClc[i].Obj["map_idx"].Str);
+            int map_rot = int.Parse(bossCollectionList[i].Obj["map_idx"].Str);
             if (map_rot == mp_rot)
             {
-                int _state = int.Parse(jry_mnsBosClc[i].Obj["map_num" + mp_num].Str);
+                int _state = int.Parse(bossCollectionList[i].Obj["map_num" + mp_num].Str);
                 if (_state == 1)
                     return true;
             }
@@ -40,17 +40,17 @@ public static class MonsterClass
             { return; }
             bool newMap = false;
             // newMap ends true only if no entry matched, because the loop breaks on a match.
-            if (jry_mnsBosClc.Length == 0) { newMap = true; }
+            if (bossCollectionList.Length == 0) { newMap = true; }
             else
             {
-                for (int i = 0; i < jry_mnsBosClc.Length; i++)
+                for (int i = 0; i < bossCollectionList.Length; i++)
                 {
-                    int map_rot = int.Parse(jry_mnsBosClc[i].Obj["map_idx"].Str);
+                    int map_rot = int.Parse(bossCollectionList[i].Obj["map_idx"].Str);
                     if (map_rot == _mrot)
                     {
                         GameDatabase.sb.Remove(0, GameDatabase.sb.Length); string n_key = GameDatabase.sb.Append("map_num").Append(mp_num).ToString();
-                        jry_mnsBosClc[i].Obj[n_key] = "1";
-                        NetworkManager.Instance.BossCollectionUpdate(jry_mnsBosClc[i].Obj);
+                        bossCollectionList[i].Obj[n_key] = "1";
+                        NetworkManager.Instance.BossCollectionUpdate(bossCollectionList[i].Obj);
                         newMap = false;
                         break;
                     }
@@ -72,15 +72,15 @@ public static class MonsterClass
                 }
                 // After adding, the array is rebuilt in bc_expMapRot order. Entries whose map_idx
                 // is not in that list are dropped.
-                jry_mnsBosClc.Add(new_obj);
+                bossCollectionList.Add(new_obj);
                 Dictionary<string, JSONObject> ddic = new Dictionary<string, JSONObject>();
                 
-                for (int i = 0; i < jry_mnsBosClc.Length; i++)
+                for (int i = 0; i < bossCollectionList.Length; i++)
                 {
-                    int map_rot = int.Parse(jry_mnsBosClc[i].Obj["map_idx"].Str);
+                    int map_rot = int.Parse(bossCollectionList[i].Obj["map_idx"].Str);
                     // Dictionary.Add throws on a repeated map_idx, so each group may appear only
                     // once.
-                    ddic.Add(map_rot.ToString(),jry_mnsBosClc[i].Obj);
+                    ddic.Add(map_rot.ToString(),bossCollectionList[i].Obj);
                 }
                 JSONArray arr = new JSONArray();
                 for (int i = 0; i < bc_expMapRot.Count; i++)
@@ -95,7 +95,7 @@ public static class MonsterClass
                         }
                     }
                 }
-                jry_mnsBosClc = arr;
+                bossCollectionList = arr;
 				// 수집정보에 저장.
 				NetworkManager.Instance.BossCollectionInsert(new_obj);
             }
@@ -111,9 +111,9 @@ public static class MonsterClass
         int _mrot = BossCollectionKey(mp_rot);
         if (_mrot == -1) { return false; }
         bool _state = false;
-        for (int i = 0; i < jry_mnsBosClc.Length; i++)
+        for (int i = 0; i < bossCollectionList.Length; i++)
         {
-            JSONObject _obj = jry_mnsBosClc[i].Obj;
+            JSONObject _obj = bossCollectionList[i].Obj;
             int _indx = int.Parse(_obj["map_idx"].Str);
             if (_indx == _mrot)
             {
@@ -177,13 +177,13 @@ public static class MonsterClass
     {
         List<int> _bosKeyList = new List<int>();
         List<int> r_bosKeyList = new List<int>();
-        for (int j = 0; j < jry_mnsBosClc.Length; j++)
+        for (int j = 0; j < bossCollectionList.Length; j++)
         {
             GameDatabase.sb.Remove(0, GameDatabase.sb.Length); string _mKey = GameDatabase.sb.Append("map_num").Append(mp_num).ToString();
-            int _mState = int.Parse(jry_mnsBosClc[j].Obj[_mKey].Str);
+            int _mState = int.Parse(bossCollectionList[j].Obj[_mKey].Str);
             if (_mState == 1)
             {
-                int _indx = int.Parse(jry_mnsBosClc[j].Obj["map_idx"].Str);
+                int _indx = int.Parse(bossCollectionList[j].Obj["map_idx"].Str);
                 r_bosKeyList.Add(_indx);
             }
         }
@@ -204,7 +204,7 @@ public static class MonsterClass
     /// <summary>
     /// The result equals the key's position in bc_expMapRot.
     /// </summary>
-    public static int BossClrtCostIdx(int bKey_rot)
+    public static int BossCollectionIdx(int bKey_rot)
     {
         switch(bKey_rot)
         {
@@ -286,14 +286,14 @@ public static class MonsterClass
     // 현재 rot 가 clear 됨, 못함 여부 반환
     public static int BossCollectionClearCheck(int mp_rot, int mp_num)
     {
-        for (int i = 0; i < jry_mnsBosClc.Length; i++)
+        for (int i = 0; i < bossCollectionList.Length; i++)
         {
 
-            int _indx = int.Parse(jry_mnsBosClc[i].Obj["map_idx"].Str);
+            int _indx = int.Parse(bossCollectionList[i].Obj["map_idx"].Str);
             if(_indx == mp_rot)
             {
                 GameDatabase.sb.Remove(0, GameDatabase.sb.Length); string n_key = GameDatabase.sb.Append("map_num").Append(mp_num).ToString();
-                return int.Parse(jry_mnsBosClc[i].Obj[n_key].Str);
+                return int.Parse(bossCollectionList[i].Obj[n_key].Str);
             }
         }
         return 0;

@@ -513,7 +513,7 @@ public partial class NetworkManager
             {
                 MonsterClass.BossCollectionExp();
             }
-            MonsterClass.jry_mnsBosClc = obj["BossList"].Array;
+            MonsterClass.bossCollectionList = obj["BossList"].Array;
             RecvCnt(System.Reflection.MethodInfo.GetCurrentMethod().Name);
         }
     }

@@ -216,7 +216,7 @@ public class CombatTests
             MonsterClass.BossCollectionUpdate(5, 4);
             TestGame.RunUntil(() => false, 0.5f);
             JSONArray stored = TestGame.Send(server, "cb_boss2", Boss("List", ""))["BossList"].Array;
-            Assert.Equal(new[] { "4", "36" }, new[] { MonsterClass.jry_mnsBosClc[0].Obj["map_idx"].Str, MonsterClass.jry_mnsBosClc[1].Obj["map_idx"].Str });
+            Assert.Equal(new[] { "4", "36" }, new[] { MonsterClass.bossCollectionList[0].Obj["map_idx"].Str, MonsterClass.bossCollectionList[1].Obj["map_idx"].Str });
             Assert.Equal(JSONObject.Parse("{" + Group(4, "00001").Substring(1) + "}").ToString(), stored[0].Obj.ToString());
             Assert.Equal("1", stored[1].Obj["map_num2"].Str);
         }

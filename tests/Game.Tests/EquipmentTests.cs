@@ -16,7 +16,7 @@ public class EquipmentTests
         TestWorld.New();
         GameServer.Server server = TestGame.Server();
         before?.Invoke(server);
-        MonsterClass.jry_mnsBosClc = new JSONArray();
+        MonsterClass.bossCollectionList = new JSONArray();
         Assert.True(TestGame.Start(player));
         GameManager.gm.POPUP_CLOSE(GameManager.gm.popup_fur);
         GameManager.sDM = new SwordDataMng();

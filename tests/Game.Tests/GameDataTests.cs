@@ -67,14 +67,14 @@ public class GameDataTests
     }
 
     [Fact]
-    public void TheSaveSurvivesOnlyPrefabSaveAndAFreshLoad()
+    public void TheSaveSurvivesOnlyPrefsSaveAndAFreshLoad()
     {
         TestWorld.New();
         GameDatabase db = GameDatabase.GetInstance();
         db.DictionarySetData("userData0", 44, "120");
         db.DictionarySetData("userData6", 3, "1");
         db.gInfoValue.PSD_Save(5, 0, 0, 0, false, false);
-        GPGServiceDataManager.OnlyPrefabSave(0);
+        GPGServiceDataManager.OnlyPrefsSave(0);
 
         db.DictionarySetData("userData0", 44, "0");
         db.LoadDataBase();

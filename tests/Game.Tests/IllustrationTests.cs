@@ -102,7 +102,7 @@ public class IllustrationTests
             Start(server, "ilA");
             GameManager.gm.IllustType("equipment_fur", true);
             GameManager.gm.illust_init.bt_reward.gameObject.SendMessage("OnClick", null);
-            GPGServiceDataManager.OnlyPrefabSave(0);
+            GPGServiceDataManager.OnlyPrefsSave(0);
             db.gInfoValue.DayDungeonItem["DayDungeonItem"].Obj["Item"].Array[7].Obj["i_cnt"] = "9";
             GPGServiceDataManager.DayDungeonItemClaSave();
             EngineLoop.Reset();

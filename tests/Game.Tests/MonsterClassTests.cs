@@ -10,7 +10,7 @@ public class MonsterClassTests
         MonsterClass.bc_expMapRot.Clear();
         MonsterClass.BossCollectionExp();
         // Collected bosses as the server's list holds them: group starts 36, 0 and 169.
-        MonsterClass.jry_mnsBosClc = JSONObject.Parse("{\"l\":["
+        MonsterClass.bossCollectionList = JSONObject.Parse("{\"l\":["
             + "{\"map_idx\":\"36\",\"map_num0\":\"1\",\"map_num1\":\"0\",\"map_num2\":\"1\",\"map_num3\":\"0\",\"map_num4\":\"0\"},"
             + "{\"map_idx\":\"0\",\"map_num0\":\"0\",\"map_num1\":\"0\",\"map_num2\":\"1\",\"map_num3\":\"0\",\"map_num4\":\"1\"},"
             + "{\"map_idx\":\"169\",\"map_num0\":\"0\",\"map_num1\":\"0\",\"map_num2\":\"0\",\"map_num3\":\"0\",\"map_num4\":\"0\"}]}")["l"].Array;
@@ -57,10 +57,10 @@ public class MonsterClassTests
         {
             int start = MonsterClass.BossMapRotGet(i);
             Assert.Equal(new[] { i, percents[i] }, MonsterClass.BossCollectionStar_Percent(start, 0));
-            Assert.Equal(i, MonsterClass.BossClrtCostIdx(start));
+            Assert.Equal(i, MonsterClass.BossCollectionIdx(start));
         }
         Assert.Equal(new[] { 7, 9 }, MonsterClass.BossCollectionStar_Percent(59, 0));
         Assert.Null(MonsterClass.BossCollectionStar_Percent(284, 0));
-        Assert.Equal(-1, MonsterClass.BossClrtCostIdx(3));
+        Assert.Equal(-1, MonsterClass.BossCollectionIdx(3));
     }
 }
